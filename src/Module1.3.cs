@@ -1,0 +1,1045 @@
+using System;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    internal unsafe static LEDCondition** LedConditionCheckedBase(LEDCondition*** _It, std._Unchanged_checked_iterator_base_type_tag baseTag)
+    {
+        LEDCondition** ptr = *_It;
+        return ptr;
+    }
+
+    internal unsafe static LEDCondition** CopyBackwardLedConditions(LEDCondition** _First, LEDCondition** _Last, LEDCondition** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        // Pointer slots are 4 bytes wide, so the byte span shifted right by 2 gives the element
+        // count; this assumes a 32-bit process.
+        int count = (int)((nint)_Last - (nint)_First >> 2);
+        // The destination is the end of the target range, so the copy lands just below it; for 3
+        // slots and a destination at byte 100 it starts at byte 88.
+        LEDCondition** ptr = (LEDCondition**)((nint)_Dest - count * 4);
+        if (count > 0)
+        {
+            // memmove_s is used rather than a forward copy because source and destination may
+            // overlap when elements shift toward the end of the same array.
+            memmove_s(ptr, (uint)(count * 4), _First, (uint)(count * 4));
+        }
+        LEDCondition** ptr2 = ptr;
+        // Returns the new start of the copied range so a caller can continue filling below it.
+        return ptr2;
+    }
+
+    internal unsafe static FIPPage** MoveBackwardPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.qp* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        FIPPage** ptr = dfj(_First, _Last, _Dest, _Al);
+        return ptr;
+    }
+
+    internal unsafe static FIPPage** CopyBackwardPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        int count = (int)((nint)_Last - (nint)_First >> 2);
+        FIPPage** ptr = (FIPPage**)((nint)_Dest - count * 4);
+        if (count > 0)
+        {
+            memmove_s(ptr, (uint)(count * 4), _First, (uint)(count * 4));
+        }
+        FIPPage** ptr2 = ptr;
+        return ptr2;
+    }
+
+    internal unsafe static FIPLayer** MoveBackwardLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.qt* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        FIPLayer** ptr = dfk(_First, _Last, _Dest, _Al);
+        return ptr;
+    }
+
+    internal unsafe static FIPLayer** LayerCheckedBase(FIPLayer*** _It, std._Unchanged_checked_iterator_base_type_tag baseTag)
+    {
+        FIPLayer** ptr = *_It;
+        return ptr;
+    }
+
+    internal unsafe static FIPLayer** CopyBackwardLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        int count = (int)((nint)_Last - (nint)_First >> 2);
+        FIPLayer** ptr = (FIPLayer**)((nint)_Dest - count * 4);
+        if (count > 0)
+        {
+            memmove_s(ptr, (uint)(count * 4), _First, (uint)(count * 4));
+        }
+        FIPLayer** ptr2 = ptr;
+        return ptr2;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* LedConditionIteratorCategory(std.random_access_iterator_tag* a, LEDCondition*** b)
+    {
+        std.random_access_iterator_tag* ptr = a;
+        return ptr;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* PageIteratorCategory(std.random_access_iterator_tag* a, FIPPage*** b)
+    {
+        std.random_access_iterator_tag* ptr = a;
+        return ptr;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* LayerIteratorCategory(std.random_access_iterator_tag* a, FIPLayer*** b)
+    {
+        std.random_access_iterator_tag* ptr = a;
+        return ptr;
+    }
+
+    internal unsafe static void FillLedConditions(LEDCondition** _First, uint _Count, LEDCondition** _Val, std._Range_checked_iterator_tag checkedTag)
+    {
+        while (_Count > 0u)
+        {
+            _Count -= 1u;
+            *_First = *_Val;
+            _First = (LEDCondition**)((nint)_First + 4);
+        }
+    }
+
+    internal unsafe static void FillPages(FIPPage** _First, uint _Count, FIPPage** _Val, std._Range_checked_iterator_tag checkedTag)
+    {
+        while (_Count > 0u)
+        {
+            _Count -= 1u;
+            *_First = *_Val;
+            _First = (FIPPage**)((nint)_First + 4);
+        }
+    }
+
+    internal unsafe static void FillLayers(FIPLayer** _First, uint _Count, FIPLayer** _Val, std._Range_checked_iterator_tag checkedTag)
+    {
+        while (_Count > 0u)
+        {
+            _Count -= 1u;
+            *_First = *_Val;
+            _First = (FIPLayer**)((nint)_First + 4);
+        }
+    }
+
+    internal unsafe static LEDCondition** UninitializedCopyLedConditions(LEDCondition** _First, LEDCondition** _Last, LEDCondition** _Dest, std.fq* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        // Count of 4-byte pointer slots; the returned pointer is one past the last written slot,
+        // so for 5 slots from byte 200 it is byte 220.
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        LEDCondition** ptr = (LEDCondition**)((nint)_Dest + (int)(num * 4u));
+        // An empty range writes nothing and returns the destination unchanged.
+        if (num > 0u)
+        {
+            memmove_s(_Dest, num * 4u, _First, num * 4u);
+        }
+        LEDCondition** ptr2 = ptr;
+        return ptr2;
+    }
+
+    internal unsafe static FIPPage** UninitializedCopyPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.qp* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        FIPPage** ptr = (FIPPage**)((nint)_Dest + (int)(num * 4u));
+        if (num > 0u)
+        {
+            memmove_s(_Dest, num * 4u, _First, num * 4u);
+        }
+        FIPPage** ptr2 = ptr;
+        return ptr2;
+    }
+
+    internal unsafe static FIPLayer** UninitializedCopyLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.qt* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    {
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        FIPLayer** ptr = (FIPLayer**)((nint)_Dest + (int)(num * 4u));
+        if (num > 0u)
+        {
+            memmove_s(_Dest, num * 4u, _First, num * 4u);
+        }
+        FIPLayer** ptr2 = ptr;
+        return ptr2;
+    }
+
+    internal unsafe static Graphics BitmapGraphics(FIPBitmap* value)
+    {
+        // Reads a 32-bit handle stored 230404 bytes into the bitmap record and resolves it back to
+        // the managed Graphics it roots; the offset must match the record layout or the cast
+        // fails.
+        IntPtr handle = new IntPtr(*(int*)((nint)value + 230404));
+        GCHandle gCHandle = (GCHandle)handle;
+        return (Graphics)gCHandle.Target;
+    }
+
+    internal unsafe static msclr.qf* InitBitmapRoot(msclr.qf* root, Bitmap target)
+    {
+        // The GCHandle keeps the bitmap reachable while only its integer handle is held in
+        // unmanaged memory; it must be freed elsewhere or the bitmap is never collected.
+        IntPtr handle = (IntPtr)GCHandle.Alloc(target);
+        *(int*)root = handle.ToInt32();
+        return root;
+    }
+
+    internal unsafe static msclr.qf* AssignBitmapRoot(msclr.qf* _left, Bitmap _right)
+    {
+        ReplaceRootedBitmap(_left, _right);
+        msclr.qf* ptr = _left;
+        return ptr;
+    }
+
+    internal unsafe static Bitmap RootedBitmap(msclr.qf* root)
+    {
+        IntPtr handle = new IntPtr(*(int*)root);
+        GCHandle gCHandle = (GCHandle)handle;
+        return (Bitmap)gCHandle.Target;
+    }
+
+    internal unsafe static msclr.qg* InitGraphicsRoot(msclr.qg* root, Graphics target)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(target);
+        *(int*)root = handle.ToInt32();
+        return root;
+    }
+
+    internal unsafe static msclr.qg* AssignGraphicsRoot(msclr.qg* _left, Graphics _right)
+    {
+        ReplaceRootedGraphics(_left, _right);
+        msclr.qg* ptr = _left;
+        return ptr;
+    }
+
+    internal unsafe static Graphics RootedGraphics(msclr.qg* root)
+    {
+        IntPtr handle = new IntPtr(*(int*)root);
+        GCHandle gCHandle = (GCHandle)handle;
+        return (Graphics)gCHandle.Target;
+    }
+
+    internal unsafe static Graphics RootedGraphicsTarget(msclr.qg* root)
+    {
+        IntPtr handle = new IntPtr(*(int*)root);
+        GCHandle gCHandle = (GCHandle)handle;
+        return (Graphics)gCHandle.Target;
+    }
+
+    internal unsafe static msclr.qf* ResetBitmapRoot(msclr.qf* _left, Bitmap _right)
+    {
+        ReplaceRootedBitmap(_left, _right);
+        msclr.qf* ptr = _left;
+        return ptr;
+    }
+
+    internal unsafe static mv* InitBitmapHandle(mv* _ptr, Bitmap t)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(t);
+        *(int*)_ptr = handle.ToInt32();
+        return _ptr;
+    }
+
+    internal unsafe static msclr.qg* ResetGraphicsRoot(msclr.qg* _left, Graphics _right)
+    {
+        ReplaceRootedGraphics(_left, _right);
+        msclr.qg* ptr = _left;
+        return ptr;
+    }
+
+    internal unsafe static mz* InitGraphicsHandle(mz* _ptr, Graphics t)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(t);
+        *(int*)_ptr = handle.ToInt32();
+        return _ptr;
+    }
+
+    internal unsafe static void ReplaceRootedBitmap(msclr.qf* _left, Bitmap _new_ptr)
+    {
+        // Assigning the object already held does nothing, so it is never disposed while still in
+        // use.
+        GCHandle current = (GCHandle)new IntPtr(*(int*)_left);
+        if (current.Target != (object)_new_ptr)
+        {
+            // The old target is disposed only when the handle currently holds an object, before
+            // the handle is pointed at the new one; swapping the order would dispose the new
+            // object.
+            if (czl(_left))
+            {
+                IDisposable disposable = ((GCHandle)new IntPtr(*(int*)_left)).Target as IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+            GCHandle handle = (GCHandle)new IntPtr(*(int*)_left);
+            // The same GCHandle is reused, so the integer stored in the root stays valid across
+            // replacements.
+            handle.Target = _new_ptr;
+        }
+    }
+
+    internal unsafe static void ReplaceRootedGraphics(msclr.qg* _left, Graphics _new_ptr)
+    {
+        GCHandle current = (GCHandle)new IntPtr(*(int*)_left);
+        if (current.Target != (object)_new_ptr)
+        {
+            if (czm(_left))
+            {
+                IDisposable disposable = ((GCHandle)new IntPtr(*(int*)_left)).Target as IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+            GCHandle handle = (GCHandle)new IntPtr(*(int*)_left);
+            handle.Target = _new_ptr;
+        }
+    }
+
+    internal static double Length(double x, double y)
+    {
+        double result = Math.Sqrt(x * x + y * y);
+        return result;
+    }
+
+    internal static double Angle(double x, double y)
+    {
+        // Arguments are passed as (x, -y), so zero points up along negative y and angles grow
+        // clockwise in screen coordinates; (1, 0) gives pi/2.
+        double num = Math.Atan2(x, -y);
+        // Only finite, moderate results are wrapped into the range -pi to pi; a NaN fails this
+        // test and is returned as is rather than looping forever.
+        if (Math.Abs(num) < 1000.0)
+        {
+            while (num > 3.1415926535897931)
+            {
+                num -= 6.283185307179586;
+            }
+            while (num < -3.1415926535897931)
+            {
+                num += 6.283185307179586;
+            }
+        }
+        double result = num;
+        return result;
+    }
+
+    internal static double AngleX(double angle)
+    {
+        // Sine for x and negative cosine for y invert Angle, so AngleX(0)=0, AngleY(0)=-1,
+        // pointing up.
+        double result = Math.Sin(angle);
+        return result;
+    }
+
+    internal static double AngleY(double angle)
+    {
+        double result = -Math.Cos(angle);
+        return result;
+    }
+
+    internal static double Dot(double x1, double y1, double x2, double y2)
+    {
+        double result = x1 * x2 + y1 * y2;
+        return result;
+    }
+
+    internal static double Distance(double x1, double y1, double x2, double y2)
+    {
+        double result = Module1.Length(x2 - x1, y2 - y1);
+        return result;
+    }
+
+    internal static double PointSegmentDistance(double px, double py, double a1x, double a1y, double a2x, double a2y)
+    {
+        double num = px - a1x;
+        double num2 = py - a1y;
+        double num3 = a2x - a1x;
+        double num4 = a2y - a1y;
+        double result;
+        // A negative dot product means the point lies behind the first endpoint, so the nearest
+        // point is that endpoint.
+        if (num * num3 + num2 * num4 < 0.0)
+        {
+            result = Math.Sqrt((px - a1x) * (px - a1x) + (py - a1y) * (py - a1y));
+        }
+        else
+        {
+            num = px - a2x;
+            num2 = py - a2y;
+            // Reversing the direction lets the same dot-product test check whether the point lies
+            // past the second endpoint.
+            num3 *= -1.0;
+            num4 *= -1.0;
+            if (num * num3 + num2 * num4 < 0.0)
+            {
+                result = Math.Sqrt((px - a2x) * (px - a2x) + (py - a2y) * (py - a2y));
+            }
+            else
+            {
+                // Otherwise the perpendicular distance to the infinite line applies; a zero-length
+                // segment reaches here only if the point equals both ends, giving 0/0.
+                result = Math.Abs((px * (a1y - a2y) + py * (a2x - a1x) + (a1x * a2y - a2x * a1y)) / Math.Sqrt((a2x - a1x) * (a2x - a1x) + (a2y - a1y) * (a2y - a1y)));
+            }
+        }
+        return result;
+    }
+
+    internal unsafe static double SegmentDistance(double a1x, double a1y, double a2x, double a2y, double b1x, double b1y, double b2x, double b2y)
+    {
+        // Crossing segments are at distance zero; otherwise the minimum lies at one of the four
+        // endpoint-to-segment distances.
+        bool flag = Module1.SegmentsIntersect(a1x, a1y, a2x, a2y, b1x, b1y, b2x, b2y, null, null);
+        double result;
+        if (flag)
+        {
+            result = 0.0;
+        }
+        else
+        {
+            double num = Module1.PointSegmentDistance(a1x, a1y, b1x, b1y, b2x, b2y);
+            double num2 = Module1.PointSegmentDistance(a2x, a2y, b1x, b1y, b2x, b2y);
+            double num3 = Module1.PointSegmentDistance(b1x, b1y, a1x, a1y, a2x, a2y);
+            double num4 = Module1.PointSegmentDistance(b2x, b2y, a1x, a1y, a2x, a2y);
+            double num5 = num;
+            if (num2 < num5)
+            {
+                num5 = num2;
+            }
+            if (num3 < num5)
+            {
+                num5 = num3;
+            }
+            if (num4 < num5)
+            {
+                num5 = num4;
+            }
+            result = num5;
+        }
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool SegmentsIntersect(double a1x, double a1y, double a2x, double a2y, double b1x, double b1y, double b2x, double b2y, double* pt_x, double* pt_y)
+    {
+        bool result = true;
+        // A degenerate segment (both endpoints equal) counts as intersecting only if it touches an
+        // endpoint of the other segment exactly.
+        if (a1x == a2x && a1y == a2y || b1x == b2x && b1y == b2y)
+        {
+            result = false;
+            if (a1x == b1x && a1y == b1y || a1x == b2x && a1y == b2y)
+            {
+                if (pt_x != null)
+                {
+                    *pt_x = a1x;
+                }
+                if (pt_y != null)
+                {
+                    *pt_y = a1y;
+                }
+                return true;
+            }
+            if (a2x == b1x && a2y == b1y || a2x == b2x && a2y == b2y)
+            {
+                if (pt_x != null)
+                {
+                    *pt_x = a2x;
+                }
+                if (pt_y != null)
+                {
+                    *pt_y = a2y;
+                }
+                return true;
+            }
+        }
+        double num = a2x - a1x;
+        double num2 = a2y - a1y;
+        double num3 = b1x - a1x;
+        double num4 = b1y - a1y;
+        double num5 = b1y - b2y;
+        double num6 = b2x - b1x;
+        // Parameter along segment a where it meets the line through b, using b's normal (b1y-b2y,
+        // b2x-b1x); parallel segments divide by zero and give infinity or NaN.
+        double num7 = Module1.Dot(num5, num6, num3, num4) / Module1.Dot(num5, num6, num, num2);
+        double num8 = a1x + num7 * num;
+        double num9 = a1y + num7 * num2;
+        // The intersection point of the lines is written even when the segments themselves do not
+        // meet.
+        if (pt_x != null)
+        {
+            *pt_x = num8;
+        }
+        if (pt_y != null)
+        {
+            *pt_y = num9;
+        }
+        // Outside 0..1 the crossing falls beyond segment a's ends.
+        if (num7 < 0.0 || num7 > 1.0)
+        {
+            result = false;
+        }
+        double num10 = Module1.Distance(b1x, b1y, b2x, b2y);
+        // The crossing lies on segment b only if it is no farther from either endpoint of b than
+        // b's own length.
+        if (Module1.Distance(num8, num9, b1x, b1y) > num10 || Module1.Distance(num8, num9, b2x, b2y) > num10)
+        {
+            result = false;
+        }
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool InRect(double px, double py, double x1, double y1, double x2, double y2)
+    {
+        double num = x1;
+        double num2 = x2;
+        double num3 = y1;
+        double num4 = y2;
+        // Corners may be given in any order; edges are inclusive.
+        if (x1 > x2)
+        {
+            num = x2;
+            num2 = x1;
+        }
+        if (y1 > y2)
+        {
+            num3 = y2;
+            num4 = y1;
+        }
+        return px >= num && px <= num2 && py >= num3 && py <= num4;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool InRect(int px, int py, int x1, int y1, int x2, int y2)
+    {
+        int num = x1;
+        int num2 = x2;
+        int num3 = y1;
+        int num4 = y2;
+        if (x1 > x2)
+        {
+            num = x2;
+            num2 = x1;
+        }
+        if (y1 > y2)
+        {
+            num3 = y2;
+            num4 = y1;
+        }
+        return px >= num && px <= num2 && py >= num3 && py <= num4;
+    }
+
+    internal static sbyte Sign(double num)
+    {
+        sbyte result;
+        if (num > 0.0)
+        {
+            result = 1;
+        }
+        else
+        {
+            if (num < 0.0)
+            {
+                result = -1;
+            }
+            else
+            {
+                result = 0;
+            }
+        }
+        return result;
+    }
+
+    internal static sbyte Sign(int num)
+    {
+        sbyte result;
+        if (num > 0)
+        {
+            result = 1;
+        }
+        else
+        {
+            if (num < 0)
+            {
+                result = -1;
+            }
+            else
+            {
+                result = 0;
+            }
+        }
+        return result;
+    }
+
+    internal static double Fraction(double num)
+    {
+        // The C# remainder keeps the sign of the input, so -2.25 gives -0.25.
+        double result = num % 1.0;
+        return result;
+    }
+
+    internal static double RoundTo(double num, double step)
+    {
+        // Halves round upward: 2.5 with step 1 gives 3, and -2.5 gives -2.
+        double result = Math.Floor(num / step + 0.5) * step;
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool InUpperHalf(int num, int scale)
+    {
+        // True in the upper half of each period of 2*scale; with scale 5, 7 is true and 12 is
+        // false. Negative inputs give a negative remainder and so are always false.
+        return num % (scale * 2) >= scale;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool InUpperHalf(double num, double scale)
+    {
+        return num % (scale * 2.0) >= scale;
+    }
+
+    internal static double ToRadians(double num)
+    {
+        double result = num * 3.1415926535897931 / 180.0;
+        return result;
+    }
+
+    internal static double ToDegrees(double num)
+    {
+        double result = num * 180.0 / 3.1415926535897931;
+        return result;
+    }
+
+    internal static int RoundUpToPower(int num, int @base)
+    {
+        // Smallest power of the base not below num, e.g. 100 with base 10 gives 100 and 101 gives
+        // 1000; the 0.5 guards against Pow landing just under an integer.
+        int result = (int)(Math.Pow((double)@base, ceil(Math.Log((double)num) / Math.Log((double)@base))) + 0.5);
+        return result;
+    }
+
+    internal static int RoundUpToPowerOfTwo(int input)
+    {
+        int num = 1;
+        // Inputs of 1 or less return 1; inputs above 2^30 make the shift overflow to a negative
+        // value and the loop never ends.
+        while (num < input)
+        {
+            num <<= 1;
+        }
+        int result = num;
+        return result;
+    }
+
+    internal static sbyte ToSByte(double num)
+    {
+        sbyte result;
+        if (num >= 0.0)
+        {
+            // The extra 0.1 keeps 1.0 from truncating to 126 through rounding error; 1.0 maps to
+            // 127 and -1.0 to -128, and inputs beyond that range wrap.
+            result = (sbyte)(int)(num * 127.1);
+        }
+        else
+        {
+            result = (sbyte)(int)(num * 128.1);
+        }
+        return result;
+    }
+
+    internal static short ToShort(double num)
+    {
+        short result;
+        if (num >= 0.0)
+        {
+            // Same scaling for 16 bits: 1.0 maps to 32767 and -1.0 to -32768.
+            result = (short)(int)(num * 32767.1);
+        }
+        else
+        {
+            result = (short)(int)(num * 32768.1);
+        }
+        return result;
+    }
+
+    internal static double FromSByte(sbyte approx)
+    {
+        double result;
+        if (approx >= 0)
+        {
+            // Separate divisors for positive and negative values invert ToSByte, so 127 and -128
+            // return exactly 1 and -1.
+            result = (double)approx / 127.0;
+        }
+        else
+        {
+            result = (double)approx / 128.0;
+        }
+        return result;
+    }
+
+    internal static double FromShort(short approx)
+    {
+        double result;
+        if (approx >= 0)
+        {
+            result = (double)approx / 32767.0;
+        }
+        else
+        {
+            result = (double)approx / 32768.0;
+        }
+        return result;
+    }
+
+    internal unsafe static std.sz.ta* ListEnd(std.sz* list, std.sz.ta* result)
+    {
+        // Reads the list's head node at byte 20; the end iterator points at that head, not at a
+        // real element.
+        std.ti._Node* head = (std.ti._Node*)(*(int*)((nint)list + 20));
+        *(int*)result = 0;
+        *(int*)((nint)result + 4) = (int)head;
+        if (list == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)result = *(int*)list;
+        return result;
+    }
+
+    internal unsafe static uint ListSize(std.sz* list)
+    {
+        uint result = (uint)(*(int*)((nint)list + 24));
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool ListIteratorNotEqual(std.sz.ta* left, std.sz.ta* _Right)
+    {
+        return !Module1.ListIteratorEqual(left, _Right);
+    }
+
+    internal unsafe static std.sx* VectorBegin(std.tb* vector, std.sx* result)
+    {
+        double* first = (double*)(*(int*)((nint)vector + 12));
+        *(int*)result = 0;
+        // Rejects an iterator outside the vector's first (byte 12) and last (byte 16) pointers;
+        // with this layout the begin check compares first to itself.
+        if (vector == null || (uint)(*(int*)((nint)vector + 12)) > (uint)first || !((uint)first <= (uint)(*(int*)((nint)vector + 16))))
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)result = *(int*)vector;
+        *(int*)((nint)result + 4) = (int)first;
+        return result;
+    }
+
+    internal unsafe static std.sy* VectorBegin(std.tb* vector, std.sy* result)
+    {
+        double* first = (double*)(*(int*)((nint)vector + 12));
+        *(int*)result = 0;
+        if (vector == null || (uint)(*(int*)((nint)vector + 12)) > (uint)first || !((uint)first <= (uint)(*(int*)((nint)vector + 16))))
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)result = *(int*)vector;
+        *(int*)((nint)result + 4) = (int)first;
+        return result;
+    }
+
+    internal unsafe static std.sx* VectorEnd(std.tb* vector, std.sx* result)
+    {
+        double* last = (double*)(*(int*)((nint)vector + 16));
+        *(int*)result = 0;
+        if (vector == null || (uint)(*(int*)((nint)vector + 12)) > (uint)last || !((uint)last <= (uint)(*(int*)((nint)vector + 16))))
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)result = *(int*)vector;
+        *(int*)((nint)result + 4) = (int)last;
+        return result;
+    }
+
+    internal unsafe static std.sy* VectorEnd(std.tb* vector, std.sy* result)
+    {
+        double* last = (double*)(*(int*)((nint)vector + 16));
+        *(int*)result = 0;
+        if (vector == null || (uint)(*(int*)((nint)vector + 12)) > (uint)last || !((uint)last <= (uint)(*(int*)((nint)vector + 16))))
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)result = *(int*)vector;
+        *(int*)((nint)result + 4) = (int)last;
+        return result;
+    }
+
+    internal unsafe static uint VectorSize(std.tb* vector)
+    {
+        // Elements are 8-byte doubles, so the byte span shifted by 3 gives the count; 48 bytes
+        // hold 6 values.
+        uint result = (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 3);
+        return result;
+    }
+
+    internal unsafe static double* VectorAt(std.tb* vector, uint _Pos)
+    {
+        // An index at or past size reports an invalid parameter before the address is computed.
+        if (_Pos >= (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 3))
+        {
+            _invalid_parameter_noinfo();
+        }
+        double* result = (double*)(*(int*)((nint)vector + 12) + (int)(_Pos * 8u));
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool VectorIteratorNotEqual(std.sy* left, std.sy* _Right)
+    {
+        return !Module1.VectorIteratorEqual(left, _Right);
+    }
+
+    internal unsafe static std.ti._Node** ListNextNode(std.ti._Node* _Pnode)
+    {
+        std.ti._Node** result = (std.ti._Node**)_Pnode;
+        return result;
+    }
+
+    internal unsafe static double* ListNodeValue(std.ti._Node* _Pnode)
+    {
+        // The node's value follows two 4-byte link pointers, so it starts at byte 8.
+        double* result = (double*)((nint)_Pnode + 8);
+        return result;
+    }
+
+    internal unsafe static std.tc* InitAllocator(std.tc* allocator)
+    {
+        return allocator;
+    }
+
+    [SpecialName]
+    internal unsafe static std.tc* AssignAllocator(std.tc* left, std.tc* right)
+    {
+        return left;
+    }
+
+    internal unsafe static std.sz.ta* InitListIterator(std.sz.ta* iterator, std.ti._Node* _Pnode, std.sz* _Plist)
+    {
+        *(int*)iterator = 0;
+        *(int*)((nint)iterator + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)iterator = *(int*)_Plist;
+        return iterator;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool ListIteratorEqual(std.sz.ta* left, std.sz.ta* _Right)
+    {
+        // Iterators must belong to the same non-null container; comparing across containers is
+        // reported as an invalid parameter.
+        if (!(*(int*)left != 0 && *(int*)left == *(int*)_Right))
+        {
+            _invalid_parameter_noinfo();
+        }
+        return *(int*)((nint)left + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static uint VectorCapacity(std.tb* vector)
+    {
+        int result;
+        // A vector without storage has capacity zero; otherwise the end-of-storage pointer at byte
+        // 20 bounds it.
+        if (*(int*)((nint)vector + 12) == 0)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = *(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 3;
+        }
+        return (uint)result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool VectorReserve(std.tb* vector, uint _Capacity)
+    {
+        *(int*)((nint)vector + 12) = 0;
+        *(int*)((nint)vector + 16) = 0;
+        *(int*)((nint)vector + 20) = 0;
+        bool result;
+        if (_Capacity == 0u)
+        {
+            result = false;
+        }
+        else
+        {
+            // Largest count whose byte size, at 8 bytes each, still fits in 32 bits.
+            uint maxSize = 536870911u;
+            if (maxSize < _Capacity)
+            {
+                diy();
+            }
+            else
+            {
+                *(int*)((nint)vector + 12) = (int)dji(_Capacity, 0);
+                *(int*)((nint)vector + 16) = *(int*)((nint)vector + 12);
+                *(int*)((nint)vector + 20) = *(int*)((nint)vector + 12) + (int)_Capacity * 8;
+            }
+            result = true;
+        }
+        return result;
+    }
+
+    internal unsafe static void VectorTidy(std.tb* vector)
+    {
+        // The storage is freed only when allocated, and all pointers are cleared so a second call
+        // frees nothing twice.
+        if (*(int*)((nint)vector + 12) != 0)
+        {
+            delete((void*)(*(int*)((nint)vector + 12)));
+        }
+        *(int*)((nint)vector + 12) = 0;
+        *(int*)((nint)vector + 16) = 0;
+        *(int*)((nint)vector + 20) = 0;
+    }
+
+    internal unsafe static std.sy* InitConstVectorIterator(std.sy* iterator, double* _Ptr, std._Container_base_aux* _Pvector)
+    {
+        *(int*)iterator = 0;
+        if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (uint)_Ptr || !((uint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)iterator = *(int*)_Pvector;
+        *(int*)((nint)iterator + 4) = (int)_Ptr;
+        return iterator;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool VectorIteratorEqual(std.sy* left, std.sy* _Right)
+    {
+        if (!(*(int*)left != 0 && *(int*)left == *(int*)_Right))
+        {
+            _invalid_parameter_noinfo();
+        }
+        return *(int*)((nint)left + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.sx* InitVectorIterator(std.sx* iterator, double* _Ptr, std._Container_base_aux* _Pvector)
+    {
+        *(int*)iterator = 0;
+        if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (uint)_Ptr || !((uint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)iterator = *(int*)_Pvector;
+        *(int*)((nint)iterator + 4) = (int)_Ptr;
+        return iterator;
+    }
+
+    internal unsafe static std.tk* ClearOwner(std.tk* value)
+    {
+        *(int*)value = 0;
+        return value;
+    }
+
+    internal unsafe static std.tl* ClearOwner(std.tl* value)
+    {
+        *(int*)value = 0;
+        return value;
+    }
+
+    internal unsafe static std.tn* ClearOwner(std.tn* value)
+    {
+        *(int*)value = 0;
+        return value;
+    }
+
+    internal unsafe static std.to* ClearOwner(std.to* value)
+    {
+        *(int*)value = 0;
+        return value;
+    }
+
+    internal unsafe static void DeallocateDoubles(std.tc* allocator, double* _Ptr, uint count)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static double* AllocateDoubles(std.tc* allocator, uint _Count)
+    {
+        double* result = dji(_Count, 0);
+        return result;
+    }
+
+    internal unsafe static uint VectorMaxSize(std.tb* vector)
+    {
+        uint result = 536870911u;
+        return result;
+    }
+
+    /// <summary>
+    /// Doubles need no destruction, so this is empty.
+    /// </summary>
+    internal unsafe static void DestroyVectorRange(std.tb* vector, double* _First, double* _Last)
+    {
+    }
+
+    internal unsafe static int ConstVectorIteratorDistance(std.sy* left, std.sy* _Right)
+    {
+        if (!(*(int*)left != 0 && *(int*)left == *(int*)_Right))
+        {
+            _invalid_parameter_noinfo();
+        }
+        // Difference in elements of the left minus the right iterator; for pointers 24 bytes apart
+        // it is 3.
+        return *(int*)((nint)left + 4) - *(int*)((nint)_Right + 4) >> 3;
+    }
+
+    internal unsafe static uint AllocatorMaxSize(std.tc* allocator)
+    {
+        uint result = 536870911u;
+        return result;
+    }
+
+    internal unsafe static std.sx* AdvanceVectorIterator(std.sx* iterator, int _Off)
+    {
+        djd((std.sy*)iterator, _Off);
+        return iterator;
+    }
+
+    internal unsafe static double* UninitializedCopyToVector(std.tb* vector, std.sy _First, std.sy _Last, double* _Ptr)
+    {
+        // The allocator lives 8 bytes into the vector.
+        double* result = djq(_First, _Last, _Ptr, (std.tc*)((nint)vector + 8));
+        return result;
+    }
+
+    internal unsafe static std.ja* RebindAllocator(std.ja* left, std.tc* right)
+    {
+        return left;
+    }
+
+    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.tc* _Al)
+    {
+    }
+
+    internal unsafe static void FillDoubles(double* _First, double* _Last, double* _Val)
+    {
+        for (double* ptr = _First; ptr != _Last; ptr++)
+        {
+            *ptr = *_Val;
+        }
+    }
+
+    internal unsafe static int VectorIteratorDistance(std.sx* left, std.sy* _Right)
+    {
+        int result = Module1.ConstVectorIteratorDistance((std.sy*)left, _Right);
+        return result;
+    }
+
+    internal unsafe static double* VectorIteratorPointer(std.sx* _It)
+    {
+        double* result = (double*)(*(int*)((nint)_It + 4));
+        return result;
+    }
+}

@@ -1,0 +1,1166 @@
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using Microsoft.VisualC;
+using System.Security;
+#pragma warning disable 0626
+#pragma warning disable 0628
+#pragma warning disable 1591
+
+internal partial class Module1
+{
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, EntryPoint = "", ExactSpelling = false), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static unsafe extern void delete(void* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, EntryPoint = "", ExactSpelling = false), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void _invalid_parameter_noinfo();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, EntryPoint = "", ExactSpelling = false), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static unsafe extern int memmove_s(void* p0, uint p1, void* p2, uint p3);
+
+    /// <summary>
+    /// Copies one 4-byte link value into the slot. A null destination slot is left alone and
+    /// nothing is written.
+    /// </summary>
+    internal unsafe static void StoreNodeLink(std.PairNodeReleaser* a, std.LinkSlot._Node** _Ptr, std.LinkSlot._Node** _Val)
+    {
+        // The store goes through an int, so these link helpers assume 32-bit pointers, like every
+        // offset in this class.
+        void* slot = (void*)_Ptr;
+        if (slot != null)
+        {
+            *(int*)slot = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static void InitRange(std.RangeAdapter* a, sbyte** _First, sbyte** _Last)
+    {
+    }
+
+    internal unsafe static void FreeBuffer(std.Allocator* a, sbyte** _Ptr, uint __unnamed001)
+    {
+        Module1.delete(_Ptr);
+    }
+
+    /// <summary>
+    /// Builds a checked position over a pointer buffer. Word 0 holds the owner tag taken from the
+    /// container's first word, and word 4 holds the position.
+    /// </summary>
+    internal unsafe static std.IteratorBase* MakeIteratorBase(std.IteratorBase* a, sbyte** _Ptr, std._Container_base_aux* _Pvector)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        // The position must lie between the buffer start at +12 and the used end at +16,
+        // inclusive, so the one-past-last position passes. Example: start 0x1000 and end 0x1010
+        // accept 0x1000 through 0x1010.
+        if (_Pvector == null || (uint)(*(int*)((byte*)_Pvector + 12)) > (uint)_Ptr || (uint)_Ptr > (uint)(*(int*)((byte*)_Pvector + 16)))
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)a + 0) = *(int*)_Pvector;
+        *(int*)((byte*)a + 4) = (int)_Ptr;
+        // The caller's storage is returned so the call can be chained.
+        std.IteratorBase* result = a;
+        return result;
+    }
+
+    /// <summary>
+    /// A list node keeps its second link at +4 and its value at +8, with the first link at +0.
+    /// </summary>
+    internal unsafe static std.ListImpl._Node** GetPrevLink(std.ListImpl._Node* _Pnode)
+    {
+        std.ListImpl._Node** result = (std.ListImpl._Node**)((byte*)_Pnode + 4);
+        return result;
+    }
+
+    internal unsafe static sbyte** GetValueSlot(std.ListImpl._Node* _Pnode)
+    {
+        sbyte** result = (sbyte**)((byte*)_Pnode + 8);
+        return result;
+    }
+
+    internal unsafe static void FreeNode(std.NodeAllocator* a, std.ListImpl._Node* _Ptr, uint __unnamed001)
+    {
+        Module1.delete(_Ptr);
+    }
+
+    internal unsafe static void ReleaseHandle(std.NodeHandleBase* a, std.ListImpl._Node** _Ptr)
+    {
+    }
+
+    /// <summary>
+    /// The node pointer is stored before the owner check, and the owner tag is copied after it. Two
+    /// positions compare equal only when their owner tags match.
+    /// </summary>
+    internal unsafe static std.ListView.ListCursor* MakeCursor(std.ListView.ListCursor* a, std.ListImpl._Node* _Pnode, std.ListView* _Plist)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        *(int*)((byte*)a + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)a + 0) = *(int*)_Plist;
+        std.ListView.ListCursor* result = a;
+        return result;
+    }
+
+    internal unsafe static std.CursorA* ResetCursorA(std.CursorA* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.CursorA* result = a;
+        return result;
+    }
+
+    internal unsafe static std.CursorB* ResetCursorB(std.CursorB* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.CursorB* result = a;
+        return result;
+    }
+
+    internal unsafe static std.CursorC* ResetCursorC(std.CursorC* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.CursorC* result = a;
+        return result;
+    }
+
+    internal unsafe static std.CursorD* ResetCursorD(std.CursorD* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.CursorD* result = a;
+        return result;
+    }
+
+    /// <summary>
+    /// Returns a fixed cap on element count. The 0 &lt; num test always holds, so 1 is never
+    /// returned.
+    /// </summary>
+    internal unsafe static uint GetMaxCount(std.PairList* a)
+    {
+        uint num = 153391689u;
+        uint result;
+        if (0u < num)
+        {
+            result = num;
+        }
+        else
+        {
+            result = 1u;
+        }
+        return result;
+    }
+
+    internal unsafe static void ReleaseNode(std.NodeAllocator* a, std.ListImpl._Node* _Ptr)
+    {
+    }
+
+    /// <summary>
+    /// Passes a default forward tag to dxp, which picks the insertion path.
+    /// </summary>
+    internal unsafe static void InsertRange(std.PairList* a, std.PairList.PairListNodeRef _Where, std.PairList.PairListNodeRef _First, std.PairList.PairListNodeRef _Last)
+    {
+        std.forward_iterator_tag tag = default(std.forward_iterator_tag);
+        dxp(a, _Where, _First, _Last, tag);
+    }
+
+    internal unsafe static std.PairNodeReleaser* ToSeqBase(std.PairNodeReleaser* a, std.RawSlot* b)
+    {
+        return a;
+    }
+
+    internal unsafe static void StoreLinkValue(std.LinkSlot._Node** _Ptr, std.LinkSlot._Node** _Val)
+    {
+        void* slot = (void*)_Ptr;
+        if (slot != null)
+        {
+            *(int*)slot = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static void ResetRange(sbyte** _First, sbyte** _Last, std.Allocator* _Al)
+    {
+    }
+
+    internal unsafe static void ReleaseLink(std.ListImpl._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static std.ListBaseB* ToSeqBaseB(std.ListBaseB* a, std.RawSlot* b)
+    {
+        return a;
+    }
+
+    internal unsafe static void ReleaseNodeRef(std.ListImpl._Node* _Ptr)
+    {
+    }
+
+    internal unsafe static std.bidirectional_iterator_tag* CopyPosition(std.bidirectional_iterator_tag* a, std.PairList.PairListNodeRef* b)
+    {
+        std.bidirectional_iterator_tag* result = a;
+        return result;
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag MakeNullTag(sbyte*** a, sbyte*** b)
+    {
+        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static void ResetRangeTagged(sbyte** _First, sbyte** _Last, std.Allocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    {
+    }
+
+    /// <summary>
+    /// The head node pointer lives at +24 of the tree object and becomes the starting position.
+    /// Word 0 then receives the owner tag.
+    /// </summary>
+    internal unsafe static std.TreeMap.iterator* BeginTreeIterator(std.TreeMap* a, std.TreeMap.iterator* b)
+    {
+        std.TreeNodeBase._Node* node = (std.TreeNodeBase._Node*)(*(int*)((byte*)a + 24));
+        *(int*)((byte*)b + 0) = 0;
+        *(int*)((byte*)b + 4) = (int)node;
+        if (a == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)b + 0) = *(int*)a;
+        return b;
+    }
+
+    /// <summary>
+    /// Indexes a vector of page pointers. The buffer start is at +12, the used end at +16 and the
+    /// capacity end at +20, and each element is 4 bytes.
+    /// </summary>
+    internal unsafe static X52ProPage** ElementAt(std.VectorBase* a, uint _Pos)
+    {
+        // The element count is the byte span shifted right by 2. Example: a 16-byte span holds 4
+        // pages, so _Pos must be 0 through 3.
+        if (_Pos >= (uint)((*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12)) >> 2))
+        {
+            _invalid_parameter_noinfo();
+        }
+        // The result address is start + _Pos * 4.
+        X52ProPage** result = (X52ProPage**)(*(int*)((byte*)a + 12) + (int)(_Pos * 4u));
+        return result;
+    }
+
+    internal unsafe static std.SetTree.iterator* BeginSetIterator(std.SetTree* a, std.SetTree.iterator* b)
+    {
+        std.SetNodeBase._Node* node = (std.SetNodeBase._Node*)(*(int*)((byte*)a + 24));
+        *(int*)((byte*)b + 0) = 0;
+        *(int*)((byte*)b + 4) = (int)node;
+        if (a == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)b + 0) = *(int*)a;
+        return b;
+    }
+
+    internal unsafe static std.MapEntry* GetPairRef(std.TreeMap.iterator* a)
+    {
+        std.MapEntry* result = ecr((std.TreeMap.const_iterator*)a);
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool NotEqualTree(std.TreeMap.const_iterator* a, std.TreeMap.const_iterator* _Right)
+    {
+        return !EqualTreeIterators(a, _Right);
+    }
+
+    internal unsafe static std.SetEntry* GetSetEntry(std.SetTree.iterator* a)
+    {
+        std.SetEntry* result = ecv((std.SetTree.const_iterator*)a);
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool NotEqualSet(std.SetTree.const_iterator* a, std.SetTree.const_iterator* _Right)
+    {
+        return !EqualSetIterators(a, _Right);
+    }
+
+    internal unsafe static X52ProPage** GetBufferStart(std.VectorCore* a)
+    {
+        X52ProPage** result = ebe((std.VectorIterator*)a);
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool NotEqualVec(std.VectorIterator* a, std.VectorIterator* _Right)
+    {
+        return !EqualVectorIterators(a, _Right);
+    }
+
+    /// <summary>
+    /// Finds by key through ebk, then wraps the returned node with the container's owner tag, the
+    /// same way the tree and set lookups do.
+    /// </summary>
+    internal unsafe static std.GoContainer.iterator* FindHashIterator(std.GoContainer* a, std.GoContainer.iterator* b, int* _Keyval)
+    {
+        std.HashNode._Node* node = ebk(a, _Keyval);
+        *(int*)((byte*)b + 0) = 0;
+        *(int*)((byte*)b + 4) = (int)node;
+        if (a == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)b + 0) = *(int*)a;
+        return b;
+    }
+
+    /// <summary>
+    /// The key of a tree node sits at +12, after the three 4-byte links.
+    /// </summary>
+    internal unsafe static int* GetNodeKey(std.TreeNodeBase._Node* _Pnode)
+    {
+        return (int*)((byte*)_Pnode + 12);
+    }
+
+    internal unsafe static std.TreeMap.iterator* FindTreeIterator(std.TreeMap* a, std.TreeMap.iterator* b, int* _Keyval)
+    {
+        std.TreeNodeBase._Node* node = ebv(a, _Keyval);
+        *(int*)((byte*)b + 0) = 0;
+        *(int*)((byte*)b + 4) = (int)node;
+        if (a == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)b + 0) = *(int*)a;
+        return b;
+    }
+
+    /// <summary>
+    /// Frees a whole subtree. Each node's +8 subtree is handled by recursion, and the +0 side is
+    /// walked in the loop, so recursion depth follows only one side.
+    /// </summary>
+    internal unsafe static void DestroyTree(std.TreeMap* a, std.TreeNodeBase._Node* _Rootnode)
+    {
+        std.TreeNodeBase._Node* node = _Rootnode;
+        // A nonzero byte at +49 marks the sentinel node, so the walk stops on reaching it and the
+        // sentinel itself is never freed.
+        while (*((byte*)node + 49) == 0)
+        {
+            Module1.DestroyTree(a, (std.TreeNodeBase._Node*)(*(int*)((byte*)node + 8)));
+            // The next node is read before the current one is freed, because its links are gone
+            // after delete.
+            node = (std.TreeNodeBase._Node*)(*(int*)((byte*)node + 0));
+            // Map nodes go through efv before their memory is released. Set nodes in
+            // DestroySetTree are freed without this step.
+            efv(_Rootnode, 0u);
+            Module1.delete(_Rootnode);
+            _Rootnode = node;
+        }
+    }
+
+    /// <summary>
+    /// The container keeps its head node pointer at +24. GetLeftLink and GetNilLink return the
+    /// head's +4 and +8 slots.
+    /// </summary>
+    internal unsafe static std.TreeNodeBase._Node** GetHeadLink(std.TreeMap* a)
+    {
+        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24));
+        return result;
+    }
+
+    internal unsafe static std.TreeNodeBase._Node** GetNilLink(std.TreeMap* a)
+    {
+        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24) + 8);
+        return result;
+    }
+
+    internal unsafe static std.TreeNodeBase._Node** GetLeftLink(std.TreeMap* a)
+    {
+        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24) + 4);
+        return result;
+    }
+
+    internal unsafe static std.XJoint* IdentityValue(std.XJoint* a)
+    {
+        return a;
+    }
+
+    /// <summary>
+    /// Resets the three buffer pointers and reserves room for _Capacity page pointers. It returns
+    /// false only when _Capacity is zero, which leaves an empty vector.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AllocateVector(std.VectorBase* a, uint _Capacity)
+    {
+        *(int*)((byte*)a + 12) = 0;
+        *(int*)((byte*)a + 16) = 0;
+        *(int*)((byte*)a + 20) = 0;
+        // The fields are zeroed first, so an early return still leaves a consistent empty vector.
+        if (_Capacity == 0u)
+        {
+            return false;
+        }
+        // This is the fixed upper bound on element count. The 0 < num test always holds, so the
+        // bound is always this value.
+        uint num = 1073741823u;
+        uint num2;
+        if (0u < num)
+        {
+            num2 = num;
+        }
+        else
+        {
+            num2 = 1u;
+        }
+        // A request above the bound goes to dqp and allocates nothing, yet the method still
+        // returns true.
+        if (num2 < _Capacity)
+        {
+            dqp();
+        }
+        else
+        {
+            *(int*)((byte*)a + 12) = (int)dsl(_Capacity, 0);
+            *(int*)((byte*)a + 16) = *(int*)((byte*)a + 12);
+            *(int*)((byte*)a + 20) = *(int*)((byte*)a + 12) + (int)_Capacity * 4;
+        }
+        // On the allocating path, start equals end, and the capacity end is start + _Capacity * 4.
+        // Example: a capacity of 10 puts it 40 bytes past start.
+        return true;
+    }
+
+    /// <summary>
+    /// Deletes the buffer only when one exists, then zeroes all three pointers, so a repeated call
+    /// does nothing.
+    /// </summary>
+    internal unsafe static void FreeVector(std.VectorBase* a)
+    {
+        if (*(int*)((byte*)a + 12) != 0)
+        {
+            Module1.delete((void*)(*(int*)((byte*)a + 12)));
+        }
+        *(int*)((byte*)a + 12) = 0;
+        *(int*)((byte*)a + 16) = 0;
+        *(int*)((byte*)a + 20) = 0;
+    }
+
+    internal unsafe static std.VectorItem* IdentityComparer(std.VectorItem* a)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal unsafe static std.VectorItem* AssignComparer(std.VectorItem* a, std.VectorItem* b)
+    {
+        return a;
+    }
+
+    internal unsafe static int* GetSetKey(std.SetNodeBase._Node* _Pnode)
+    {
+        return (int*)((byte*)_Pnode + 12);
+    }
+
+    internal unsafe static std.SetTree.iterator* FindSetIterator(std.SetTree* a, std.SetTree.iterator* b, int* _Keyval)
+    {
+        std.SetNodeBase._Node* node = eck(a, _Keyval);
+        *(int*)((byte*)b + 0) = 0;
+        *(int*)((byte*)b + 4) = (int)node;
+        if (a == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)b + 0) = *(int*)a;
+        return b;
+    }
+
+    internal unsafe static std.SetNodeBase._Node** GetSetHeadLink(std.SetTree* a)
+    {
+        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24));
+        return result;
+    }
+
+    internal unsafe static std.TreeMap.iterator* MakeTreeIterator(std.TreeMap.iterator* a, std.TreeNodeBase._Node* _Pnode, std.TreeMap* _Plist)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        *(int*)((byte*)a + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)a + 0) = *(int*)_Plist;
+        return a;
+    }
+
+    internal unsafe static std.MapEntry* GetTreeIteratorPair(std.TreeMap.iterator* a)
+    {
+        std.MapEntry* result = ecr((std.TreeMap.const_iterator*)a);
+        return result;
+    }
+
+    internal unsafe static std.TreeMap.iterator* IncrementTreeIterator(std.TreeMap.iterator* a)
+    {
+        eeb((std.TreeMap.const_iterator*)a);
+        return a;
+    }
+
+    /// <summary>
+    /// Two positions must carry the same nonzero owner tag before their node pointers are compared.
+    /// Otherwise the invalid-parameter handler runs first.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool EqualTreeIterators(std.TreeMap.const_iterator* a, std.TreeMap.const_iterator* _Right)
+    {
+        if (*(int*)((byte*)a + 0) == 0 || *(int*)((byte*)a + 0) != *(int*)((byte*)_Right + 0))
+        {
+            _invalid_parameter_noinfo();
+        }
+        bool result = *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
+        return result;
+    }
+
+    internal unsafe static std.TreeNodeBase._Node* GetTreeIteratorNode2(std.TreeMap.const_iterator* a)
+    {
+        std.TreeNodeBase._Node* result = (std.TreeNodeBase._Node*)(*(int*)((byte*)a + 4));
+        return result;
+    }
+
+    internal unsafe static std.SetTree.iterator* MakeSetIterator(std.SetTree.iterator* a, std.SetNodeBase._Node* _Pnode, std.SetTree* _Plist)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        *(int*)((byte*)a + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)a + 0) = *(int*)_Plist;
+        return a;
+    }
+
+    internal unsafe static std.SetEntry* GetSetIteratorEntry(std.SetTree.iterator* a)
+    {
+        std.SetEntry* result = ecv((std.SetTree.const_iterator*)a);
+        return result;
+    }
+
+    internal unsafe static std.SetTree.iterator* IncrementSetIterator(std.SetTree.iterator* a)
+    {
+        eee((std.SetTree.const_iterator*)a);
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool EqualSetIterators(std.SetTree.const_iterator* a, std.SetTree.const_iterator* _Right)
+    {
+        if (*(int*)((byte*)a + 0) == 0 || *(int*)((byte*)a + 0) != *(int*)((byte*)_Right + 0))
+        {
+            _invalid_parameter_noinfo();
+        }
+        bool result = *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
+        return result;
+    }
+
+    internal unsafe static std.SetNodeBase._Node* GetSetIteratorNode2(std.SetTree.const_iterator* a)
+    {
+        std.SetNodeBase._Node* result = (std.SetNodeBase._Node*)(*(int*)((byte*)a + 4));
+        return result;
+    }
+
+    /// <summary>
+    /// Builds a map entry: the int key goes at +0, and the payload at +4 is filled by ech from
+    /// _Val2.
+    /// </summary>
+    internal unsafe static std.MapEntry* MakeMapEntry(std.MapEntry* a, int* _Val1, std.MapPayload* _Val2)
+    {
+        *(int*)((byte*)a + 0) = *_Val1;
+        std.MapPayload* payload = (std.MapPayload*)((byte*)a + 4);
+        ech((std.SetTree*)payload, (std.SetTree*)_Val2);
+        return a;
+    }
+
+    /// <summary>
+    /// The set entry holds a key at +0 and a 4-byte pointer at +4. Only the pointer is copied; the
+    /// characters it points to are not.
+    /// </summary>
+    internal unsafe static std.SetEntry* MakeSetEntry(std.SetEntry* a, int* _Val1, char** _Val2)
+    {
+        *(int*)((byte*)a + 0) = *_Val1;
+        *(int*)((byte*)a + 4) = *(int*)_Val2;
+        return a;
+    }
+
+    internal unsafe static std.VectorCore* ClearVectorCore(std.VectorCore* a)
+    {
+        ecy((std.VectorIterator*)a);
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool EqualVectorIterators(std.VectorIterator* a, std.VectorIterator* _Right)
+    {
+        if (*(int*)((byte*)a + 0) == 0 || *(int*)((byte*)a + 0) != *(int*)((byte*)_Right + 0))
+        {
+            _invalid_parameter_noinfo();
+        }
+        bool result = *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
+        return result;
+    }
+
+    [SpecialName]
+    internal unsafe static std.MapPayload* AssignMapPayload(std.MapPayload* a, std.MapPayload* b)
+    {
+        ech((std.SetTree*)a, (std.SetTree*)b);
+        return a;
+    }
+
+    /// <summary>
+    /// Map node layout: links at +0, +4 and +8, the entry at +12, a color byte at +48 and the
+    /// sentinel flag at +49.
+    /// </summary>
+    internal unsafe static sbyte* GetNodeIsNil(std.TreeNodeBase._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 49);
+    }
+
+    internal unsafe static std.TreeNodeBase._Node** GetNodeSelfLink(std.TreeNodeBase._Node* _Pnode)
+    {
+        return (std.TreeNodeBase._Node**)_Pnode;
+    }
+
+    internal unsafe static std.TreeNodeBase._Node** GetNodeLeftLink(std.TreeNodeBase._Node* _Pnode)
+    {
+        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)((byte*)_Pnode + 4);
+        return result;
+    }
+
+    internal unsafe static std.TreeNodeBase._Node** GetNodeRightLink(std.TreeNodeBase._Node* _Pnode)
+    {
+        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)((byte*)_Pnode + 8);
+        return result;
+    }
+
+    internal unsafe static std.MapEntry* GetNodeEntry(std.TreeNodeBase._Node* _Pnode)
+    {
+        std.MapEntry* result = (std.MapEntry*)((byte*)_Pnode + 12);
+        return result;
+    }
+
+    /// <summary>
+    /// The element count is stored at +28, right after the head pointer at +24. The set container
+    /// uses the same layout.
+    /// </summary>
+    internal unsafe static uint GetTreeSize(std.TreeMap* a)
+    {
+        uint result = (uint)(*(int*)((byte*)a + 28));
+        return result;
+    }
+
+    internal unsafe static int* GetEntryKey(std.MapEntry* _Val)
+    {
+        return (int*)_Val;
+    }
+
+    [SpecialName]
+    internal unsafe static std.XJoint* AssignValue(std.XJoint* a, std.XJoint* b)
+    {
+        return a;
+    }
+
+    internal unsafe static void FreeTreeNode(std.TreeAllocator2* a, std.TreeNodeBase._Node* _Ptr, uint __unnamed001)
+    {
+        Module1.delete(_Ptr);
+    }
+
+    internal unsafe static void DestroyTreeNode(std.TreeAllocator2* a, std.TreeNodeBase._Node* _Ptr)
+    {
+        efv(_Ptr, 0u);
+    }
+
+    internal unsafe static void ReleaseTreeLink(std.TreeLinkAllocator* a, std.TreeNodeBase._Node** _Ptr)
+    {
+    }
+
+    /// <summary>
+    /// Set node layout: links at +0, +4 and +8, the entry at +12, color at +20 and the sentinel
+    /// flag at +21.
+    /// </summary>
+    internal unsafe static sbyte* GetSetNodeIsNil(std.SetNodeBase._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 21);
+    }
+
+    internal unsafe static std.SetNodeBase._Node** GetSetNodeSelfLink(std.SetNodeBase._Node* _Pnode)
+    {
+        return (std.SetNodeBase._Node**)_Pnode;
+    }
+
+    internal unsafe static std.SetNodeBase._Node** GetSetNodeRightLink(std.SetNodeBase._Node* _Pnode)
+    {
+        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)((byte*)_Pnode + 8);
+        return result;
+    }
+
+    internal unsafe static std.SetEntry* GetSetNodeEntry(std.SetNodeBase._Node* _Pnode)
+    {
+        std.SetEntry* result = (std.SetEntry*)((byte*)_Pnode + 12);
+        return result;
+    }
+
+    internal unsafe static uint GetSetSize(std.SetTree* a)
+    {
+        uint result = (uint)(*(int*)((byte*)a + 28));
+        return result;
+    }
+
+    internal unsafe static std.SetNodeBase._Node** GetSetNilLink(std.SetTree* a)
+    {
+        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24) + 8);
+        return result;
+    }
+
+    internal unsafe static int* GetSetEntryKey(std.SetEntry* _Val)
+    {
+        return (int*)_Val;
+    }
+
+    internal unsafe static std.XZone* IdentitySizeLimit(std.XZone* a)
+    {
+        return a;
+    }
+
+    internal unsafe static std.TreeMap.const_iterator* ResetTreeConstIterator(std.TreeMap.const_iterator* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        *(int*)((byte*)a + 4) = 0;
+        return a;
+    }
+
+    internal unsafe static std.TreeMap.const_iterator* MakeTreeConstIterator(std.TreeMap.const_iterator* a, std.TreeNodeBase._Node* _Pnode, std.TreeMap* _Plist)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        *(int*)((byte*)a + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)a + 0) = *(int*)_Plist;
+        return a;
+    }
+
+    internal unsafe static std.TreeMap.const_iterator* IncrementTreeConstIterator(std.TreeMap.const_iterator* a)
+    {
+        eeb(a);
+        return a;
+    }
+
+    internal unsafe static std.TreeMap.const_iterator* DecrementTreeConstIterator(std.TreeMap.const_iterator* a)
+    {
+        eea(a);
+        return a;
+    }
+
+    internal unsafe static std.SetTree.const_iterator* ResetSetConstIterator(std.SetTree.const_iterator* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        *(int*)((byte*)a + 4) = 0;
+        return a;
+    }
+
+    internal unsafe static std.SetTree.const_iterator* MakeSetConstIterator(std.SetTree.const_iterator* a, std.SetNodeBase._Node* _Pnode, std.SetTree* _Plist)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        *(int*)((byte*)a + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+        *(int*)((byte*)a + 0) = *(int*)_Plist;
+        return a;
+    }
+
+    internal unsafe static std.SetTree.const_iterator* IncrementSetConstIterator(std.SetTree.const_iterator* a)
+    {
+        eee(a);
+        return a;
+    }
+
+    internal unsafe static std.SetTree.const_iterator* DecrementSetConstIterator(std.SetTree.const_iterator* a)
+    {
+        eed(a);
+        return a;
+    }
+
+    internal unsafe static std.DefaultCtorA* ResetDefaultA(std.DefaultCtorA* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.DefaultCtorA* result = a;
+        return result;
+    }
+
+    internal unsafe static std.DefaultCtorB* ResetDefaultB(std.DefaultCtorB* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.DefaultCtorB* result = a;
+        return result;
+    }
+
+    internal unsafe static std.DefaultCtorC* ResetDefaultC(std.DefaultCtorC* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.DefaultCtorC* result = a;
+        return result;
+    }
+
+    internal unsafe static std.DefaultCtorD* ResetDefaultD(std.DefaultCtorD* a)
+    {
+        *(int*)((byte*)a + 0) = 0;
+        std.DefaultCtorD* result = a;
+        return result;
+    }
+
+    internal unsafe static sbyte* GetNodeColorFlag(std.TreeNodeBase._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 48);
+    }
+
+    /// <summary>
+    /// Returns a fixed map size cap. The fallback to 1 is never taken.
+    /// </summary>
+    internal unsafe static uint GetTreeMaxSize(std.TreeMap* a)
+    {
+        uint num = 119304647u;
+        uint result;
+        if (0u < num)
+        {
+            result = num;
+        }
+        else
+        {
+            result = 1u;
+        }
+        return result;
+    }
+
+    internal unsafe static sbyte* GetSetNodeColorFlag(std.SetNodeBase._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 20);
+    }
+
+    internal unsafe static std.SetNodeBase._Node** GetSetNodeLeftLink(std.SetNodeBase._Node* _Pnode)
+    {
+        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)((byte*)_Pnode + 4);
+        return result;
+    }
+
+    internal unsafe static uint GetSetMaxSize(std.SetTree* a)
+    {
+        uint num = 536870911u;
+        uint result;
+        if (0u < num)
+        {
+            result = num;
+        }
+        else
+        {
+            result = 1u;
+        }
+        return result;
+    }
+
+    internal unsafe static std.XZone* CopySizeLimit(std.SetTree* a, std.XZone* b)
+    {
+        std.XZone* result = b;
+        return result;
+    }
+
+    internal unsafe static std.ByteRef* CopyRebindBase(std.SetTree* a, std.ByteRef* b)
+    {
+        std.ByteRef* result = b;
+        return result;
+    }
+
+    internal unsafe static std.SetNodeBase._Node** GetSetHeadSlot(std.SetTree* a)
+    {
+        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24) + 4);
+        return result;
+    }
+
+    [SpecialName]
+    internal unsafe static std.XZone* AssignSizeLimit(std.XZone* a, std.XZone* b)
+    {
+        return a;
+    }
+
+    internal unsafe static void FreeSetNode(std.SetAllocator2* a, std.SetNodeBase._Node* _Ptr, uint __unnamed001)
+    {
+        Module1.delete(_Ptr);
+    }
+
+    internal unsafe static void ReleaseSetLink(std.SetLinkAllocator* a, std.SetNodeBase._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static std.TreeMap.iterator* DecrementTreeIterator(std.TreeMap.iterator* a)
+    {
+        eea((std.TreeMap.const_iterator*)a);
+        return a;
+    }
+
+    internal unsafe static std.SetTree.iterator* DecrementSetIterator(std.SetTree.iterator* a)
+    {
+        eed((std.SetTree.const_iterator*)a);
+        return a;
+    }
+
+    internal unsafe static uint GetValueMaxSize(std.XJoint* a)
+    {
+        uint num = 119304647u;
+        uint result;
+        if (0u < num)
+        {
+            result = num;
+        }
+        else
+        {
+            result = 1u;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Returns whatever efm yields for _Count nodes. The second argument is always 0.
+    /// </summary>
+    internal unsafe static std.TreeNodeBase._Node* AllocateTreeNodes(std.TreeAllocator2* a, uint _Count)
+    {
+        std.TreeNodeBase._Node* result = efm(_Count, 0);
+        return result;
+    }
+
+    internal unsafe static void StoreTreeLink(std.TreeLinkAllocator* a, std.TreeNodeBase._Node** _Ptr, std.TreeNodeBase._Node** _Val)
+    {
+        void* slot = (void*)_Ptr;
+        if (slot != null)
+        {
+            *(int*)slot = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static uint GetSizeLimit(std.XZone* a)
+    {
+        uint num = 536870911u;
+        uint result;
+        if (0u < num)
+        {
+            result = num;
+        }
+        else
+        {
+            result = 1u;
+        }
+        return result;
+    }
+
+    internal unsafe static std.SetNodeBase._Node* AllocateSetNodes(std.SetAllocator2* a, uint _Count)
+    {
+        std.SetNodeBase._Node* result = efp(_Count, 0);
+        return result;
+    }
+
+    /// <summary>
+    /// The key is copied as a plain int. The payload at +4 is assigned through ech rather than
+    /// copied byte for byte.
+    /// </summary>
+    [SpecialName]
+    internal unsafe static std.MapEntry* AssignMapEntry(std.MapEntry* a, std.MapEntry* b)
+    {
+        *(int*)((byte*)a + 0) = *(int*)((byte*)b + 0);
+        std.MapPayload* payload = (std.MapPayload*)((byte*)a + 4);
+        ech((std.SetTree*)payload, (std.SetTree*)((byte*)b + 4));
+        return a;
+    }
+
+    /// <summary>
+    /// Same walk as DestroyTree, with the sentinel test at +21 instead of +49.
+    /// </summary>
+    internal unsafe static void DestroySetTree(std.SetTree* a, std.SetNodeBase._Node* _Rootnode)
+    {
+        std.SetNodeBase._Node* node = _Rootnode;
+        while (*((byte*)node + 21) == 0)
+        {
+            Module1.DestroySetTree(a, (std.SetNodeBase._Node*)(*(int*)((byte*)node + 8)));
+            node = (std.SetNodeBase._Node*)(*(int*)((byte*)node + 0));
+            // The next node was saved above, so freeing this one does not lose the walk.
+            Module1.delete(_Rootnode);
+            _Rootnode = node;
+        }
+    }
+
+    internal unsafe static void ReleaseSetNode(std.SetAllocator2* a, std.SetNodeBase._Node* _Ptr)
+    {
+    }
+
+    internal unsafe static void StoreSetLink(std.SetLinkAllocator* a, std.SetNodeBase._Node** _Ptr, std.SetNodeBase._Node** _Val)
+    {
+        void* slot = (void*)_Ptr;
+        if (slot != null)
+        {
+            *(int*)slot = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static void DestroyTreeRoot(std.TreeNodeBase._Node* _Ptr)
+    {
+        efv(_Ptr, 0u);
+    }
+
+    internal unsafe static void ReleaseTreeRoot(std.TreeNodeBase._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static std.AuxContainerAllocator* ToIteratorFacade(std.AuxContainerAllocator* a, std.VectorItem* b)
+    {
+        return a;
+    }
+
+    internal unsafe static std.TreeLinkAllocator* ToTreeAllocator(std.TreeLinkAllocator* a, std.XJoint* b)
+    {
+        return a;
+    }
+
+    internal unsafe static void ReleaseSetRoot(std.SetNodeBase._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static std.TreeAllocator2* ToTreeNodeAllocator(std.TreeAllocator2* a, std.XJoint* b)
+    {
+        return a;
+    }
+
+    internal unsafe static void StoreTreeRoot(std.TreeNodeBase._Node** _Ptr, std.TreeNodeBase._Node** _Val)
+    {
+        void* slot = (void*)_Ptr;
+        if (slot != null)
+        {
+            *(int*)slot = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static std.SetLinkAllocator* ToSetLinkAllocator(std.SetLinkAllocator* a, std.XZone* b)
+    {
+        return a;
+    }
+
+    internal unsafe static std.SetAllocator2* ToSetNodeAllocator(std.SetAllocator2* a, std.XZone* b)
+    {
+        return a;
+    }
+
+    internal unsafe static void ReleaseSetNodeRef(std.SetNodeBase._Node* _Ptr)
+    {
+    }
+
+    internal unsafe static void StoreSetRoot(std.SetNodeBase._Node** _Ptr, std.SetNodeBase._Node** _Val)
+    {
+        void* slot = (void*)_Ptr;
+        if (slot != null)
+        {
+            *(int*)slot = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static std.AuxContainerAllocator* ToIteratorFacadeB(std.AuxContainerAllocator* a, std.XJoint* b)
+    {
+        return a;
+    }
+
+    internal unsafe static std.AuxContainerAllocator* ToIteratorFacadeC(std.AuxContainerAllocator* a, std.XZone* b)
+    {
+        return a;
+    }
+
+    /// <summary>
+    /// Moves a range of 4-byte LED condition pointers to _Dest and returns _Dest advanced by the
+    /// count.
+    /// </summary>
+    internal unsafe static LEDCondition** MoveLedConditions(LEDCondition** _First, LEDCondition** _Last, LEDCondition** _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+        // The count is the byte span divided by 4. Example: a 12-byte span moves 3 pointers.
+        int num = (int)(((byte*)_Last - (byte*)_First) >> 2);
+        // The returned end is computed before the copy, so it is valid even when nothing is moved.
+        LEDCondition** result = (LEDCondition**)((byte*)_Dest + num * 4);
+        // An empty or reversed range skips the copy but still returns _Dest plus the count.
+        if (num > 0)
+        {
+            // memmove_s tolerates overlapping source and destination, so a range can shift within
+            // one buffer. The destination size passed equals the byte count, so the copy never
+            // exceeds what was asked.
+            Module1.memmove_s((void*)_Dest, (uint)(num * 4), (void*)_First, (uint)(num * 4));
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Same move as MoveLedConditions, for page pointers.
+    /// </summary>
+    internal unsafe static X52ProPage** MovePages(X52ProPage** _First, X52ProPage** _Last, X52ProPage** _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+        int num = (int)(((byte*)_Last - (byte*)_First) >> 2);
+        X52ProPage** result = (X52ProPage**)((byte*)_Dest + num * 4);
+        if (num > 0)
+        {
+            Module1.memmove_s((void*)_Dest, (uint)(num * 4), (void*)_First, (uint)(num * 4));
+        }
+        return result;
+    }
+}
+namespace std
+{
+    /// <summary>
+    /// A fixed 28-byte native block. Assignment and reset go through egg and egh.
+    /// </summary>
+    [NativeCppClass, DebugInfoInPDB, MiscellaneousBits(64), UnsafeValueType, StructLayout(LayoutKind.Sequential, Size = 28)]
+    internal struct RawBlock
+    {
+        [SpecialName]
+        public unsafe static void AssignFrom(RawBlock* a, RawBlock* b)
+        {
+            Module1.egg(a, b);
+        }
+
+        [SpecialName]
+        public unsafe static void ResetBlock(RawBlock* a)
+        {
+            Module1.egh(a);
+        }
+    }
+}
+namespace std
+{
+    /// <summary>
+    /// Assignment from another handle is done through bnw.
+    /// </summary>
+    [NativeCppClass, MiscellaneousBits(64), DebugInfoInPDB]
+    internal struct RawHandle
+    {
+        [SpecialName]
+        public unsafe static void AssignFrom(RawHandle* a, RawHandle* b)
+        {
+            Module1.bnw(a, b);
+        }
+    }
+}
+namespace msclr
+{
+    internal struct _detail_class
+    {
+        public static string _safe_true = _detail_class.dummy_struct.dummy_string;
+
+        /// <summary>
+        /// _safe_false stays null while _safe_true refers to dummy_string.
+        /// </summary>
+        public static string _safe_false = null;
+
+        public struct dummy_struct
+        {
+            public static readonly string dummy_string = "";
+        }
+    }
+}
