@@ -159,7 +159,7 @@ using System.Runtime.InteropServices;
         next = (std.ii._Node*)*(int*)next;
         std.fh* value = (std.fh*)((nint)_Rootnode + 12);
         // The stored value at offset 12 is destroyed before its node memory is released.
-        egh((std.ak*)value);
+        egh((std.RawBlock*)value);
         delete((void*)_Rootnode);
       }
     }
@@ -182,7 +182,7 @@ using System.Runtime.InteropServices;
         drf(a, (std.rb._Node*)*(int*)((nint)next + 8));
         next = (std.rb._Node*)*(int*)next;
         std.qo* value = (std.qo*)((nint)_Rootnode + 12);
-        egh((std.ak*)value);
+        egh((std.RawBlock*)value);
         delete((void*)_Rootnode);
       }
     }
@@ -201,7 +201,7 @@ using System.Runtime.InteropServices;
     internal static void drl(std.vg* a, std.rb._Node* _Ptr)
     {
       std.qo* a1 = (std.qo*)((nint)_Ptr + 12);
-      egh((std.ak*)a1);
+      egh((std.RawBlock*)a1);
     }
 
     internal static void drm(std.vh* a, std.rb._Node** _Ptr, std.rb._Node** _Val)
@@ -290,7 +290,7 @@ using System.Runtime.InteropServices;
     internal static void dsq(std.rb._Node* _Ptr)
     {
       std.qo* a = (std.qo*)((nint)_Ptr + 12);
-      egh((std.ak*)a);
+      egh((std.RawBlock*)a);
     }
 
     internal static void dsr(std.rb._Node** _Ptr, std.rb._Node** _Val)
@@ -314,7 +314,7 @@ using System.Runtime.InteropServices;
     internal static void* dsu(std.rb._Node* a, uint b)
     {
       std.qo* a1 = (std.qo*)((nint)a + 12);
-      egh((std.ak*)a1);
+      egh((std.RawBlock*)a1);
       // Bit 0 of the flag chooses between destroying the value only and also freeing the node. The
       // pointer is returned either way and must not be used after a free.
       if ((b & 1u) != 0u)
@@ -325,7 +325,7 @@ using System.Runtime.InteropServices;
     internal static void dsv(std.rb._Node* a)
     {
       std.qo* a1 = (std.qo*)((nint)a + 12);
-      egh((std.ak*)a1);
+      egh((std.RawBlock*)a1);
     }
 
     internal static DeviceInstance** dsw(DeviceInstance*** _It)

@@ -287,13 +287,13 @@ partial class Module1
 	{
 		// The message text is kept in the string member 12 bytes into the error object; bnk reads
 		// the same offset.
-		sbyte* rv = egi((std.ak*)((byte*)error + 12));
+		sbyte* rv = egi((std.RawBlock*)((byte*)error + 12));
 		return rv;
 	}
 
 	unsafe internal static sbyte* bnk(std.runtime_error* error)
 	{
-		sbyte* rv = egi((std.ak*)((byte*)error + 12));
+		sbyte* rv = egi((std.RawBlock*)((byte*)error + 12));
 		return rv;
 	}
 
@@ -403,7 +403,7 @@ partial class Module1
 	}
 
 	[SpecialName]
-	unsafe internal static std.bf* bnw(std.bf* _Left, std.bf* _Right)
+	unsafe internal static std.RawHandle* bnw(std.RawHandle* _Left, std.RawHandle* _Right)
 	{
 		return _Left;
 	}
@@ -964,7 +964,7 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static std.ak* bss(std.cx *_This, uint _Pos)
+	unsafe internal static std.RawBlock* bss(std.cx *_This, uint _Pos)
 	{
 		// Valid positions run from 0 to count minus 1; any position at or past the count is
 		// reported as an invalid parameter.
@@ -972,7 +972,7 @@ partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		std.ak* t = (std.ak*)(*(byte**)((byte*)_This + 12) + _Pos * 28U);
+		std.RawBlock* t = (std.RawBlock*)(*(byte**)((byte*)_This + 12) + _Pos * 28U);
 		return t;
 	}
 
@@ -1010,21 +1010,21 @@ partial class Module1
 
 	unsafe internal static void btm(std.fu *_This)
 	{
-		egh((std.ak*)_This);
+		egh((std.RawBlock*)_This);
 	}
 
 	unsafe internal static void bto(std.fh *_This)
 	{
-		egh((std.ak*)_This);
+		egh((std.RawBlock*)_This);
 	}
 
-	unsafe internal static std.ak* bug(std.gm._Node *_Pnode)
+	unsafe internal static std.RawBlock* bug(std.gm._Node *_Pnode)
 	{
-		std.ak* t = (std.ak*)((byte*)_Pnode + 12);
+		std.RawBlock* t = (std.RawBlock*)((byte*)_Pnode + 12);
 		return t;
 	}
 
-	unsafe internal static std.dk.iterator* buj(std.dk *_This, std.dk.iterator *_Result, std.ak *_Keyval)
+	unsafe internal static std.dk.iterator* buj(std.dk *_This, std.dk.iterator *_Result, std.RawBlock *_Keyval)
 	{
 		std.dk.iterator* t;
 		std.gm._Node *_Head = bzj(_This, _Keyval);
@@ -1079,7 +1079,7 @@ partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bur(std.ea *_This, std.ak *_Left, std.ak *_Right)
+	unsafe internal static bool bur(std.ea *_This, std.RawBlock *_Left, std.RawBlock *_Right)
 	{
 		bool t = egx(_Left, _Right);
 		return t;

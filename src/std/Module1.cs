@@ -8,18 +8,6 @@ using System.Security;
 
 internal partial class Module1
 {
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, EntryPoint = "", ExactSpelling = false), SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static unsafe extern void delete(void* p0);
-
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, EntryPoint = "", ExactSpelling = false), SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void _invalid_parameter_noinfo();
-
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true, EntryPoint = "", ExactSpelling = false), SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static unsafe extern int memmove_s(void* p0, uint p1, void* p2, uint p3);
-
     /// <summary>
     /// Copies one 4-byte link value into the slot. A null destination slot is left alone and
     /// nothing is written.

@@ -1,0 +1,6 @@
+using System.Threading;
+using F4SharedMem;
+
+internal class FalconThread
+{
+}
