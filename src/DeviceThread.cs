@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Threading;
 using F4SharedMem;
 
 internal class DeviceThread
@@ -17,4 +18,44 @@ internal class DeviceThread
 	public Bitmap TexCopy;
 
 	public FlightData FD;
+
+	public Thread Thread;
+
+	public unsafe DeviceThread(FalconThread masterThread, DeviceInstance* instance, int sleepMs)
+	{
+		MasterThread = masterThread;
+		Instance = instance;
+		SleepMs = sleepMs;
+		Thread = new Thread(Run);
+		Thread.IsBackground = true;
+		Thread.Start();
+	}
+
+	/// <summary>
+	/// Updates the device with the master's FlightData and a copy of its texture until the master
+	/// stops, then shuts the device down.
+	/// </summary>
+	unsafe void Run()
+	{
+		Clock clock;
+		Module1.InstanceInit(Instance);
+		Module1.boo(&clock);
+		while (MasterThread.Running)
+		{
+			lock (MasterThread)
+			{
+				FD = MasterThread.FD;
+				Tex = MasterThread.Tex;
+				TexCopy = Tex == null ? null : new Bitmap(Tex);
+			}
+			double seconds = Module1.bor(&clock);
+			Module1.boq(&clock);
+			Module1.InstanceUpdate(Instance, FD ?? new FlightData(), TexCopy, seconds);
+			if (TexCopy != null)
+				TexCopy.Dispose();
+			Thread.Sleep(SleepMs);
+		}
+		Module1.InstanceShutdown(Instance);
+		Module1.DeleteInstance(Instance);
+	}
 }

@@ -1125,14 +1125,14 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.qk* LayersBegin(std.qj* a, std.qk* b)
     {
-        FIPLayer** _First = *(FIPLayer***)((uint)a + 12);
+        FIPLayer** _First = (FIPLayer**)*(int*)((uint)a + 12);
         *(int*)b = 0;
         if (a == null || *(uint*)((uint)a + 12) > (uint)_First || !((uint)_First <= *(uint*)((uint)a + 16)))
         {
             _invalid_parameter_noinfo();
         }
         *(int*)b = *(int*)a;
-        *(FIPLayer***)((uint)b + 4) = _First;
+        *(int*)((uint)b + 4) = (int)_First;
         std.qk* result1 = b;
         return result1;
     }
@@ -1142,14 +1142,14 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.qk* LayersEnd(std.qj* a, std.qk* b)
     {
-        FIPLayer** _Last = *(FIPLayer***)((uint)a + 16);
+        FIPLayer** _Last = (FIPLayer**)*(int*)((uint)a + 16);
         *(int*)b = 0;
         if (a == null || *(uint*)((uint)a + 12) > (uint)_Last || !((uint)_Last <= *(uint*)((uint)a + 16)))
         {
             _invalid_parameter_noinfo();
         }
         *(int*)b = *(int*)a;
-        *(FIPLayer***)((uint)b + 4) = _Last;
+        *(int*)((uint)b + 4) = (int)_Last;
         std.qk* result1 = b;
         return result1;
     }

@@ -779,34 +779,34 @@ partial class Module1
 
 	unsafe internal static std.et* brk(std.es *_This, std.et* _Result)
 	{
-		LEDCondition **_Start = *(LEDCondition***)((byte*)_This + 12);
+		LEDCondition **_Start = (LEDCondition**)*(int*)((byte*)_This + 12);
 		*(int*)_Result = 0;
 		// The position must lie between the first and last pointers of the container before an
 		// iterator to it is built.
 		if (_This == null ||
-			*(LEDCondition***)((byte*)_This + 12) > _Start ||
-			_Start > *(LEDCondition***)((byte*)_This + 16))
+			(LEDCondition**)*(int*)((byte*)_This + 12) > _Start ||
+			_Start > (LEDCondition**)*(int*)((byte*)_This + 16))
 		{
 			_invalid_parameter_noinfo();
 		}
 		*(int*)_Result = *(int*)_This;
-		*(LEDCondition***)((byte*)_Result + 4) = _Start;
+		*(int*)((byte*)_Result + 4) = (int)_Start;
 		std.et* t = _Result;
 		return t;
 	}
 
 	unsafe internal static std.et* brl(std.es *_This, std.et* _Result)
 	{
-		LEDCondition **_Last = *(LEDCondition***)((byte*)_This + 16);
+		LEDCondition **_Last = (LEDCondition**)*(int*)((byte*)_This + 16);
 		*(int*)_Result = 0;
 		if (_This == null ||
-			*(LEDCondition***)((byte*)_This + 12) > _Last ||
-			_Last > *(LEDCondition***)((byte*)_This + 16))
+			(LEDCondition**)*(int*)((byte*)_This + 12) > _Last ||
+			_Last > (LEDCondition**)*(int*)((byte*)_This + 16))
 		{
 			_invalid_parameter_noinfo();
 		}
 		*(int*)_Result = *(int*)_This;
-		*(LEDCondition***)((byte*)_Result + 4) = _Last;
+		*(int*)((byte*)_Result + 4) = (int)_Last;
 		std.et* t = _Result;
 		return t;
 	}

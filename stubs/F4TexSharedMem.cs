@@ -4,6 +4,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using F4SharedMem;
 
 namespace F4TexSharedMem

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace TormeLix
@@ -12,6 +13,7 @@ namespace TormeLix
 		private Button CancelButton;
 		public Button ApplyButton;
 		private Container components;
+		public string ConfigPath;
 
 		public EditConfigForm()
 		{
@@ -95,6 +97,12 @@ namespace TormeLix
 			{
 				base.Close();
 			}
+		}
+
+		private void ApplyButton_Click(object sender, EventArgs e)
+		{
+			File.WriteAllText(this.ConfigPath, this.ConfigText.Text);
+			this.ApplyButton.Enabled = false;
 		}
 
 		private void CancelButton_Click(object sender, EventArgs e)
