@@ -47,7 +47,7 @@ public class DeviceTests : Harness
 		WriteFlight(new FlightData { kias = 123, z = -4500, currentHeading = 270, gearPos = 1 });
 		MainForm form = StartWith(0, "Sample X52 Pro");
 		Assert.False(Find<Button>(form, "StartButton").Enabled);
-		Assert.True(WaitFor(() => State(X52Pro).Contains("line 0 = SPD 123 kt")));
+		Assert.True(WaitFor(() => State(X52Pro).Contains("line 0 = SPD 123 kt") && State(X52Pro).Contains("led 18 =")));
 		Assert.Contains("line 1 = ALT -4500", State(X52Pro));
 		Assert.Contains("line 2 = HDG 270", State(X52Pro));
 		Assert.Contains("led 1 = 0", State(X52Pro));

@@ -61,6 +61,7 @@ public class MainWindowTests : Harness
 		Harness.Answer("Yes", () => Find<Button>(form, "DeleteConfigButton").PerformClick());
 		Assert.False(File.Exists("Configs/Mine"));
 		Assert.DoesNotContain("Mine", configs.Items.Cast<string>());
+		Assert.False(Find<Button>(form, "EditConfigButton").Enabled);
 	}
 
 	[Fact]

@@ -95,6 +95,7 @@ namespace TormeLix
 			ConfigListBox.Items.AddRange(Module1.ConfigNames());
 			if (selected != null && ConfigListBox.Items.Contains(selected))
 				ConfigListBox.SelectedItem = selected;
+			ConfigListBox_SelectedIndexChanged(sender, e);
 		}
 
 		private void ConfigListBox_SelectedIndexChanged(object sender, EventArgs e)
