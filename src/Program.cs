@@ -23,6 +23,11 @@ internal unsafe partial class Module1
 	[STAThread]
 	internal static void Main()
 	{
+		// The C++/CLI module start-up: the native and per-process initialisation stages.
+		f.LanguageSupport languageSupport;
+		bmu(&languageSupport);
+		bmt(&languageSupport);
+		bmv(&languageSupport);
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
 		Application.Run(new MainForm());
