@@ -111,4 +111,19 @@ public class DeviceTests : Harness
 		Assert.Equal(1, fip->Page);
 		Module1.DeleteInstance(&fip->Base);
 	}
+
+	[Theory]
+	[InlineData("# nothing but a comment\n", "no Type line")]
+	[InlineData("Type = FIP\nLayer = 0 0 1 1 0 0 1 1\n", "Layer = 0 0 1 1 0 0 1 1")]
+	[InlineData("Type = FIP\nPage = A\nLayer = 0 0 1 1\n", "line 3")]
+	[InlineData("Type = X52Pro\nPage = {nosuchfield}\n", "{nosuchfield}")]
+	[InlineData("Type = X52Pro\nPage = a|b|c|d\n", "a|b|c|d")]
+	[InlineData("Type = X52Pro\nLED = 1 2 red kias = 3\n", "kias = 3")]
+	public unsafe void UnreadableConfigsAreRefused(string text, string quoted)
+	{
+		File.WriteAllText("Configs/Bad", text);
+		string error;
+		Assert.True(Module1.ReadConfig("Bad", out error) == null);
+		Assert.Contains(quoted, error);
+	}
 }

@@ -12,6 +12,8 @@ public class MainWindowTests : Harness
 	{
 		MainForm form = Start();
 		ComboBox type = Find<ComboBox>(form, "FalconType");
+		Assert.Equal("BMS4", type.Text);
+		Assert.False(Find<CheckBox>(form, "AutoLaunch").Checked || Find<TextBox>(form, "FalconPath").Enabled);
 		type.SelectedIndex = 2;
 		Assert.Equal("-g5", Find<TextBox>(form, "FalconParameters").Text);
 		Find<CheckBox>(form, "AutoLaunch").Checked = true;
