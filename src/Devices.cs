@@ -158,6 +158,7 @@ internal unsafe partial class Module1
 		error = null;
 		for (int i = 0; i < lines.Length && error == null; i++)
 		{
+			int[] layer;
 			string[] pair = ConfigLine(lines[i]);
 			if (pair == null)
 				continue;
@@ -179,8 +180,8 @@ internal unsafe partial class Module1
 				pages.Add(new string[] { pair[1] });
 				layers.Add(new List<int[]>());
 			}
-			else if (read && type == "FIP" && pair[0] == "Layer" && layers.Count != 0 && ParseLayer(pair[1]) != null)
-				layers[layers.Count - 1].Add(ParseLayer(pair[1]));
+			else if (read && type == "FIP" && pair[0] == "Layer" && layers.Count != 0 && (layer = ParseLayer(pair[1])) != null)
+				layers[layers.Count - 1].Add(layer);
 			else
 				read = false;
 			if (!read)

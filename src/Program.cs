@@ -206,20 +206,17 @@ internal unsafe partial class Module1
 		return int.TryParse(text.Substring(0, end), out value) ? value : 0;
 	}
 
-	static int CopyRoot(int root)
-	{
-		return (int)(IntPtr)GCHandle.Alloc(((GCHandle)(IntPtr)root).Target);
-	}
-
 	/// <summary>
 	/// Copies a DrawingToolbox: each of its six slots gets its own handle to the same object.
 	/// </summary>
 	internal static DrawingToolbox* cqm(DrawingToolbox* a, DrawingToolbox* b)
 	{
-		int* to = (int*)a;
-		int* from = (int*)b;
-		for (int i = 0; i < 6; i++)
-			to[i] = CopyRoot(from[i]);
+		BrushesRootInit(&a->Brushes, BrushesRootGet(&b->Brushes));
+		PensRootInit(&a->Pens, PensRootGet(&b->Pens));
+		FontsRootInit(&a->Fonts, FontsRootGet(&b->Fonts));
+		GraphicsRootAssign(GraphicsRootInit(&a->Graphics), GraphicsRootGet(&b->Graphics));
+		PointsRootAssign(PointsRootInit(&a->Points), PointsRootGet(&b->Points));
+		PointFsRootAssign(PointFsRootInit(&a->PointFs), PointFsRootGet(&b->PointFs));
 		return a;
 	}
 
