@@ -617,9 +617,8 @@ using System.Runtime.InteropServices;
     }
 
     /// <summary>
-    /// Counts occurrences of sub in str. If sub occurs at least once this loop never ends, because
-    /// each search restarts at the match itself and str is never advanced past it. Returns 0 when
-    /// there is no match.
+    /// Counts occurrences of sub in str; each search starts one character past the last match.
+    /// Returns 0 when there is no match.
     /// </summary>
     internal static int dud(sbyte* str, sbyte* sub)
     {
@@ -628,7 +627,10 @@ using System.Runtime.InteropServices;
       {
         str = Module1.eik(str, sub);
         if (str != null)
+        {
           ++num;
+          ++str;
+        }
         else
           break;
       }

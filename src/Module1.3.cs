@@ -352,9 +352,9 @@ internal partial class Module1
         double num3 = a2x - a1x;
         double num4 = a2y - a1y;
         double result;
-        // A negative dot product means the point lies behind the first endpoint, so the nearest
-        // point is that endpoint.
-        if (num * num3 + num2 * num4 < 0.0)
+        // A dot product that is not positive means the point lies behind or beside the first
+        // endpoint (or the segment has no length), so the nearest point is that endpoint.
+        if (num * num3 + num2 * num4 <= 0.0)
         {
             result = Math.Sqrt((px - a1x) * (px - a1x) + (py - a1y) * (py - a1y));
         }
@@ -372,8 +372,7 @@ internal partial class Module1
             }
             else
             {
-                // Otherwise the perpendicular distance to the infinite line applies; a zero-length
-                // segment reaches here only if the point equals both ends, giving 0/0.
+                // Otherwise the perpendicular distance to the infinite line applies.
                 result = Math.Abs((px * (a1y - a2y) + py * (a2x - a1x) + (a1x * a2y - a2x * a1y)) / Math.Sqrt((a2x - a1x) * (a2x - a1x) + (a2y - a1y) * (a2y - a1y)));
             }
         }

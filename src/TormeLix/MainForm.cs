@@ -201,7 +201,7 @@ namespace TormeLix
 		}
 		private void EmailLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			System.Diagnostics.Process.Start("mailto://support@flightutility.example");
+			System.Diagnostics.Process.Start("mailto:support@flightutility.example");
 		}
 	}
 }
