@@ -1,4 +1,4 @@
-// Stands in for the MSVC C runtime and the C++/CLI support library that the decompiled C++/CLI
+// Stands in for the MSVC C runtime and the C++/CLI support library that the program's native
 // code calls: the heap behind new/delete, the C string and memory functions, the exit lists and
 // the module's start-up and unload steps. It runs under Mono on 64-bit Linux, where the native
 // code still keeps pointers in 32-bit ints, so the heap hands out memory below 2 GB only.

@@ -1,4 +1,4 @@
-// Stands in for the MSVC C++ standard library that the decompiled C++/CLI code calls: std::string,
+// Stands in for the MSVC C++ standard library that the program's native code calls: std::string,
 // the red-black trees behind map and set, list and vector (their iterators, look-ups, allocation
 // and copies), and msclr's auto_gcroot. Layouts are the 32-bit ones the callers fix: every pointer
 // is 4 bytes and kept in an int, and all memory comes from Module1.@new (below 2 GB).

@@ -1,5 +1,5 @@
-// Stands in for the MSVC runtime: the C++ standard library and msclr types the decompiled
-// C++/CLI code names. Native layouts are 32-bit; these structs are only addressed through
+// Stands in for the MSVC runtime: the C++ standard library and msclr types the program's
+// native code names. Native layouts are 32-bit; these structs are only addressed through
 // pointers into memory from Module1.@new, so no size is fixed here unless a caller needs one.
 using System.Runtime.InteropServices;
 
