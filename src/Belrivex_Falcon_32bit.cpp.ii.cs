@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
     /// 16, end included; otherwise the invalid-parameter handler runs before the fields are
     /// written.
     /// </summary>
-    internal static std.vd* dpx(std.vd* a, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
+    internal static std.X52ProPageVectorIterator* InitX52ProPageIterator(std.X52ProPageVectorIterator* a, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
     {
       *(int*)a = 0;
       // A null container also fails this test, so a default iterator cannot be bound here.
@@ -19,7 +19,7 @@ using System.Runtime.InteropServices;
       return a;
     }
 
-    internal static int dpz(std.ui* a, std.ui* _Right)
+    internal static int X52ProPageIteratorDistance(std.X52ProPageVectorConstIterator* a, std.X52ProPageVectorConstIterator* _Right)
     {
       // Both iterators must be bound, and bound to the same container; subtracting positions from
       // two different vectors has no meaning.
@@ -30,7 +30,7 @@ using System.Runtime.InteropServices;
       return *(int*)((nint)a + 4) - *(int*)((nint)_Right + 4) >> 2;
     }
 
-    internal static uint dqa(std.hp* a)
+    internal static uint IntAllocatorMaxSize(std.IntAllocator* a)
     {
       // Largest element count for 4-byte elements in a 32-bit address space: 0x3FFFFFFF, about 4
       // GiB / 4. The guard keeps the result at least 1.
@@ -38,7 +38,7 @@ using System.Runtime.InteropServices;
       return 0u < num ? num : 1u;
     }
 
-    internal static uint dqb(std.ul* a)
+    internal static uint DeviceAllocatorMaxSize(std.DeviceAllocator* a)
     {
       uint num = 1073741823u;
       return 0u < num ? num : 1u;
@@ -48,59 +48,59 @@ using System.Runtime.InteropServices;
     /// The node's flag bytes sit past the stored value; offset 44 is the byte just before the
     /// is-nil marker at 45 that the tree walks test.
     /// </summary>
-    internal static sbyte* dqe(std.rb._Node* _Pnode)
+    internal static sbyte* GetStringScalarMapCNodeColor(std.StringScalarMapCNodeBase._Node* _Pnode)
     {
       return (sbyte*)((nint)_Pnode + 44);
     }
 
-    internal static uint dqg(std.qn* a)
+    internal static uint StringScalarMapCMaxSize(std.StringScalarMapC* a)
     {
       // This limit is 0x07FFFFFF, the count bound for 32-byte nodes, i.e. 4 GiB / 32.
       uint num = 134217727u;
       return 0u < num ? num : 1u;
     }
 
-    internal static std.rb._Node** dqi(std.qn* a)
+    internal static std.StringScalarMapCNodeBase._Node** StringScalarMapCLeftmost(std.StringScalarMapC* a)
     {
       // Word 24 of the tree object holds the head (sentinel) node pointer.
-      return (std.rb._Node**)*(int*)((nint)a + 24);
+      return (std.StringScalarMapCNodeBase._Node**)*(int*)((nint)a + 24);
     }
 
-    internal static uint dqn(std.uk* a)
+    internal static uint X52ProPageVectorMaxSize(std.X52ProPageVector* a)
     {
       uint num = 1073741823u;
       return 0u < num ? num : 1u;
     }
 
-    internal static void dqo(std.uk* a, X52ProPage** _First, X52ProPage** _Last)
+    internal static void DestroyX52ProPageVectorElements(std.X52ProPageVector* a, X52ProPage** _First, X52ProPage** _Last)
     {
     }
 
-    internal static void dqq(std.vi* a, X52ProPage** _Ptr, uint __unnamed001)
+    internal static void X52ProPageAllocatorDeallocate(std.X52ProPageAllocator* a, X52ProPage** _Ptr, uint __unnamed001)
     {
       // The count argument is not needed, because the block came from a single allocation and is
       // released whole.
       delete((void*)_Ptr);
     }
 
-    internal static X52ProPage** dqr(std.vi* a, uint _Count)
+    internal static X52ProPage** X52ProPageAllocatorAllocate(std.X52ProPageAllocator* a, uint _Count)
     {
-      return dsl(_Count, 0);
+      return AllocateRawX52ProPagePointers(_Count, 0);
     }
 
-    internal static std.qn.iterator* dqt(std.qn.iterator* a)
+    internal static std.StringScalarMapC.iterator* StringScalarMapCIteratorIncrement(std.StringScalarMapC.iterator* a)
     {
-      dqu((std.qn.const_iterator*)a);
+      MoveStringScalarMapCConstIteratorNext((std.StringScalarMapC.const_iterator*)a);
       return a;
     }
 
-    internal static std.vd* dqw(std.vd* a, int _Off)
+    internal static std.X52ProPageVectorIterator* AdvanceX52ProPageIterator(std.X52ProPageVectorIterator* a, int _Off)
     {
-      dro((std.ui*)a, _Off);
+      AdvancePointerVectorIterator((std.X52ProPageVectorConstIterator*)a, _Off);
       return a;
     }
 
-    internal static std.ui* dqx(std.ui* a, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
+    internal static std.X52ProPageVectorConstIterator* InitX52ProPageConstIterator(std.X52ProPageVectorConstIterator* a, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
     {
       *(int*)a = 0;
       if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)_Pvector + 16)))
@@ -115,11 +115,11 @@ using System.Runtime.InteropServices;
     /// at 12, the colour byte at 16, and the is-nil byte at 17 cleared. This marks it as a real
     /// node rather than the sentinel.
     /// </summary>
-    internal static std.go._Node* dqy(
-      std.go._Node* a,
-      std.go._Node* _Larg,
-      std.go._Node* _Parg,
-      std.go._Node* _Rarg,
+    internal static std.IntTreeNodeBase._Node* InitIntTreeNode(
+      std.IntTreeNodeBase._Node* a,
+      std.IntTreeNodeBase._Node* _Larg,
+      std.IntTreeNodeBase._Node* _Parg,
+      std.IntTreeNodeBase._Node* _Rarg,
       int* _Val,
       sbyte _Carg)
     {
@@ -132,13 +132,13 @@ using System.Runtime.InteropServices;
       return a;
     }
 
-    internal static std.vl* dra(std.vl* a)
+    internal static std.X52ProPageIteratorBaseA* ClearOwner(std.X52ProPageIteratorBaseA* a)
     {
       *(int*)a = 0;
       return a;
     }
 
-    internal static std.vm* drb(std.vm* a)
+    internal static std.X52ProPageIteratorBaseB* ClearOwner(std.X52ProPageIteratorBaseB* a)
     {
       *(int*)a = 0;
       return a;
@@ -149,24 +149,24 @@ using System.Runtime.InteropServices;
     /// (word 0), so the stack depth follows only right-branch depth. The loop ends at the sentinel,
     /// whose byte at 45 is nonzero.
     /// </summary>
-    internal static void drc(std.cy* a, std.ii._Node* _Rootnode)
+    internal static void StringScalarMapAEraseSubtree(std.StringScalarMapA* a, std.StringScalarMapANodeBase._Node* _Rootnode)
     {
-      for (std.ii._Node* next = _Rootnode; *(sbyte*)((nint)next + 45) == 0; _Rootnode = next)
+      for (std.StringScalarMapANodeBase._Node* next = _Rootnode; *(sbyte*)((nint)next + 45) == 0; _Rootnode = next)
       {
-        drc(a, (std.ii._Node*)*(int*)((nint)next + 8));
+        StringScalarMapAEraseSubtree(a, (std.StringScalarMapANodeBase._Node*)*(int*)((nint)next + 8));
         // The left link is read before the node is freed below; reading it after the delete would
         // touch released memory.
-        next = (std.ii._Node*)*(int*)next;
-        std.fh* value = (std.fh*)((nint)_Rootnode + 12);
+        next = (std.StringScalarMapANodeBase._Node*)*(int*)next;
+        std.StringScalarPairA* value = (std.StringScalarPairA*)((nint)_Rootnode + 12);
         // The stored value at offset 12 is destroyed before its node memory is released.
-        egh((std.RawBlock*)value);
+        TidyString((std.RawBlock*)value);
         delete((void*)_Rootnode);
       }
     }
 
-    internal static void dre(std.ve* a, std.ii._Node** _Ptr, std.ii._Node** _Val)
+    internal static void StringScalarMapALinkAllocatorConstruct(std.StringScalarMapANodePtrAllocator* a, std.StringScalarMapANodeBase._Node** _Ptr, std.StringScalarMapANodeBase._Node** _Val)
     {
-      std.ii._Node** _Ptr1 = _Ptr;
+      std.StringScalarMapANodeBase._Node** _Ptr1 = _Ptr;
       if (_Ptr1 != null)
         *(int*)_Ptr1 = *(int*)_Val;
     }
@@ -175,146 +175,146 @@ using System.Runtime.InteropServices;
     /// The same erase walk as above, for the other tree type, whose stored value is also at offset
     /// 12.
     /// </summary>
-    internal static void drf(std.qn* a, std.rb._Node* _Rootnode)
+    internal static void StringScalarMapCEraseSubtree(std.StringScalarMapC* a, std.StringScalarMapCNodeBase._Node* _Rootnode)
     {
-      for (std.rb._Node* next = _Rootnode; *(sbyte*)((nint)next + 45) == 0; _Rootnode = next)
+      for (std.StringScalarMapCNodeBase._Node* next = _Rootnode; *(sbyte*)((nint)next + 45) == 0; _Rootnode = next)
       {
-        drf(a, (std.rb._Node*)*(int*)((nint)next + 8));
-        next = (std.rb._Node*)*(int*)next;
-        std.qo* value = (std.qo*)((nint)_Rootnode + 12);
-        egh((std.RawBlock*)value);
+        StringScalarMapCEraseSubtree(a, (std.StringScalarMapCNodeBase._Node*)*(int*)((nint)next + 8));
+        next = (std.StringScalarMapCNodeBase._Node*)*(int*)next;
+        std.StringScalarPairC* value = (std.StringScalarPairC*)((nint)_Rootnode + 12);
+        TidyString((std.RawBlock*)value);
         delete((void*)_Rootnode);
       }
     }
 
-    internal static uint drj(std.uv* a)
+    internal static uint StringScalarMapCValueAllocatorMaxSize(std.StringScalarPairCAllocator* a)
     {
       uint num = 134217727u;
       return 0u < num ? num : 1u;
     }
 
-    internal static std.rb._Node* drk(std.vg* a, uint _Count)
+    internal static std.StringScalarMapCNodeBase._Node* StringScalarMapCNodeAllocatorAllocate(std.StringScalarMapCNodeAllocator* a, uint _Count)
     {
-      return dsp(_Count, 0);
+      return AllocateRawStringScalarMapNodes(_Count, 0);
     }
 
-    internal static void drl(std.vg* a, std.rb._Node* _Ptr)
+    internal static void StringScalarMapCNodeAllocatorDestroy(std.StringScalarMapCNodeAllocator* a, std.StringScalarMapCNodeBase._Node* _Ptr)
     {
-      std.qo* a1 = (std.qo*)((nint)_Ptr + 12);
-      egh((std.RawBlock*)a1);
+      std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)_Ptr + 12);
+      TidyString((std.RawBlock*)a1);
     }
 
-    internal static void drm(std.vh* a, std.rb._Node** _Ptr, std.rb._Node** _Val)
+    internal static void StringScalarMapCLinkAllocatorConstruct(std.StringScalarMapCNodePtrAllocator* a, std.StringScalarMapCNodeBase._Node** _Ptr, std.StringScalarMapCNodeBase._Node** _Val)
     {
-      std.rb._Node** _Ptr1 = _Ptr;
+      std.StringScalarMapCNodeBase._Node** _Ptr1 = _Ptr;
       if (_Ptr1 != null)
         *(int*)_Ptr1 = *(int*)_Val;
     }
 
-    internal static uint drn(std.vi* a)
+    internal static uint X52ProPageAllocatorMaxSize(std.X52ProPageAllocator* a)
     {
       uint num = 1073741823u;
       return 0u < num ? num : 1u;
     }
 
-    internal static void drv(
+    internal static void DestroyDeviceRange(
       DeviceInstance** _First,
       DeviceInstance** _Last,
-      std.ul* _Al)
+      std.DeviceAllocator* _Al)
     {
     }
 
     /// <summary>
     /// Fills [_First, _Last) with one pointer value. An empty range writes nothing.
     /// </summary>
-    internal static void drz(DeviceInstance** _First, DeviceInstance** _Last, DeviceInstance** _Val)
+    internal static void FillDeviceRange(DeviceInstance** _First, DeviceInstance** _Last, DeviceInstance** _Val)
     {
       while (_First != _Last)
         *(int*)_First++ = *(int*)_Val;
     }
 
-    internal static std.ja* dsb(std.ja* a, std.ul* b)
+    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* a, std.DeviceAllocator* b)
     {
       return a;
     }
 
-    internal static void dsd(std.ii._Node** _Ptr)
+    internal static void DestroyStringScalarMapALink(std.StringScalarMapANodeBase._Node** _Ptr)
     {
     }
 
-    internal static void dse(std.rb._Node** _Ptr)
+    internal static void DestroyStringScalarMapCLink(std.StringScalarMapCNodeBase._Node** _Ptr)
     {
     }
 
-    internal static void dsg(X52ProPage** _First, X52ProPage** _Last, X52ProPage** _Val)
+    internal static void FillX52ProPageRange(X52ProPage** _First, X52ProPage** _Last, X52ProPage** _Val)
     {
       while (_First != _Last)
         *(int*)_First++ = *(int*)_Val;
     }
 
-    internal static std.ve* dsi(std.ve* a, std.kw* b)
+    internal static std.StringScalarMapANodePtrAllocator* ToStringScalarMapALinkAllocator(std.StringScalarMapANodePtrAllocator* a, std.StringScalarPairAAllocator* b)
     {
       return a;
     }
 
-    internal static std.vh* dsj(std.vh* a, std.uv* b)
+    internal static std.StringScalarMapCNodePtrAllocator* ToStringScalarMapCLinkAllocator(std.StringScalarMapCNodePtrAllocator* a, std.StringScalarPairCAllocator* b)
     {
       return a;
     }
 
-    internal static void dsk(
+    internal static void DestroyX52ProPageRange(
       X52ProPage** _First,
       X52ProPage** _Last,
-      std.vi* _Al)
+      std.X52ProPageAllocator* _Al)
     {
     }
 
-    internal static std.ij* dsm(std.ij* a, std.kw* b)
+    internal static std.StringScalarMapANodeAllocator* ToStringScalarMapANodeAllocator(std.StringScalarMapANodeAllocator* a, std.StringScalarPairAAllocator* b)
     {
       return a;
     }
 
-    internal static void dsn(std.ii._Node** _Ptr, std.ii._Node** _Val)
+    internal static void ConstructStringScalarMapALink(std.StringScalarMapANodeBase._Node** _Ptr, std.StringScalarMapANodeBase._Node** _Val)
     {
-      std.ii._Node** _Ptr1 = _Ptr;
+      std.StringScalarMapANodeBase._Node** _Ptr1 = _Ptr;
       if (_Ptr1 == null)
         return;
       *(int*)_Ptr1 = *(int*)_Val;
     }
 
-    internal static std.vg* dso(std.vg* a, std.uv* b)
+    internal static std.StringScalarMapCNodeAllocator* ToStringScalarMapCNodeAllocator(std.StringScalarMapCNodeAllocator* a, std.StringScalarPairCAllocator* b)
     {
       return a;
     }
 
-    internal static void dsq(std.rb._Node* _Ptr)
+    internal static void DestroyStringScalarMapCNode(std.StringScalarMapCNodeBase._Node* _Ptr)
     {
-      std.qo* a = (std.qo*)((nint)_Ptr + 12);
-      egh((std.RawBlock*)a);
+      std.StringScalarPairC* a = (std.StringScalarPairC*)((nint)_Ptr + 12);
+      TidyString((std.RawBlock*)a);
     }
 
-    internal static void dsr(std.rb._Node** _Ptr, std.rb._Node** _Val)
+    internal static void ConstructStringScalarMapCLink(std.StringScalarMapCNodeBase._Node** _Ptr, std.StringScalarMapCNodeBase._Node** _Val)
     {
-      std.rb._Node** _Ptr1 = _Ptr;
+      std.StringScalarMapCNodeBase._Node** _Ptr1 = _Ptr;
       if (_Ptr1 == null)
         return;
       *(int*)_Ptr1 = *(int*)_Val;
     }
 
-    internal static std.ja* dss(std.ja* a, std.kw* b)
+    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* a, std.StringScalarPairAAllocator* b)
     {
       return a;
     }
 
-    internal static std.ja* dst(std.ja* a, std.uv* b)
+    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* a, std.StringScalarPairCAllocator* b)
     {
       return a;
     }
 
-    internal static void* dsu(std.rb._Node* a, uint b)
+    internal static void* StringScalarMapCNodeScalarDelete(std.StringScalarMapCNodeBase._Node* a, uint b)
     {
-      std.qo* a1 = (std.qo*)((nint)a + 12);
-      egh((std.RawBlock*)a1);
+      std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)a + 12);
+      TidyString((std.RawBlock*)a1);
       // Bit 0 of the flag chooses between destroying the value only and also freeing the node. The
       // pointer is returned either way and must not be used after a free.
       if ((b & 1u) != 0u)
@@ -322,18 +322,18 @@ using System.Runtime.InteropServices;
       return (void*)a;
     }
 
-    internal static void dsv(std.rb._Node* a)
+    internal static void StringScalarMapCNodeDestruct(std.StringScalarMapCNodeBase._Node* a)
     {
-      std.qo* a1 = (std.qo*)((nint)a + 12);
-      egh((std.RawBlock*)a1);
+      std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)a + 12);
+      TidyString((std.RawBlock*)a1);
     }
 
-    internal static DeviceInstance** dsw(DeviceInstance*** _It)
+    internal static DeviceInstance** DeviceCheckedBase(DeviceInstance*** _It)
     {
       return *(DeviceInstance***)_It;
     }
 
-    internal static std.random_access_iterator_tag* dsx(
+    internal static std.random_access_iterator_tag* DeviceIteratorPairCategory(
       std.random_access_iterator_tag* a,
       DeviceInstance*** b,
       DeviceInstance*** c)
@@ -341,7 +341,7 @@ using System.Runtime.InteropServices;
       return a;
     }
 
-    internal static std._Scalar_ptr_iterator_tag dsy(
+    internal static std._Scalar_ptr_iterator_tag DevicePointerCategory(
       DeviceInstance*** a,
       DeviceInstance*** b)
     {
@@ -352,7 +352,7 @@ using System.Runtime.InteropServices;
     /// Copies forward and returns the end of the destination. memmove_s is used so that overlapping
     /// ranges still copy correctly.
     /// </summary>
-    internal static DeviceInstance** dsz(
+    internal static DeviceInstance** CopyDeviceRange(
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
@@ -369,44 +369,44 @@ using System.Runtime.InteropServices;
       return end;
     }
 
-    internal static void drv(
+    internal static void DestroyDeviceRange(
       DeviceInstance** _First,
       DeviceInstance** _Last,
-      std.ul* _Al,
+      std.DeviceAllocator* _Al,
       std._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
 
-    internal static void dta(
+    internal static void UninitializedFillDevices(
       DeviceInstance** _First,
       uint _Count,
       DeviceInstance** _Val,
-      std.ul* __unnamed003,
+      std.DeviceAllocator* __unnamed003,
       std._Scalar_ptr_iterator_tag __unnamed004,
       std._Range_checked_iterator_tag __unnamed005)
     {
-      dtn(_First, _Count, _Val);
+      UncheckedFillDevices(_First, _Count, _Val);
     }
 
-    internal static std._Scalar_ptr_iterator_tag dtb(
+    internal static std._Scalar_ptr_iterator_tag X52ProPagePointerCategory(
       X52ProPage*** a,
       X52ProPage*** b)
     {
       return default(std._Scalar_ptr_iterator_tag);
     }
 
-    internal static void dtc(
+    internal static void UninitializedFillX52ProPages(
       X52ProPage** _First,
       uint _Count,
       X52ProPage** _Val,
-      std.vi* __unnamed003,
+      std.X52ProPageAllocator* __unnamed003,
       std._Scalar_ptr_iterator_tag __unnamed004,
       std._Range_checked_iterator_tag __unnamed005)
     {
-      dto(_First, _Count, _Val);
+      UncheckedFillX52ProPages(_First, _Count, _Val);
     }
 
-    internal static void dte(
+    internal static void FillDeviceRangeImpl(
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Val)
@@ -415,17 +415,17 @@ using System.Runtime.InteropServices;
         *(int*)_First++ = *(int*)_Val;
     }
 
-    internal static std._Undefined_move_tag dtf(DeviceInstance*** a)
+    internal static std._Undefined_move_tag DeviceMoveCategory(DeviceInstance*** a)
     {
       return default(std._Undefined_move_tag);
     }
 
-    internal static X52ProPage** dti(X52ProPage*** _It)
+    internal static X52ProPage** X52ProPageCheckedBase(X52ProPage*** _It)
     {
       return *(X52ProPage***)_It;
     }
 
-    internal static void dtj(
+    internal static void FillX52ProPageRangeImpl(
       X52ProPage** _First,
       X52ProPage** _Last,
       X52ProPage** _Val)
@@ -434,7 +434,7 @@ using System.Runtime.InteropServices;
         *(int*)_First++ = *(int*)_Val;
     }
 
-    internal static std.random_access_iterator_tag* dtk(
+    internal static std.random_access_iterator_tag* X52ProPageIteratorPairCategory(
       std.random_access_iterator_tag* a,
       X52ProPage*** b,
       X52ProPage*** c)
@@ -442,35 +442,35 @@ using System.Runtime.InteropServices;
       return a;
     }
 
-    internal static std._Undefined_move_tag dtl(X52ProPage*** a)
+    internal static std._Undefined_move_tag X52ProPageMoveCategory(X52ProPage*** a)
     {
       return default(std._Undefined_move_tag);
     }
 
-    internal static void dsk(
+    internal static void DestroyX52ProPageRange(
       X52ProPage** _First,
       X52ProPage** _Last,
-      std.vi* _Al,
+      std.X52ProPageAllocator* _Al,
       std._Scalar_ptr_iterator_tag __unnamed003)
     {
     }
 
-    internal static DeviceInstance** dsw(
+    internal static DeviceInstance** DeviceCheckedBase(
       DeviceInstance*** _It,
       std._Unchanged_checked_iterator_base_type_tag __unnamed001)
     {
       return *(DeviceInstance***)_It;
     }
 
-    internal static DeviceInstance** dtp(
+    internal static DeviceInstance** UninitializedMoveDevices(
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
-      std.ul* _Al,
+      std.DeviceAllocator* _Al,
       std._Undefined_move_tag __unnamed004,
       std._Range_checked_iterator_tag __unnamed005)
     {
-      return dtx(_First, _Last, _Dest, _Al);
+      return UncheckedUninitializedCopyDevices(_First, _Last, _Dest, _Al);
     }
 
     /// <summary>
@@ -478,7 +478,7 @@ using System.Runtime.InteropServices;
     /// count elements. Because memmove handles overlap, this shifts elements right inside the same
     /// vector.
     /// </summary>
-    internal static DeviceInstance** dtq(
+    internal static DeviceInstance** CopyBackwardDevices(
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
@@ -493,25 +493,25 @@ using System.Runtime.InteropServices;
       return start;
     }
 
-    internal static X52ProPage** dtr(
+    internal static X52ProPage** UninitializedMoveX52ProPages(
       X52ProPage** _First,
       X52ProPage** _Last,
       X52ProPage** _Dest,
-      std.vi* _Al,
+      std.X52ProPageAllocator* _Al,
       std._Undefined_move_tag __unnamed004,
       std._Range_checked_iterator_tag __unnamed005)
     {
-      return dty(_First, _Last, _Dest, _Al);
+      return UncheckedUninitializedCopyX52ProPages(_First, _Last, _Dest, _Al);
     }
 
-    internal static X52ProPage** dti(
+    internal static X52ProPage** X52ProPageCheckedBase(
       X52ProPage*** _It,
       std._Unchanged_checked_iterator_base_type_tag __unnamed001)
     {
       return *(X52ProPage***)_It;
     }
 
-    internal static X52ProPage** dts(
+    internal static X52ProPage** CopyBackwardX52ProPages(
       X52ProPage** _First,
       X52ProPage** _Last,
       X52ProPage** _Dest,
@@ -526,14 +526,14 @@ using System.Runtime.InteropServices;
       return start;
     }
 
-    internal static std.random_access_iterator_tag* dtt(
+    internal static std.random_access_iterator_tag* DeviceIteratorCategory(
       std.random_access_iterator_tag* a,
       DeviceInstance*** b)
     {
       return a;
     }
 
-    internal static std.random_access_iterator_tag* dtv(
+    internal static std.random_access_iterator_tag* X52ProPageIteratorCategory(
       std.random_access_iterator_tag* a,
       X52ProPage*** b)
     {
@@ -543,7 +543,7 @@ using System.Runtime.InteropServices;
     /// <summary>
     /// Writes _Val into _Count consecutive slots. The caller must provide room for _Count pointers.
     /// </summary>
-    internal static void dtu(DeviceInstance** _First, uint _Count, DeviceInstance** _Val, std._Range_checked_iterator_tag __unnamed003)
+    internal static void FillDevices(DeviceInstance** _First, uint _Count, DeviceInstance** _Val, std._Range_checked_iterator_tag __unnamed003)
     {
       while (_Count > 0U)
       {
@@ -552,7 +552,7 @@ using System.Runtime.InteropServices;
       }
     }
 
-    internal static void dtw(
+    internal static void FillX52ProPages(
       X52ProPage** _First,
       uint _Count,
       X52ProPage** _Val,
@@ -565,11 +565,11 @@ using System.Runtime.InteropServices;
       }
     }
 
-    internal static DeviceInstance** dtz(
+    internal static DeviceInstance** UninitializedCopyDevices(
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
-      std.ul* __unnamed003,
+      std.DeviceAllocator* __unnamed003,
       std._Scalar_ptr_iterator_tag __unnamed004,
       std._Range_checked_iterator_tag __unnamed005)
     {
@@ -580,11 +580,11 @@ using System.Runtime.InteropServices;
       return end;
     }
 
-    internal static X52ProPage** dua(
+    internal static X52ProPage** UninitializedCopyX52ProPages(
       X52ProPage** _First,
       X52ProPage** _Last,
       X52ProPage** _Dest,
-      std.vi* __unnamed003,
+      std.X52ProPageAllocator* __unnamed003,
       std._Scalar_ptr_iterator_tag __unnamed004,
       std._Range_checked_iterator_tag __unnamed005)
     {
@@ -597,19 +597,19 @@ using System.Runtime.InteropServices;
 
     internal static sbyte* strstr(sbyte* _Str, sbyte* _SubStr)
     {
-      return Module1.eik(_Str, _SubStr);
+      return Module1.CrtStrstr(_Str, _SubStr);
     }
 
     /// <summary>
     /// Duplicates a string, returning null for null input. The copy is owned by the caller and
-    /// released with duc.
+    /// released with FreeString.
     /// </summary>
-    internal static sbyte* dub(sbyte* str)
+    internal static sbyte* DuplicateString(sbyte* str)
     {
       return str != null ? Module1.strdup(str) : (sbyte*) 0;
     }
 
-    internal static void duc(sbyte* str)
+    internal static void FreeString(sbyte* str)
     {
       if (str == null)
         return;
@@ -620,12 +620,12 @@ using System.Runtime.InteropServices;
     /// Counts occurrences of sub in str; each search starts one character past the last match.
     /// Returns 0 when there is no match.
     /// </summary>
-    internal static int dud(sbyte* str, sbyte* sub)
+    internal static int CountSubstrings(sbyte* str, sbyte* sub)
     {
       int num = 0;
       while (true)
       {
-        str = Module1.eik(str, sub);
+        str = Module1.CrtStrstr(str, sub);
         if (str != null)
         {
           ++num;
@@ -638,9 +638,9 @@ using System.Runtime.InteropServices;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dug(sbyte* str)
+    internal static bool ParseBool(sbyte* str)
     {
-      return Module1.duf(str) != 0;
+      return Module1.atoi(str) != 0;
     }
 
     /// <summary>
@@ -648,10 +648,10 @@ using System.Runtime.InteropServices;
     /// is none. Both inputs are copied, lowered and freed before return, so neither argument is
     /// modified.
     /// </summary>
-    internal static int duh(sbyte* str, sbyte* search_for)
+    internal static int IndexOfIgnoreCase(sbyte* str, sbyte* search_for)
     {
-      sbyte* lowerStr = Module1.dub(str);
-      sbyte* lowerSearch = Module1.dub(search_for);
+      sbyte* lowerStr = Module1.DuplicateString(str);
+      sbyte* lowerSearch = Module1.DuplicateString(search_for);
       sbyte* strEnd = lowerStr;
       while ((int)*strEnd != 0)
         ++strEnd;
@@ -674,12 +674,12 @@ using System.Runtime.InteropServices;
         lowerSearch[j] = (sbyte)Module1.tolower(*(sbyte*)((nint)search_for + j));
         ++j;
       }
-      sbyte* found = Module1.eik(lowerStr, lowerSearch);
+      sbyte* found = Module1.CrtStrstr(lowerStr, lowerSearch);
       int position = -1;
       if (found != null)
         position = (int)(found - lowerStr);
-      Module1.duc(lowerStr);
-      Module1.duc(lowerSearch);
+      Module1.FreeString(lowerStr);
+      Module1.FreeString(lowerSearch);
       return position;
     }
 
@@ -688,7 +688,7 @@ using System.Runtime.InteropServices;
     /// and two nulls compare equal (false both ways).
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dui(CStr.Less* c, sbyte* a, sbyte* b)
+    internal static bool CStringLess(CStr.Less* c, sbyte* a, sbyte* b)
     {
       if (b == null)
         return false;
@@ -726,7 +726,7 @@ using System.Runtime.InteropServices;
     /// argument makes it a no-op. When a character occurs in find more than once, its first
     /// occurrence decides the mapping.
     /// </summary>
-    internal static void dul(sbyte* str, sbyte* find, sbyte* replace)
+    internal static void TranslateChars(sbyte* str, sbyte* find, sbyte* replace)
     {
       if (str == null || find == null || replace == null)
         return;
@@ -742,7 +742,7 @@ using System.Runtime.InteropServices;
         return;
       for (sbyte* current = str; *current != 0; ++current)
       {
-        sbyte* found = Module1.eij(find, (int)*current);
+        sbyte* found = Module1.strchr(find, (int)*current);
         if (found != null)
           *current = replace[found - find];
       }
@@ -752,9 +752,9 @@ using System.Runtime.InteropServices;
     /// Returns an iterator at the list head. Word 20 is read before 'a' is null-checked, so a null
     /// list faults before the handler runs.
     /// </summary>
-    internal static std.dr.du* dvc(std.dr* a, std.dr.du* b)
+    internal static std.ScalarList.iterator* ScalarListEnd(std.ScalarList* a, std.ScalarList.iterator* b)
     {
-      std.gq._Node* head = (std.gq._Node*)*(int*)((nint)a + 20);
+      std.ScalarListNodeBase._Node* head = (std.ScalarListNodeBase._Node*)*(int*)((nint)a + 20);
       *(int*)b = 0;
       *(int*)((nint)b + 4) = (int)head;
       if (a == null)
@@ -766,7 +766,7 @@ using System.Runtime.InteropServices;
     /// <summary>
     /// begin(): word 12 is the first element.
     /// </summary>
-    internal static std.vz* dvf(std.vv* a, std.vz* b)
+    internal static std.CStringVectorIterator* CStringVectorBegin(std.CStringVector* a, std.CStringVectorIterator* b)
     {
       sbyte** _Ptr = (sbyte**)*(int*)((nint)a + 12);
       *(int*)b = 0;
@@ -780,7 +780,7 @@ using System.Runtime.InteropServices;
     /// <summary>
     /// end(): word 16 is one past the last element.
     /// </summary>
-    internal static std.vz* dvg(std.vv* a, std.vz* b)
+    internal static std.CStringVectorIterator* CStringVectorEnd(std.CStringVector* a, std.CStringVectorIterator* b)
     {
       sbyte** _Ptr = (sbyte**)*(int*)((nint)a + 16);
       *(int*)b = 0;
@@ -791,20 +791,20 @@ using System.Runtime.InteropServices;
       return b;
     }
 
-    internal static sbyte** dvh(std.vz* a)
+    internal static sbyte** CStringVectorIteratorValue(std.CStringVectorIterator* a)
     {
-      return Module1.dwc((std.wa*)a);
+      return Module1.CStringVectorConstIteratorValue((std.CStringVectorConstIterator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dvj(std.wa* a, std.wa* _Right)
+    internal static bool CStringVectorIteratorNotEqual(std.CStringVectorConstIterator* a, std.CStringVectorConstIterator* _Right)
     {
-      return !Module1.dwd(a, _Right);
+      return !Module1.CStringVectorIteratorEqual(a, _Right);
     }
 
-    internal static std.vw.vy* dvm(std.vw* a, std.vw.vy* b)
+    internal static std.CStringList.iterator* CStringListEnd(std.CStringList* a, std.CStringList.iterator* b)
     {
-      std.we._Node* head = (std.we._Node*)*(int*)((nint)a + 20);
+      std.CStringListNodeBase._Node* head = (std.CStringListNodeBase._Node*)*(int*)((nint)a + 20);
       *(int*)b = 0;
       *(int*)((nint)b + 4) = (int)head;
       if (a == null)
@@ -813,26 +813,26 @@ using System.Runtime.InteropServices;
       return b;
     }
 
-    internal static sbyte** dvn(std.vw.vy* a)
+    internal static sbyte** CStringListIteratorValue(std.CStringList.iterator* a)
     {
-      return Module1.dwh((std.vw.vx*)a);
+      return Module1.CStringListConstIteratorValue((std.CStringList.const_iterator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dvp(std.vw.vx* a, std.vw.vx* _Right)
+    internal static bool CStringListIteratorNotEqual(std.CStringList.const_iterator* a, std.CStringList.const_iterator* _Right)
     {
-      return !Module1.dwi(a, _Right);
+      return !Module1.CStringListIteratorEqual(a, _Right);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dvr(std.dr.ds* a, std.dr.ds* _Right)
+    internal static bool ScalarListIteratorNotEqual(std.ScalarList.const_iterator* a, std.ScalarList.const_iterator* _Right)
     {
-      return !Module1.dwj(a, _Right);
+      return !Module1.ScalarListIteratorEqual(a, _Right);
     }
 
-    internal static std.dr.ds* dvc(std.dr* a, std.dr.ds* b)
+    internal static std.ScalarList.const_iterator* ScalarListEnd(std.ScalarList* a, std.ScalarList.const_iterator* b)
     {
-      std.gq._Node* head = (std.gq._Node*)*(int*)((nint)a + 20);
+      std.ScalarListNodeBase._Node* head = (std.ScalarListNodeBase._Node*)*(int*)((nint)a + 20);
       *(int*)b = 0;
       *(int*)((nint)b + 4) = (int)head;
       if (a == null)
@@ -845,7 +845,7 @@ using System.Runtime.InteropServices;
     /// Releases the storage and zeroes the first, last and capacity-end words, so the vector is
     /// empty and can be destroyed or reused.
     /// </summary>
-    internal static void dvz(std.vv* a)
+    internal static void CStringVectorTidy(std.CStringVector* a)
     {
       if (*(int*)((nint)a + 12) != 0)
         delete((void*)*(int*)((nint)a + 12));
@@ -854,7 +854,7 @@ using System.Runtime.InteropServices;
       *(int*)((nint)a + 20) = 0;
     }
 
-    internal static std.vz* dwb(std.vz* a, sbyte** _Ptr, std._Container_base_aux* _Pvector)
+    internal static std.CStringVectorIterator* InitCStringVectorIterator(std.CStringVectorIterator* a, sbyte** _Ptr, std._Container_base_aux* _Pvector)
     {
       *(int*)a = 0;
       if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)_Pvector + 16)))
@@ -864,9 +864,9 @@ using System.Runtime.InteropServices;
       return a;
     }
 
-    internal static std.vz* dvi(std.vz* a)
+    internal static std.CStringVectorIterator* CStringVectorIteratorIncrement(std.CStringVectorIterator* a)
     {
-      Module1.dwr((std.wa*)a);
+      Module1.MoveCStringVectorConstIteratorNext((std.CStringVectorConstIterator*)a);
       return a;
     }
 
@@ -875,30 +875,30 @@ using System.Runtime.InteropServices;
     /// goes to the invalid-parameter handler.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dwd(std.wa* a, std.wa* _Right)
+    internal static bool CStringVectorIteratorEqual(std.CStringVectorConstIterator* a, std.CStringVectorConstIterator* _Right)
     {
       if (( ((byte)((*(uint*)a != 0) ? byte.MaxValue : 0)) == 0 || *(int*)a != *(int*)_Right ))
         _invalid_parameter_noinfo();
       return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal static std.we._Node** dwe(std.we._Node* _Pnode)
+    internal static std.CStringListNodeBase._Node** CStringListNextNode(std.CStringListNodeBase._Node* _Pnode)
     {
-      return (std.we._Node**)_Pnode;
+      return (std.CStringListNodeBase._Node**)_Pnode;
     }
 
     /// <summary>
     /// Clears all nodes first, then frees the head sentinel at word 20 and nulls it. After this the
     /// list must not be used until it is rebuilt.
     /// </summary>
-    internal static void dwf(std.vw* a)
+    internal static void CStringListTidy(std.CStringList* a)
     {
-      Module1.dwu(a);
+      Module1.ClearCStringList(a);
       delete((void*)*(int*)((nint)a + 20));
       *(int*)((nint)a + 20) = 0;
     }
 
-    internal static std.vw.vy* dwg(std.vw.vy* a, std.we._Node* _Pnode, std.vw* _Plist)
+    internal static std.CStringList.iterator* InitCStringListIterator(std.CStringList.iterator* a, std.CStringListNodeBase._Node* _Pnode, std.CStringList* _Plist)
     {
       *(int*)a = 0;
       *(int*)((nint)a + 4) = (int)_Pnode;
@@ -908,36 +908,36 @@ using System.Runtime.InteropServices;
       return a;
     }
 
-    internal static std.vw.vy* dvo(std.vw.vy* a)
+    internal static std.CStringList.iterator* CStringListIteratorIncrement(std.CStringList.iterator* a)
     {
-      Module1.dwy((std.vw.vx*)a);
+      Module1.MoveCStringListConstIteratorNext((std.CStringList.const_iterator*)a);
       return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dwi(std.vw.vx* a, std.vw.vx* _Right)
+    internal static bool CStringListIteratorEqual(std.CStringList.const_iterator* a, std.CStringList.const_iterator* _Right)
     {
       if (( ((byte)((*(uint*)a != 0) ? byte.MaxValue : 0)) == 0 || *(int*)a != *(int*)_Right ))
         _invalid_parameter_noinfo();
       return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal static std.dr.du* dvq(std.dr.du* a)
+    internal static std.ScalarList.iterator* ScalarListIteratorIncrement(std.ScalarList.iterator* a)
     {
-      Module1.cef((std.dr.ds*)a);
+      Module1.MoveScalarListConstIteratorNext((std.ScalarList.const_iterator*)a);
       return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dwj(std.dr.ds* a, std.dr.ds* _Right)
+    internal static bool ScalarListIteratorEqual(std.ScalarList.const_iterator* a, std.ScalarList.const_iterator* _Right)
     {
       if (( ((byte)((*(uint*)a != 0) ? byte.MaxValue : 0)) == 0 || *(int*)a != *(int*)_Right ))
         _invalid_parameter_noinfo();
       return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal static std.gq._Node* dwm(std.jn* a, uint _Count)
+    internal static std.ScalarListNodeBase._Node* ScalarListNodeAllocatorAllocate(std.ScalarListNodeAllocator* a, uint _Count)
     {
-      return dxi(_Count, 0);
+      return AllocateRawListNodes(_Count, 0);
     }
   }

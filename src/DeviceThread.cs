@@ -39,7 +39,7 @@ internal class DeviceThread
 	{
 		Clock clock;
 		Module1.InstanceInit(Instance);
-		Module1.boo(&clock);
+		Module1.ClockInit(&clock);
 		while (MasterThread.Running)
 		{
 			lock (MasterThread)
@@ -48,8 +48,8 @@ internal class DeviceThread
 				Tex = MasterThread.Tex;
 				TexCopy = Tex == null ? null : new Bitmap(Tex);
 			}
-			double seconds = Module1.bor(&clock);
-			Module1.boq(&clock);
+			double seconds = Module1.GetClockElapsedSeconds(&clock);
+			Module1.ClockReset(&clock);
 			Module1.InstanceUpdate(Instance, FD ?? new FlightData(), TexCopy, seconds);
 			if (TexCopy != null)
 				TexCopy.Dispose();

@@ -125,7 +125,7 @@ internal unsafe partial class Module1
 			|| !float.TryParse(parts[5], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
 			return false;
 		LEDCondition* condition = (LEDCondition*)@new((uint)sizeof(LEDCondition));
-		bqu(&condition->Led, red, green);
+		InitLed(&condition->Led, red, green);
 		condition->Led.Color = color;
 		condition->Field = (int)NativeString(parts[3]);
 		condition->Op = parts[4][0];
@@ -272,14 +272,14 @@ internal unsafe partial class Module1
 			}
 			FreeElements(&fip->Pages);
 		}
-		bpr(config);
+		DestroyDeviceConfig(config);
 		delete((void*)((int*)&config->Settings)[6]);
 		delete(config);
 	}
 
 	static bool IsType(_GUID* type, Guid other)
 	{
-		return bpg(type, (_GUID*)&other) != 0;
+		return GuidEquals(type, (_GUID*)&other) != 0;
 	}
 
 	/// <summary>
@@ -332,7 +332,7 @@ internal unsafe partial class Module1
 		{
 			for (int bit = 0; bit < 32; bit++)
 				if (((mask ^ last) >> bit & 1) != 0)
-					bqi((DeviceInstance*)context, 1u << bit, (mask >> bit & 1) != 0);
+					BaseInstanceSoftButton((DeviceInstance*)context, 1u << bit, (mask >> bit & 1) != 0);
 			last = mask;
 		};
 		dev->Callbacks = (int)(IntPtr)GCHandle.Alloc(new Delegate[] { page, buttons });
@@ -379,10 +379,10 @@ internal unsafe partial class Module1
 				if (activated)
 					SetPage((FIPInstance*)context, (int)page);
 			});
-			AddPages(dev, (int)PagesSize((std.qh*)&((FIPConfig*)fip->Config)->Pages));
+			AddPages(dev, (int)PagesSize((std.PageVector*)&((FIPConfig*)fip->Config)->Pages));
 		}
 		else
-			bqd(dev);
+			BaseInstanceInit(dev);
 	}
 
 	internal static void InstanceShutdown(DeviceInstance* dev)
@@ -393,7 +393,7 @@ internal unsafe partial class Module1
 		{
 			FIPInstance* fip = (FIPInstance*)dev;
 			FIPBitmap* bitmap = (FIPBitmap*)fip->Bitmap;
-			RemovePages(dev, (int)PagesSize((std.qh*)&((FIPConfig*)fip->Config)->Pages));
+			RemovePages(dev, (int)PagesSize((std.PageVector*)&((FIPConfig*)fip->Config)->Pages));
 			ResetGraphicsRoot(&bitmap->GraphicsRoot, null);
 			ResetBitmapRoot(&bitmap->BitmapRoot, null);
 			((GCHandle)(IntPtr)(*(int*)&bitmap->GraphicsRoot)).Free();
@@ -401,7 +401,7 @@ internal unsafe partial class Module1
 			delete(bitmap);
 		}
 		else
-			bqe(dev);
+			BaseInstanceShutdown(dev);
 	}
 
 	internal static void InstanceUpdate(DeviceInstance* dev, FlightData fd, Bitmap tex, double dt)
@@ -411,7 +411,7 @@ internal unsafe partial class Module1
 		else if (IsType(&dev->Type, DirectOutput.DeviceType_Fip))
 			FIPUpdate((FIPInstance*)dev, tex);
 		else
-			bqf(dev, fd, tex, dt);
+			BaseInstanceUpdate(dev, fd, tex, dt);
 	}
 
 	/// <summary>
@@ -430,11 +430,11 @@ internal unsafe partial class Module1
 		for (uint i = 0; i < 3; i++)
 			DirectOutput.SetString(device, page, i, line[i] == 0 ? "" : Expand(new string((sbyte*)line[i]), fd));
 		long it, end;
-		brk((std.es*)&config->Leds, (std.et*)&it);
-		brl((std.es*)&config->Leds, (std.et*)&end);
-		for (; bte((std.fl*)&it, (std.fl*)&end); dro((std.ui*)&it, 1))
+		LedConditionsBegin((std.LedConditionVector*)&config->Leds, (std.LedConditionVectorIterator*)&it);
+		LedConditionsEnd((std.LedConditionVector*)&config->Leds, (std.LedConditionVectorIterator*)&end);
+		for (; LedConditionIteratorNotEqual((std.LedConditionVectorConstIterator*)&it, (std.LedConditionVectorConstIterator*)&end); AdvancePointerVectorIterator((std.X52ProPageVectorConstIterator*)&it, 1))
 		{
-			LEDCondition* condition = (LEDCondition*)*(int*)btc((std.et*)&it);
+			LEDCondition* condition = (LEDCondition*)*(int*)LedConditionIteratorDeref((std.LedConditionVectorIterator*)&it);
 			float value = FieldValue(fd, new string((sbyte*)condition->Field));
 			bool holds = condition->Op == '<' ? value < condition->Value : value > condition->Value;
 			int color = holds ? condition->Led.Color : 0;
@@ -453,13 +453,13 @@ internal unsafe partial class Module1
 		uint page = (uint)fip->Page;
 		Graphics graphics = BitmapGraphics(bitmap);
 		graphics.Clear(Color.Black);
-		if (page < PagesSize((std.qh*)&config->Pages))
+		if (page < PagesSize((std.PageVector*)&config->Pages))
 		{
-			FIPPage* p = (FIPPage*)*(int*)PagesAt((std.qh*)&config->Pages, page);
-			std.qk* it = (std.qk*)@new(16);
-			std.qk* end = (std.qk*)((byte*)it + 8);
-			LayersBegin((std.qj*)&p->Layers, it);
-			LayersEnd((std.qj*)&p->Layers, end);
+			FIPPage* p = (FIPPage*)*(int*)PagesAt((std.PageVector*)&config->Pages, page);
+			std.LayerVectorIterator* it = (std.LayerVectorIterator*)@new(16);
+			std.LayerVectorIterator* end = (std.LayerVectorIterator*)((byte*)it + 8);
+			LayersBegin((std.LayerVector*)&p->Layers, it);
+			LayersEnd((std.LayerVector*)&p->Layers, end);
 			for (; tex != null && ((int*)it)[1] != ((int*)end)[1]; ((int*)it)[1] += 4)
 			{
 				FIPLayer* layer = (FIPLayer*)*(int*)((int*)it)[1];

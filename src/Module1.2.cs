@@ -22,7 +22,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern double atan2(double p0, double p1);
 
-    internal static unsafe Dictionary<int, Font> FontsAutoRootArrow(msclr.my* a)
+    internal static unsafe Dictionary<int, Font> FontsAutoRootArrow(msclr.FontsAutoRoot* a)
     {
         Dictionary<int, Font> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -32,7 +32,7 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe Dictionary<int, Font> FontsAutoRootGet(msclr.my* a)
+    internal static unsafe Dictionary<int, Font> FontsAutoRootGet(msclr.FontsAutoRoot* a)
     {
         Dictionary<int, Font> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -47,7 +47,7 @@ internal partial class Module1
     /// process. Every Init must be paired with a Free, or the handle leaks.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe mz* GraphicsRootInit(mz* a)
+    internal static unsafe GraphicsRoot* GraphicsRootInit(GraphicsRoot* a)
     {
         *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)null)).ToPointer();
         return a;
@@ -58,7 +58,7 @@ internal partial class Module1
     /// would read a freed handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void GraphicsRootFree(mz* a)
+    internal static unsafe void GraphicsRootFree(GraphicsRoot* a)
     {
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr1;
@@ -70,9 +70,9 @@ internal partial class Module1
     /// Plain assign with no disposal; the previous Graphics is only dropped from the handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe mz* GraphicsRootAssign(mz* a, System.Drawing.Graphics t)
+    internal static unsafe GraphicsRoot* GraphicsRootAssign(GraphicsRoot* a, System.Drawing.Graphics t)
     {
-        mz* result1;
+        GraphicsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = (object)t;
@@ -80,7 +80,7 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe System.Drawing.Graphics GraphicsRootGet(mz* a)
+    internal static unsafe System.Drawing.Graphics GraphicsRootGet(GraphicsRoot* a)
     {
         System.Drawing.Graphics result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -94,14 +94,14 @@ internal partial class Module1
     /// Same pattern as GraphicsRootInit, for a Point array.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe na* PointsRootInit(na* a)
+    internal static unsafe PointsRoot* PointsRootInit(PointsRoot* a)
     {
         *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)null)).ToPointer();
         return a;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void PointsRootFree(na* a)
+    internal static unsafe void PointsRootFree(PointsRoot* a)
     {
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr1;
@@ -110,9 +110,9 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe na* PointsRootAssign(na* a, Point[] t)
+    internal static unsafe PointsRoot* PointsRootAssign(PointsRoot* a, Point[] t)
     {
-        na* result1;
+        PointsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = (object)t;
@@ -120,7 +120,7 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe System.Drawing.Point[] PointsRootGet(na* a)
+    internal static unsafe System.Drawing.Point[] PointsRootGet(PointsRoot* a)
     {
         System.Drawing.Point[] result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -133,10 +133,10 @@ internal partial class Module1
     /// <summary>
     /// Assigning goes through Reset, so the previous dictionary is disposed when it is replaced.
     /// </summary>
-    internal static unsafe msclr.mw* BrushesAutoRootAssign(msclr.mw* a, Dictionary<Color, Brush> _right)
+    internal static unsafe msclr.BrushesAutoRoot* BrushesAutoRootAssign(msclr.BrushesAutoRoot* a, Dictionary<Color, Brush> _right)
     {
         BrushesAutoRootReset(a, _right);
-        msclr.mw* result1 = a;
+        msclr.BrushesAutoRoot* result1 = a;
         return result1;
     }
 
@@ -145,7 +145,7 @@ internal partial class Module1
     /// handle, since a zeroed slot cannot be cast to a GCHandle.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BrushesAutoRootValid(msclr.mw* a)
+    internal static unsafe bool BrushesAutoRootValid(msclr.BrushesAutoRoot* a)
     {
         bool result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -166,14 +166,14 @@ internal partial class Module1
     /// <summary>
     /// Unlike the empty Init helpers, this one roots the given dictionary right away.
     /// </summary>
-    internal static unsafe nb* BrushesRootInit(nb* a, Dictionary<Color, Brush> t)
+    internal static unsafe BrushesRoot* BrushesRootInit(BrushesRoot* a, Dictionary<Color, Brush> t)
     {
         *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)t)).ToPointer();
         return a;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void BrushesRootFree(nb* a)
+    internal static unsafe void BrushesRootFree(BrushesRoot* a)
     {
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr1;
@@ -181,7 +181,7 @@ internal partial class Module1
         *(int*)a = 0;
     }
 
-    internal static unsafe Dictionary<Color, Brush> BrushesRootGet(nb* a)
+    internal static unsafe Dictionary<Color, Brush> BrushesRootGet(BrushesRoot* a)
     {
         Dictionary<Color, Brush> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -194,15 +194,15 @@ internal partial class Module1
     /// <summary>
     /// Assigning goes through Reset, so the previous dictionary is disposed when it is replaced.
     /// </summary>
-    internal static unsafe msclr.mx* PensAutoRootAssign(msclr.mx* a, Dictionary<Color, Pen> _right)
+    internal static unsafe msclr.PensAutoRoot* PensAutoRootAssign(msclr.PensAutoRoot* a, Dictionary<Color, Pen> _right)
     {
         PensAutoRootReset(a, _right);
-        msclr.mx* result1 = a;
+        msclr.PensAutoRoot* result1 = a;
         return result1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool PensAutoRootValid(msclr.mx* a)
+    internal static unsafe bool PensAutoRootValid(msclr.PensAutoRoot* a)
     {
         bool result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -223,14 +223,14 @@ internal partial class Module1
     /// <summary>
     /// Roots the given pen dictionary right away.
     /// </summary>
-    internal static unsafe nc* PensRootInit(nc* a, Dictionary<Color, Pen> t)
+    internal static unsafe PensRoot* PensRootInit(PensRoot* a, Dictionary<Color, Pen> t)
     {
         *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)t)).ToPointer();
         return a;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void PensRootFree(nc* a)
+    internal static unsafe void PensRootFree(PensRoot* a)
     {
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr1;
@@ -238,7 +238,7 @@ internal partial class Module1
         *(int*)a = 0;
     }
 
-    internal static unsafe Dictionary<Color, Pen> PensRootGet(nc* a)
+    internal static unsafe Dictionary<Color, Pen> PensRootGet(PensRoot* a)
     {
         Dictionary<Color, Pen> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -251,15 +251,15 @@ internal partial class Module1
     /// <summary>
     /// Assigning goes through Reset, so the previous dictionary is disposed when it is replaced.
     /// </summary>
-    internal static unsafe msclr.my* FontsAutoRootAssign(msclr.my* a, Dictionary<int, Font> _right)
+    internal static unsafe msclr.FontsAutoRoot* FontsAutoRootAssign(msclr.FontsAutoRoot* a, Dictionary<int, Font> _right)
     {
         FontsAutoRootReset(a, _right);
-        msclr.my* result1 = a;
+        msclr.FontsAutoRoot* result1 = a;
         return result1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool FontsAutoRootValid(msclr.my* a)
+    internal static unsafe bool FontsAutoRootValid(msclr.FontsAutoRoot* a)
     {
         bool result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -280,14 +280,14 @@ internal partial class Module1
     /// <summary>
     /// Roots the given font dictionary right away.
     /// </summary>
-    internal static unsafe nd* FontsRootInit(nd* a, Dictionary<int, Font> t)
+    internal static unsafe FontsRoot* FontsRootInit(FontsRoot* a, Dictionary<int, Font> t)
     {
         *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)t)).ToPointer();
         return a;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FontsRootFree(nd* a)
+    internal static unsafe void FontsRootFree(FontsRoot* a)
     {
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr1;
@@ -295,7 +295,7 @@ internal partial class Module1
         *(int*)a = 0;
     }
 
-    internal static unsafe Dictionary<int, Font> FontsRootGet(nd* a)
+    internal static unsafe Dictionary<int, Font> FontsRootGet(FontsRoot* a)
     {
         Dictionary<int, Font> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -310,7 +310,7 @@ internal partial class Module1
     /// IDisposable. Assigning the object already held does nothing, so it is not disposed while
     /// still in use. The handle slot itself is kept; only its Target changes.
     /// </summary>
-    internal static unsafe void BrushesAutoRootReset(msclr.mw* a, Dictionary<Color, Brush> _new_ptr)
+    internal static unsafe void BrushesAutoRootReset(msclr.BrushesAutoRoot* a, Dictionary<Color, Brush> _new_ptr)
     {
         IDisposable disposable;
         IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
@@ -339,7 +339,7 @@ internal partial class Module1
     /// Same rule as BrushesAutoRootReset: dispose the old target only when it changes, then store
     /// the new one.
     /// </summary>
-    internal static unsafe void PensAutoRootReset(msclr.mx* a, Dictionary<Color, Pen> _new_ptr)
+    internal static unsafe void PensAutoRootReset(msclr.PensAutoRoot* a, Dictionary<Color, Pen> _new_ptr)
     {
         IDisposable disposable;
         IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
@@ -366,7 +366,7 @@ internal partial class Module1
     /// Same rule as BrushesAutoRootReset: dispose the old target only when it changes, then store
     /// the new one.
     /// </summary>
-    internal static unsafe void FontsAutoRootReset(msclr.my* a, Dictionary<int, Font> _new_ptr)
+    internal static unsafe void FontsAutoRootReset(msclr.FontsAutoRoot* a, Dictionary<int, Font> _new_ptr)
     {
         IDisposable disposable;
         IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
@@ -393,9 +393,9 @@ internal partial class Module1
     /// Plain assign with no disposal; the previous target is only dropped from the handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe nb* BrushesRootAssign(nb* a, Dictionary<Color, Brush> t)
+    internal static unsafe BrushesRoot* BrushesRootAssign(BrushesRoot* a, Dictionary<Color, Brush> t)
     {
-        nb* result1;
+        BrushesRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = (object)t;
@@ -404,9 +404,9 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe nc* PensRootAssign(nc* a, Dictionary<Color, Pen> t)
+    internal static unsafe PensRoot* PensRootAssign(PensRoot* a, Dictionary<Color, Pen> t)
     {
-        nc* result1;
+        PensRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = (object)t;
@@ -415,9 +415,9 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe nd* FontsRootAssign(nd* a, Dictionary<int, Font> t)
+    internal static unsafe FontsRoot* FontsRootAssign(FontsRoot* a, Dictionary<int, Font> t)
     {
-        nd* result1;
+        FontsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = (object)t;
@@ -500,10 +500,10 @@ internal partial class Module1
             float cosRoll = (float)System.Math.Cos(fd.roll);
             float sinRoll = (float)System.Math.Sin(fd.roll);
             float cosGamma = (float)System.Math.Cos(fd.gamma);
-            // beta and alpha go through dgy before they are combined, while yaw is added
-            // unchanged, so the result is in the units of fd.yaw only if dgy converts into those
-            // units.
-            result1 = (float)(fd.yaw + (dgy(fd.beta) * cosRoll - dgy(fd.alpha) * sinRoll) / cosGamma);
+            // beta and alpha go through ToRadians before they are combined, while yaw is added
+            // unchanged, so the result is in the units of fd.yaw only if ToRadians converts into
+            // those units.
+            result1 = (float)(fd.yaw + (ToRadians(fd.beta) * cosRoll - ToRadians(fd.alpha) * sinRoll) / cosGamma);
         }
         else
         {
@@ -512,7 +512,7 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe Bitmap BitmapRootGet(mv* a)
+    internal static unsafe Bitmap BitmapRootGet(BitmapRoot* a)
     {
         Bitmap result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -526,14 +526,14 @@ internal partial class Module1
     /// Same pattern as GraphicsRootInit, for a PointF array.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe ox* PointFsRootInit(ox* a)
+    internal static unsafe PointFsRoot* PointFsRootInit(PointFsRoot* a)
     {
         *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)null)).ToPointer();
         return a;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void PointFsRootFree(ox* a)
+    internal static unsafe void PointFsRootFree(PointFsRoot* a)
     {
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr1;
@@ -542,9 +542,9 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ox* PointFsRootAssign(ox* a, PointF[] t)
+    internal static unsafe PointFsRoot* PointFsRootAssign(PointFsRoot* a, PointF[] t)
     {
-        ox* result1;
+        PointFsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = (object)t;
@@ -552,7 +552,7 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe PointF[] PointFsRootArrow(ox* a)
+    internal static unsafe PointF[] PointFsRootArrow(PointFsRoot* a)
     {
         PointF[] result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -562,7 +562,7 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe PointF[] PointFsRootGet(ox* a)
+    internal static unsafe PointF[] PointFsRootGet(PointFsRoot* a)
     {
         PointF[] result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
@@ -572,25 +572,25 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe std.fu* IteratorArrow(std.dm.iterator* a)
+    internal static unsafe std.StringScalarPairB* IteratorArrow(std.StringScalarMapB.iterator* a)
     {
-        std.fu* result1 = ccb((std.dm.const_iterator*)a);
+        std.StringScalarPairB* result1 = StringScalarMapBConstIteratorArrow((std.StringScalarMapB.const_iterator*)a);
         return result1;
     }
 
     /// <summary>
     /// Tears down only the toolbox half of the pair; the key word needs no cleanup.
     /// </summary>
-    internal static unsafe void ToolboxPairDestroy(std.oy* a)
+    internal static unsafe void ToolboxPairDestroy(std.ToolboxPair* a)
     {
-        cqn((DrawingToolbox*)((uint)a + 4));
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)a + 4));
     }
 
     /// <summary>
     /// Node layout: left child at 0, parent at 4, right child at 8, value pair at 12, color at 40,
     /// nil flag at 41.
     /// </summary>
-    internal static unsafe void** NodeKey(std.pb._Node* _Pnode)
+    internal static unsafe void** NodeKey(std.ToolboxMapNodeBase._Node* _Pnode)
     {
         void** result1 = (void**)((uint)_Pnode + 12);
         return result1;
@@ -600,12 +600,12 @@ internal partial class Module1
     /// Returns an iterator at the head node (offset 24), which serves as end. The owner word is
     /// copied only after the null check, so a null map is reported rather than silently skipped.
     /// </summary>
-    internal static unsafe std.ou.iterator* ToolboxMapEnd(std.ou* a, std.ou.iterator* b)
+    internal static unsafe std.ToolboxMap.iterator* ToolboxMapEnd(std.ToolboxMap* a, std.ToolboxMap.iterator* b)
     {
-        std.ou.iterator* result1;
-        std.pb._Node* node = *(std.pb._Node**)((uint)a + 24);
+        std.ToolboxMap.iterator* result1;
+        std.ToolboxMapNodeBase._Node* node = *(std.ToolboxMapNodeBase._Node**)((uint)a + 24);
         *(int*)b = 0;
-        *(std.pb._Node**)((uint)b + 4) = node;
+        *(std.ToolboxMapNodeBase._Node**)((uint)b + 4) = node;
         if (a == null)
         {
             _invalid_parameter_noinfo();
@@ -616,15 +616,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Iterator to the first node whose key is not less than _Keyval, as found by cuu. Its owner
-    /// word is set the same way as in ToolboxMapEnd.
+    /// Iterator to the first node whose key is not less than _Keyval, as found by
+    /// ToolboxMapLowerBoundNode. Its owner word is set the same way as in ToolboxMapEnd.
     /// </summary>
-    internal static unsafe std.ou.iterator* ToolboxMapLowerBound(std.ou* a, std.ou.iterator* b, void** _Keyval)
+    internal static unsafe std.ToolboxMap.iterator* ToolboxMapLowerBound(std.ToolboxMap* a, std.ToolboxMap.iterator* b, void** _Keyval)
     {
-        std.ou.iterator* result1;
-        std.pb._Node* node = cuu(a, _Keyval);
+        std.ToolboxMap.iterator* result1;
+        std.ToolboxMapNodeBase._Node* node = ToolboxMapLowerBoundNode(a, _Keyval);
         *(int*)b = 0;
-        *(std.pb._Node**)((uint)b + 4) = node;
+        *(std.ToolboxMapNodeBase._Node**)((uint)b + 4) = node;
         if (a == null)
         {
             _invalid_parameter_noinfo();
@@ -634,7 +634,7 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe std.pd* AllocatorInit(std.pd* a)
+    internal static unsafe std.ToolboxPairAllocator* AllocatorInit(std.ToolboxPairAllocator* a)
     {
         return a;
     }
@@ -644,22 +644,22 @@ internal partial class Module1
     /// as pointer values.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool KeyLess(std.ov* a, void** _Left, void** _Right)
+    internal static unsafe bool KeyLess(std.PointerLess* a, void** _Left, void** _Right)
     {
         bool result1 = (uint)(*(int*)_Left) < *(uint*)_Right;
         return result1;
     }
 
-    internal static unsafe std.dm.iterator* IteratorIncrement(std.dm.iterator* a)
+    internal static unsafe std.StringScalarMapB.iterator* IteratorIncrement(std.StringScalarMapB.iterator* a)
     {
-        cgw((std.dm.const_iterator*)a);
-        std.dm.iterator* result1 = a;
+        MoveStringScalarMapBConstIteratorNext((std.StringScalarMapB.const_iterator*)a);
+        std.StringScalarMapB.iterator* result1 = a;
         return result1;
     }
 
-    internal static unsafe std.oy* ToolboxMapIteratorArrow(std.ou.iterator* a)
+    internal static unsafe std.ToolboxPair* ToolboxMapIteratorArrow(std.ToolboxMap.iterator* a)
     {
-        std.oy* result1 = cvc((std.ou.const_iterator*)a);
+        std.ToolboxPair* result1 = ToolboxMapConstIteratorArrow((std.ToolboxMap.const_iterator*)a);
         return result1;
     }
 
@@ -668,7 +668,7 @@ internal partial class Module1
     /// _invalid_parameter_noinfo is raised before the node pointers at offset 4 are compared.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorEquals(std.ou.const_iterator* a, std.ou.const_iterator* _Right)
+    internal static unsafe bool ConstIteratorEquals(std.ToolboxMap.const_iterator* a, std.ToolboxMap.const_iterator* _Right)
     {
         int num;
         int num2 = 0;
@@ -699,57 +699,57 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe std.pb._Node* ConstIteratorNode(std.ou.const_iterator* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node* ConstIteratorNode(std.ToolboxMap.const_iterator* a)
     {
-        std.pb._Node* result1 = *(std.pb._Node**)((uint)a + 4);
+        std.ToolboxMapNodeBase._Node* result1 = *(std.ToolboxMapNodeBase._Node**)((uint)a + 4);
         return result1;
     }
 
     /// <summary>
     /// A pair holds the key word at offset 0 and a DrawingToolbox at offset 4, which is built by
-    /// cqm from _Val2.
+    /// CopyDrawingToolbox from _Val2.
     /// </summary>
-    internal static unsafe std.oy* ToolboxPairInit(std.oy* a, void** _Val1, DrawingToolbox* _Val2)
+    internal static unsafe std.ToolboxPair* ToolboxPairInit(std.ToolboxPair* a, void** _Val1, DrawingToolbox* _Val2)
     {
         *(int*)a = *(int*)_Val1;
-        cqm((DrawingToolbox*)((uint)a + 4), _Val2);
+        CopyDrawingToolbox((DrawingToolbox*)((uint)a + 4), _Val2);
         return a;
     }
 
-    internal static unsafe sbyte* NodeIsNil(std.pb._Node* _Pnode)
+    internal static unsafe sbyte* NodeIsNil(std.ToolboxMapNodeBase._Node* _Pnode)
     {
         sbyte* result1 = (sbyte*)((uint)_Pnode + 41);
         return result1;
     }
 
-    internal static unsafe std.pb._Node** NodeLeft(std.pb._Node* _Pnode)
+    internal static unsafe std.ToolboxMapNodeBase._Node** NodeLeft(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.pb._Node** result1 = (std.pb._Node**)_Pnode;
+        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)_Pnode;
         return result1;
     }
 
-    internal static unsafe std.pb._Node** NodeParent(std.pb._Node* _Pnode)
+    internal static unsafe std.ToolboxMapNodeBase._Node** NodeParent(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.pb._Node** result1 = (std.pb._Node**)((uint)_Pnode + 4);
+        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)((uint)_Pnode + 4);
         return result1;
     }
 
-    internal static unsafe std.pb._Node** NodeRight(std.pb._Node* _Pnode)
+    internal static unsafe std.ToolboxMapNodeBase._Node** NodeRight(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.pb._Node** result1 = (std.pb._Node**)((uint)_Pnode + 8);
+        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)((uint)_Pnode + 8);
         return result1;
     }
 
-    internal static unsafe std.oy* NodeValue(std.pb._Node* _Pnode)
+    internal static unsafe std.ToolboxPair* NodeValue(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.oy* result1 = (std.oy*)((uint)_Pnode + 12);
+        std.ToolboxPair* result1 = (std.ToolboxPair*)((uint)_Pnode + 12);
         return result1;
     }
 
     /// <summary>
     /// The element count is kept at offset 28, next to the head pointer at 24.
     /// </summary>
-    internal static unsafe uint ToolboxMapSize(std.ou* a)
+    internal static unsafe uint ToolboxMapSize(std.ToolboxMap* a)
     {
         uint result1 = *(uint*)((uint)a + 28);
         return result1;
@@ -758,30 +758,30 @@ internal partial class Module1
     /// <summary>
     /// The head node's right link points to the rightmost node, which is the largest key.
     /// </summary>
-    internal static unsafe std.pb._Node** ToolboxMapRightmost(std.ou* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRightmost(std.ToolboxMap* a)
     {
-        std.pb._Node** result1 = (std.pb._Node**)(*(uint*)((uint)a + 24) + 8);
+        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 8);
         return result1;
     }
 
-    internal static unsafe void** PairKey(std.oy* _Val)
+    internal static unsafe void** PairKey(std.ToolboxPair* _Val)
     {
         void** result1 = (void**)_Val;
         return result1;
     }
 
     [SpecialName]
-    internal static unsafe std.pd* AllocatorAssign(std.pd* a, std.pd* b)
+    internal static unsafe std.ToolboxPairAllocator* AllocatorAssign(std.ToolboxPairAllocator* a, std.ToolboxPairAllocator* b)
     {
         return a;
     }
 
-    internal static unsafe void NodeAllocatorDeallocate(std.pn* a, std.pb._Node* _Ptr, uint __unnamed001)
+    internal static unsafe void NodeAllocatorDeallocate(std.ToolboxNodeAllocator* a, std.ToolboxMapNodeBase._Node* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void NodePtrAllocatorDestroy(std.po* a, std.pb._Node** _Ptr)
+    internal static unsafe void NodePtrAllocatorDestroy(std.ToolboxNodePtrAllocator* a, std.ToolboxMapNodeBase._Node** _Ptr)
     {
     }
 
@@ -789,10 +789,10 @@ internal partial class Module1
     /// Stores the node at offset 4 and the owner at offset 0. A null owner is reported through
     /// _invalid_parameter_noinfo before it is dereferenced.
     /// </summary>
-    internal static unsafe std.ou.iterator* IteratorInit(std.ou.iterator* a, std.pb._Node* _Pnode, std.ou* _Plist)
+    internal static unsafe std.ToolboxMap.iterator* IteratorInit(std.ToolboxMap.iterator* a, std.ToolboxMapNodeBase._Node* _Pnode, std.ToolboxMap* _Plist)
     {
         *(int*)a = 0;
-        *(std.pb._Node**)((uint)a + 4) = _Pnode;
+        *(std.ToolboxMapNodeBase._Node**)((uint)a + 4) = _Pnode;
         if (_Plist == null)
         {
             _invalid_parameter_noinfo();
@@ -801,46 +801,46 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe std.ou.const_iterator* ConstIteratorInit(std.ou.const_iterator* a)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorInit(std.ToolboxMap.const_iterator* a)
     {
         *(int*)a = 0;
         *(int*)((uint)a + 4) = 0;
         return a;
     }
 
-    internal static unsafe std.ou.const_iterator* ConstIteratorDecrement(std.ou.const_iterator* a)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorDecrement(std.ToolboxMap.const_iterator* a)
     {
-        cvu(a);
-        std.ou.const_iterator* result1 = a;
+        MoveToolboxMapConstIteratorPrev(a);
+        std.ToolboxMap.const_iterator* result1 = a;
         return result1;
     }
 
-    internal static unsafe std.ou.const_iterator* ConstIteratorIncrement(std.ou.const_iterator* a)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorIncrement(std.ToolboxMap.const_iterator* a)
     {
-        cvt(a);
-        std.ou.const_iterator* result1 = a;
+        MoveToolboxMapConstIteratorNext(a);
+        std.ToolboxMap.const_iterator* result1 = a;
         return result1;
     }
 
-    internal static unsafe std.pp* InitTreeHolder(std.pp* a)
+    internal static unsafe std.ToolboxMapIteratorBaseA* InitTreeHolder(std.ToolboxMapIteratorBaseA* a)
     {
         *(int*)a = 0;
         return a;
     }
 
-    internal static unsafe std.pq* InitNodeHolder(std.pq* a)
+    internal static unsafe std.ToolboxMapIteratorBaseB* InitNodeHolder(std.ToolboxMapIteratorBaseB* a)
     {
         *(int*)a = 0;
         return a;
     }
 
-    internal static unsafe sbyte* NodeColor(std.pb._Node* _Pnode)
+    internal static unsafe sbyte* NodeColor(std.ToolboxMapNodeBase._Node* _Pnode)
     {
         sbyte* result1 = (sbyte*)((uint)_Pnode + 40);
         return result1;
     }
 
-    internal static unsafe uint ToolboxMapMaxSize(std.ou* a)
+    internal static unsafe uint ToolboxMapMaxSize(std.ToolboxMap* a)
     {
         uint num = 153391689;
         uint num2;
@@ -856,35 +856,35 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe std.pb._Node** ToolboxMapHead(std.ou* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapHead(std.ToolboxMap* a)
     {
-        std.pb._Node** result1 = *(std.pb._Node***)((uint)a + 24);
+        std.ToolboxMapNodeBase._Node** result1 = *(std.ToolboxMapNodeBase._Node***)((uint)a + 24);
         return result1;
     }
 
     /// <summary>
     /// The head node's parent link points to the root.
     /// </summary>
-    internal static unsafe std.pb._Node** ToolboxMapRoot(std.ou* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRoot(std.ToolboxMap* a)
     {
-        std.pb._Node** result1 = (std.pb._Node**)(*(uint*)((uint)a + 24) + 4);
+        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 4);
         return result1;
     }
 
-    internal static unsafe std.ou.iterator* ToolboxMapIteratorIncrement(std.ou.iterator* a)
+    internal static unsafe std.ToolboxMap.iterator* ToolboxMapIteratorIncrement(std.ToolboxMap.iterator* a)
     {
-        cvt((std.ou.const_iterator*)a);
-        std.ou.iterator* result1 = a;
+        MoveToolboxMapConstIteratorNext((std.ToolboxMap.const_iterator*)a);
+        std.ToolboxMap.iterator* result1 = a;
         return result1;
     }
 
     /// <summary>
     /// Const form of IteratorInit with the same layout and the same null check.
     /// </summary>
-    internal static unsafe std.ou.const_iterator* ConstIteratorInit(std.ou.const_iterator* a, std.pb._Node* _Pnode, std.ou* _Plist)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorInit(std.ToolboxMap.const_iterator* a, std.ToolboxMapNodeBase._Node* _Pnode, std.ToolboxMap* _Plist)
     {
         *(int*)a = 0;
-        *(std.pb._Node**)((uint)a + 4) = _Pnode;
+        *(std.ToolboxMapNodeBase._Node**)((uint)a + 4) = _Pnode;
         if (_Plist == null)
         {
             _invalid_parameter_noinfo();
@@ -894,7 +894,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorNotEquals(std.ou.const_iterator* a, std.ou.const_iterator* _Right)
+    internal static unsafe bool ConstIteratorNotEquals(std.ToolboxMap.const_iterator* a, std.ToolboxMap.const_iterator* _Right)
     {
         bool result1;
         if (ConstIteratorEquals(a, _Right) == false)
@@ -914,23 +914,23 @@ internal partial class Module1
     /// (pair at 12, value 4 past it) is torn down before the node memory is deleted. The walk stops
     /// at a node whose nil flag (byte 41) is set.
     /// </summary>
-    internal static unsafe void ToolboxMapEraseSubtree(std.ou* a, std.pb._Node* _Rootnode)
+    internal static unsafe void ToolboxMapEraseSubtree(std.ToolboxMap* a, std.ToolboxMapNodeBase._Node* _Rootnode)
     {
-        std.pb._Node* node = _Rootnode;
+        std.ToolboxMapNodeBase._Node* node = _Rootnode;
         while (*(sbyte*)((uint)node + 41) == 0)
         {
-            ToolboxMapEraseSubtree(a, *(std.pb._Node**)((uint)node + 8));
+            ToolboxMapEraseSubtree(a, *(std.ToolboxMapNodeBase._Node**)((uint)node + 8));
             // The left child must be read before the node is deleted, because the loop continues
             // from it.
-            node = *(std.pb._Node**)node;
-            std.oy* val3 = (std.oy*)((uint)_Rootnode + 12);
-            cqn((DrawingToolbox*)((uint)val3 + 4));
+            node = *(std.ToolboxMapNodeBase._Node**)node;
+            std.ToolboxPair* val3 = (std.ToolboxPair*)((uint)_Rootnode + 12);
+            DestroyDrawingToolbox((DrawingToolbox*)((uint)val3 + 4));
             delete((void*)_Rootnode);
             _Rootnode = node;
         }
     }
 
-    internal static unsafe uint AllocatorMaxSize(std.pd* a)
+    internal static unsafe uint AllocatorMaxSize(std.ToolboxPairAllocator* a)
     {
         uint num = 153391689;
         uint num2;
@@ -946,9 +946,9 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe std.pb._Node* NodeAllocatorAllocate(std.pn* a, uint _Count)
+    internal static unsafe std.ToolboxMapNodeBase._Node* NodeAllocatorAllocate(std.ToolboxNodeAllocator* a, uint _Count)
     {
-        std.pb._Node* result1 = cwk(_Count, 0);
+        std.ToolboxMapNodeBase._Node* result1 = AllocateRawToolboxMapNodes(_Count, 0);
         return result1;
     }
 
@@ -956,18 +956,18 @@ internal partial class Module1
     /// Runs the value teardown only; the memory is released separately through
     /// NodeAllocatorDeallocate.
     /// </summary>
-    internal static unsafe void NodeAllocatorDestroy(std.pn* a, std.pb._Node* _Ptr)
+    internal static unsafe void NodeAllocatorDestroy(std.ToolboxNodeAllocator* a, std.ToolboxMapNodeBase._Node* _Ptr)
     {
-        std.oy* val2 = (std.oy*)((uint)_Ptr + 12);
-        cqn((DrawingToolbox*)((uint)val2 + 4));
+        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)_Ptr + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
     }
 
     /// <summary>
     /// A null target is skipped, and the pointer value is copied into it.
     /// </summary>
-    internal static unsafe void NodePtrAllocatorConstruct(std.po* a, std.pb._Node** _Ptr, std.pb._Node** _Val)
+    internal static unsafe void NodePtrAllocatorConstruct(std.ToolboxNodePtrAllocator* a, std.ToolboxMapNodeBase._Node** _Ptr, std.ToolboxMapNodeBase._Node** _Val)
     {
-        std.pb._Node** val2 = (std.pb._Node**)(void*)_Ptr;
+        std.ToolboxMapNodeBase._Node** val2 = (std.ToolboxMapNodeBase._Node**)(void*)_Ptr;
         if (val2 != null)
         {
             *(int*)val2 = *(int*)_Val;
@@ -978,43 +978,43 @@ internal partial class Module1
     /// Copies the key word, then copy-builds the toolbox at offset 4 from b's toolbox.
     /// </summary>
     [SpecialName]
-    internal static unsafe std.oy* ToolboxPairCopy(std.oy* a, std.oy* b)
+    internal static unsafe std.ToolboxPair* ToolboxPairCopy(std.ToolboxPair* a, std.ToolboxPair* b)
     {
         *(int*)a = *(int*)b;
-        cqm((DrawingToolbox*)((uint)a + 4), (DrawingToolbox*)((uint)b + 4));
+        CopyDrawingToolbox((DrawingToolbox*)((uint)a + 4), (DrawingToolbox*)((uint)b + 4));
         return a;
     }
 
-    internal static unsafe void DestroyNodePtr(std.pb._Node** _Ptr)
+    internal static unsafe void DestroyNodePtr(std.ToolboxMapNodeBase._Node** _Ptr)
     {
     }
 
-    internal static unsafe std.po* NodePtrAllocatorInit(std.po* a, std.pd* b)
-    {
-        return a;
-    }
-
-    internal static unsafe std.pn* NodeAllocatorInit(std.pn* a, std.pd* b)
+    internal static unsafe std.ToolboxNodePtrAllocator* NodePtrAllocatorInit(std.ToolboxNodePtrAllocator* a, std.ToolboxPairAllocator* b)
     {
         return a;
     }
 
-    internal static unsafe void DestroyNode(std.pb._Node* _Ptr)
+    internal static unsafe std.ToolboxNodeAllocator* NodeAllocatorInit(std.ToolboxNodeAllocator* a, std.ToolboxPairAllocator* b)
     {
-        std.oy* val1 = (std.oy*)((uint)_Ptr + 12);
-        cqn((DrawingToolbox*)((uint)val1 + 4));
+        return a;
     }
 
-    internal static unsafe void ConstructNodePtr(std.pb._Node** _Ptr, std.pb._Node** _Val)
+    internal static unsafe void DestroyNode(std.ToolboxMapNodeBase._Node* _Ptr)
     {
-        std.pb._Node** val13 = (std.pb._Node**)(void*)_Ptr;
+        std.ToolboxPair* val1 = (std.ToolboxPair*)((uint)_Ptr + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)val1 + 4));
+    }
+
+    internal static unsafe void ConstructNodePtr(std.ToolboxMapNodeBase._Node** _Ptr, std.ToolboxMapNodeBase._Node** _Val)
+    {
+        std.ToolboxMapNodeBase._Node** val13 = (std.ToolboxMapNodeBase._Node**)(void*)_Ptr;
         if (val13 != null)
         {
             *(int*)val13 = *(int*)_Val;
         }
     }
 
-    internal static unsafe std.ja* ValueAllocatorInit(std.ja* a, std.pd* b)
+    internal static unsafe std.AuxContAllocator* ValueAllocatorInit(std.AuxContAllocator* a, std.ToolboxPairAllocator* b)
     {
         return a;
     }
@@ -1023,10 +1023,10 @@ internal partial class Module1
     /// Always runs the pair's value teardown. Bit 0 of b decides whether the node memory is also
     /// freed. The pointer is returned in either case.
     /// </summary>
-    internal static unsafe void* NodeScalarDelete(std.pb._Node* a, uint b)
+    internal static unsafe void* NodeScalarDelete(std.ToolboxMapNodeBase._Node* a, uint b)
     {
-        std.oy* val2 = (std.oy*)((uint)a + 12);
-        cqn((DrawingToolbox*)((uint)val2 + 4));
+        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)a + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
         if ((b & 1) != 0)
         {
             delete((void*)a);
@@ -1034,10 +1034,10 @@ internal partial class Module1
         return (void*)a;
     }
 
-    internal static unsafe void NodeDestruct(std.pb._Node* a)
+    internal static unsafe void NodeDestruct(std.ToolboxMapNodeBase._Node* a)
     {
-        std.oy* val2 = (std.oy*)((uint)a + 12);
-        cqn((DrawingToolbox*)((uint)val2 + 4));
+        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)a + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
     }
 
     /// <summary>
@@ -1066,7 +1066,7 @@ internal partial class Module1
     /// _invalid_parameter_noinfo when the container is null or the pointer lies outside [begin,
     /// end]. Word 0 of the iterator is set to the container's first word.
     /// </summary>
-    internal static unsafe std.qi* PagesBegin(std.qh* a, std.qi* b)
+    internal static unsafe std.PageVectorIterator* PagesBegin(std.PageVector* a, std.PageVectorIterator* b)
     {
         FIPPage** _First = *(FIPPage***)((uint)a + 12);
         *(int*)b = 0;
@@ -1076,14 +1076,14 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(FIPPage***)((uint)b + 4) = _First;
-        std.qi* result1 = b;
+        std.PageVectorIterator* result1 = b;
         return result1;
     }
 
     /// <summary>
     /// Same as PagesBegin, but positions the iterator at end, one past the last element.
     /// </summary>
-    internal static unsafe std.qi* PagesEnd(std.qh* a, std.qi* b)
+    internal static unsafe std.PageVectorIterator* PagesEnd(std.PageVector* a, std.PageVectorIterator* b)
     {
         FIPPage** _Last = *(FIPPage***)((uint)a + 16);
         *(int*)b = 0;
@@ -1093,11 +1093,11 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(FIPPage***)((uint)b + 4) = _Last;
-        std.qi* result1 = b;
+        std.PageVectorIterator* result1 = b;
         return result1;
     }
 
-    internal static unsafe uint PagesSize(std.qh* a)
+    internal static unsafe uint PagesSize(std.PageVector* a)
     {
         uint result1 = (uint)(*(int*)((uint)a + 16) - *(int*)((uint)a + 12) >> 2);
         return result1;
@@ -1107,7 +1107,7 @@ internal partial class Module1
     /// Bounds-checked element access on the page pointer vector. Begin is at offset 12 and end at
     /// 16, and each entry is 4 bytes. Example: _Pos 2 reads begin + 8.
     /// </summary>
-    internal static unsafe FIPPage** PagesAt(std.qh* a, uint _Pos)
+    internal static unsafe FIPPage** PagesAt(std.PageVector* a, uint _Pos)
     {
         // Because _Pos is unsigned, the same check also catches negative indexes that were cast in
         // from int.
@@ -1123,7 +1123,7 @@ internal partial class Module1
     /// Layer-vector counterpart of PagesBegin, with the same offsets 12 and 16 and the same range
     /// check.
     /// </summary>
-    internal static unsafe std.qk* LayersBegin(std.qj* a, std.qk* b)
+    internal static unsafe std.LayerVectorIterator* LayersBegin(std.LayerVector* a, std.LayerVectorIterator* b)
     {
         FIPLayer** _First = (FIPLayer**)*(int*)((uint)a + 12);
         *(int*)b = 0;
@@ -1133,14 +1133,14 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(int*)((uint)b + 4) = (int)_First;
-        std.qk* result1 = b;
+        std.LayerVectorIterator* result1 = b;
         return result1;
     }
 
     /// <summary>
     /// Layer-vector counterpart of PagesEnd.
     /// </summary>
-    internal static unsafe std.qk* LayersEnd(std.qj* a, std.qk* b)
+    internal static unsafe std.LayerVectorIterator* LayersEnd(std.LayerVector* a, std.LayerVectorIterator* b)
     {
         FIPLayer** _Last = (FIPLayer**)*(int*)((uint)a + 16);
         *(int*)b = 0;
@@ -1150,14 +1150,14 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(int*)((uint)b + 4) = (int)_Last;
-        std.qk* result1 = b;
+        std.LayerVectorIterator* result1 = b;
         return result1;
     }
 
     /// <summary>
     /// Roots the font right away. This slot has no matching Free among these helpers.
     /// </summary>
-    internal static unsafe msclr.ql* FontRootInit(msclr.ql* a, Font _ptr)
+    internal static unsafe msclr.FontAutoRoot* FontRootInit(msclr.FontAutoRoot* a, Font _ptr)
     {
         *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)_ptr)).ToPointer();
         return a;

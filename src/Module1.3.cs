@@ -30,9 +30,9 @@ internal partial class Module1
         return ptr2;
     }
 
-    internal unsafe static FIPPage** MoveBackwardPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.qp* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
+    internal unsafe static FIPPage** MoveBackwardPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.PageAllocator* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
     {
-        FIPPage** ptr = dfj(_First, _Last, _Dest, _Al);
+        FIPPage** ptr = UncheckedUninitializedCopyPages(_First, _Last, _Dest, _Al);
         return ptr;
     }
 
@@ -48,9 +48,9 @@ internal partial class Module1
         return ptr2;
     }
 
-    internal unsafe static FIPLayer** MoveBackwardLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.qt* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
+    internal unsafe static FIPLayer** MoveBackwardLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.LayerAllocator* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
     {
-        FIPLayer** ptr = dfk(_First, _Last, _Dest, _Al);
+        FIPLayer** ptr = UncheckedUninitializedCopyLayers(_First, _Last, _Dest, _Al);
         return ptr;
     }
 
@@ -120,7 +120,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static LEDCondition** UninitializedCopyLedConditions(LEDCondition** _First, LEDCondition** _Last, LEDCondition** _Dest, std.fq* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal unsafe static LEDCondition** UninitializedCopyLedConditions(LEDCondition** _First, LEDCondition** _Last, LEDCondition** _Dest, std.LedConditionAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         // Count of 4-byte pointer slots; the returned pointer is one past the last written slot,
         // so for 5 slots from byte 200 it is byte 220.
@@ -135,7 +135,7 @@ internal partial class Module1
         return ptr2;
     }
 
-    internal unsafe static FIPPage** UninitializedCopyPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.qp* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal unsafe static FIPPage** UninitializedCopyPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.PageAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
         FIPPage** ptr = (FIPPage**)((nint)_Dest + (int)(num * 4u));
@@ -147,7 +147,7 @@ internal partial class Module1
         return ptr2;
     }
 
-    internal unsafe static FIPLayer** UninitializedCopyLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.qt* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal unsafe static FIPLayer** UninitializedCopyLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.LayerAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
         FIPLayer** ptr = (FIPLayer**)((nint)_Dest + (int)(num * 4u));
@@ -169,7 +169,7 @@ internal partial class Module1
         return (Graphics)gCHandle.Target;
     }
 
-    internal unsafe static msclr.qf* InitBitmapRoot(msclr.qf* root, Bitmap target)
+    internal unsafe static msclr.BitmapAutoRoot* InitBitmapRoot(msclr.BitmapAutoRoot* root, Bitmap target)
     {
         // The GCHandle keeps the bitmap reachable while only its integer handle is held in
         // unmanaged memory; it must be freed elsewhere or the bitmap is never collected.
@@ -178,77 +178,77 @@ internal partial class Module1
         return root;
     }
 
-    internal unsafe static msclr.qf* AssignBitmapRoot(msclr.qf* _left, Bitmap _right)
+    internal unsafe static msclr.BitmapAutoRoot* AssignBitmapRoot(msclr.BitmapAutoRoot* _left, Bitmap _right)
     {
         ReplaceRootedBitmap(_left, _right);
-        msclr.qf* ptr = _left;
+        msclr.BitmapAutoRoot* ptr = _left;
         return ptr;
     }
 
-    internal unsafe static Bitmap RootedBitmap(msclr.qf* root)
+    internal unsafe static Bitmap RootedBitmap(msclr.BitmapAutoRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gCHandle = (GCHandle)handle;
         return (Bitmap)gCHandle.Target;
     }
 
-    internal unsafe static msclr.qg* InitGraphicsRoot(msclr.qg* root, Graphics target)
+    internal unsafe static msclr.GraphicsAutoRoot* InitGraphicsRoot(msclr.GraphicsAutoRoot* root, Graphics target)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(target);
         *(int*)root = handle.ToInt32();
         return root;
     }
 
-    internal unsafe static msclr.qg* AssignGraphicsRoot(msclr.qg* _left, Graphics _right)
+    internal unsafe static msclr.GraphicsAutoRoot* AssignGraphicsRoot(msclr.GraphicsAutoRoot* _left, Graphics _right)
     {
         ReplaceRootedGraphics(_left, _right);
-        msclr.qg* ptr = _left;
+        msclr.GraphicsAutoRoot* ptr = _left;
         return ptr;
     }
 
-    internal unsafe static Graphics RootedGraphics(msclr.qg* root)
+    internal unsafe static Graphics RootedGraphics(msclr.GraphicsAutoRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gCHandle = (GCHandle)handle;
         return (Graphics)gCHandle.Target;
     }
 
-    internal unsafe static Graphics RootedGraphicsTarget(msclr.qg* root)
+    internal unsafe static Graphics RootedGraphicsTarget(msclr.GraphicsAutoRoot* root)
     {
         IntPtr handle = new IntPtr(*(int*)root);
         GCHandle gCHandle = (GCHandle)handle;
         return (Graphics)gCHandle.Target;
     }
 
-    internal unsafe static msclr.qf* ResetBitmapRoot(msclr.qf* _left, Bitmap _right)
+    internal unsafe static msclr.BitmapAutoRoot* ResetBitmapRoot(msclr.BitmapAutoRoot* _left, Bitmap _right)
     {
         ReplaceRootedBitmap(_left, _right);
-        msclr.qf* ptr = _left;
+        msclr.BitmapAutoRoot* ptr = _left;
         return ptr;
     }
 
-    internal unsafe static mv* InitBitmapHandle(mv* _ptr, Bitmap t)
+    internal unsafe static BitmapRoot* InitBitmapHandle(BitmapRoot* _ptr, Bitmap t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)_ptr = handle.ToInt32();
         return _ptr;
     }
 
-    internal unsafe static msclr.qg* ResetGraphicsRoot(msclr.qg* _left, Graphics _right)
+    internal unsafe static msclr.GraphicsAutoRoot* ResetGraphicsRoot(msclr.GraphicsAutoRoot* _left, Graphics _right)
     {
         ReplaceRootedGraphics(_left, _right);
-        msclr.qg* ptr = _left;
+        msclr.GraphicsAutoRoot* ptr = _left;
         return ptr;
     }
 
-    internal unsafe static mz* InitGraphicsHandle(mz* _ptr, Graphics t)
+    internal unsafe static GraphicsRoot* InitGraphicsHandle(GraphicsRoot* _ptr, Graphics t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)_ptr = handle.ToInt32();
         return _ptr;
     }
 
-    internal unsafe static void ReplaceRootedBitmap(msclr.qf* _left, Bitmap _new_ptr)
+    internal unsafe static void ReplaceRootedBitmap(msclr.BitmapAutoRoot* _left, Bitmap _new_ptr)
     {
         // Assigning the object already held does nothing, so it is never disposed while still in
         // use.
@@ -258,7 +258,7 @@ internal partial class Module1
             // The old target is disposed only when the handle currently holds an object, before
             // the handle is pointed at the new one; swapping the order would dispose the new
             // object.
-            if (czl(_left))
+            if (RootedBitmapValid(_left))
             {
                 IDisposable disposable = ((GCHandle)new IntPtr(*(int*)_left)).Target as IDisposable;
                 if (disposable != null)
@@ -273,12 +273,12 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void ReplaceRootedGraphics(msclr.qg* _left, Graphics _new_ptr)
+    internal unsafe static void ReplaceRootedGraphics(msclr.GraphicsAutoRoot* _left, Graphics _new_ptr)
     {
         GCHandle current = (GCHandle)new IntPtr(*(int*)_left);
         if (current.Target != (object)_new_ptr)
         {
-            if (czm(_left))
+            if (RootedGraphicsValid(_left))
             {
                 IDisposable disposable = ((GCHandle)new IntPtr(*(int*)_left)).Target as IDisposable;
                 if (disposable != null)
@@ -688,11 +688,11 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static std.sz.ta* ListEnd(std.sz* list, std.sz.ta* result)
+    internal unsafe static std.DoubleList.const_iterator* ListEnd(std.DoubleList* list, std.DoubleList.const_iterator* result)
     {
         // Reads the list's head node at byte 20; the end iterator points at that head, not at a
         // real element.
-        std.ti._Node* head = (std.ti._Node*)(*(int*)((nint)list + 20));
+        std.DoubleListNodeBase._Node* head = (std.DoubleListNodeBase._Node*)(*(int*)((nint)list + 20));
         *(int*)result = 0;
         *(int*)((nint)result + 4) = (int)head;
         if (list == null)
@@ -703,19 +703,19 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static uint ListSize(std.sz* list)
+    internal unsafe static uint ListSize(std.DoubleList* list)
     {
         uint result = (uint)(*(int*)((nint)list + 24));
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ListIteratorNotEqual(std.sz.ta* left, std.sz.ta* _Right)
+    internal unsafe static bool ListIteratorNotEqual(std.DoubleList.const_iterator* left, std.DoubleList.const_iterator* _Right)
     {
         return !Module1.ListIteratorEqual(left, _Right);
     }
 
-    internal unsafe static std.sx* VectorBegin(std.tb* vector, std.sx* result)
+    internal unsafe static std.DoubleVectorIterator* VectorBegin(std.DoubleVector* vector, std.DoubleVectorIterator* result)
     {
         double* first = (double*)(*(int*)((nint)vector + 12));
         *(int*)result = 0;
@@ -730,7 +730,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static std.sy* VectorBegin(std.tb* vector, std.sy* result)
+    internal unsafe static std.DoubleVectorConstIterator* VectorBegin(std.DoubleVector* vector, std.DoubleVectorConstIterator* result)
     {
         double* first = (double*)(*(int*)((nint)vector + 12));
         *(int*)result = 0;
@@ -743,7 +743,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static std.sx* VectorEnd(std.tb* vector, std.sx* result)
+    internal unsafe static std.DoubleVectorIterator* VectorEnd(std.DoubleVector* vector, std.DoubleVectorIterator* result)
     {
         double* last = (double*)(*(int*)((nint)vector + 16));
         *(int*)result = 0;
@@ -756,7 +756,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static std.sy* VectorEnd(std.tb* vector, std.sy* result)
+    internal unsafe static std.DoubleVectorConstIterator* VectorEnd(std.DoubleVector* vector, std.DoubleVectorConstIterator* result)
     {
         double* last = (double*)(*(int*)((nint)vector + 16));
         *(int*)result = 0;
@@ -769,7 +769,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static uint VectorSize(std.tb* vector)
+    internal unsafe static uint VectorSize(std.DoubleVector* vector)
     {
         // Elements are 8-byte doubles, so the byte span shifted by 3 gives the count; 48 bytes
         // hold 6 values.
@@ -777,7 +777,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static double* VectorAt(std.tb* vector, uint _Pos)
+    internal unsafe static double* VectorAt(std.DoubleVector* vector, uint _Pos)
     {
         // An index at or past size reports an invalid parameter before the address is computed.
         if (_Pos >= (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 3))
@@ -789,36 +789,36 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool VectorIteratorNotEqual(std.sy* left, std.sy* _Right)
+    internal unsafe static bool VectorIteratorNotEqual(std.DoubleVectorConstIterator* left, std.DoubleVectorConstIterator* _Right)
     {
         return !Module1.VectorIteratorEqual(left, _Right);
     }
 
-    internal unsafe static std.ti._Node** ListNextNode(std.ti._Node* _Pnode)
+    internal unsafe static std.DoubleListNodeBase._Node** ListNextNode(std.DoubleListNodeBase._Node* _Pnode)
     {
-        std.ti._Node** result = (std.ti._Node**)_Pnode;
+        std.DoubleListNodeBase._Node** result = (std.DoubleListNodeBase._Node**)_Pnode;
         return result;
     }
 
-    internal unsafe static double* ListNodeValue(std.ti._Node* _Pnode)
+    internal unsafe static double* ListNodeValue(std.DoubleListNodeBase._Node* _Pnode)
     {
         // The node's value follows two 4-byte link pointers, so it starts at byte 8.
         double* result = (double*)((nint)_Pnode + 8);
         return result;
     }
 
-    internal unsafe static std.tc* InitAllocator(std.tc* allocator)
+    internal unsafe static std.DoubleAllocator* InitAllocator(std.DoubleAllocator* allocator)
     {
         return allocator;
     }
 
     [SpecialName]
-    internal unsafe static std.tc* AssignAllocator(std.tc* left, std.tc* right)
+    internal unsafe static std.DoubleAllocator* AssignAllocator(std.DoubleAllocator* left, std.DoubleAllocator* right)
     {
         return left;
     }
 
-    internal unsafe static std.sz.ta* InitListIterator(std.sz.ta* iterator, std.ti._Node* _Pnode, std.sz* _Plist)
+    internal unsafe static std.DoubleList.const_iterator* InitListIterator(std.DoubleList.const_iterator* iterator, std.DoubleListNodeBase._Node* _Pnode, std.DoubleList* _Plist)
     {
         *(int*)iterator = 0;
         *(int*)((nint)iterator + 4) = (int)_Pnode;
@@ -831,7 +831,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ListIteratorEqual(std.sz.ta* left, std.sz.ta* _Right)
+    internal unsafe static bool ListIteratorEqual(std.DoubleList.const_iterator* left, std.DoubleList.const_iterator* _Right)
     {
         // Iterators must belong to the same non-null container; comparing across containers is
         // reported as an invalid parameter.
@@ -842,7 +842,7 @@ internal partial class Module1
         return *(int*)((nint)left + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static uint VectorCapacity(std.tb* vector)
+    internal unsafe static uint VectorCapacity(std.DoubleVector* vector)
     {
         int result;
         // A vector without storage has capacity zero; otherwise the end-of-storage pointer at byte
@@ -859,7 +859,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool VectorReserve(std.tb* vector, uint _Capacity)
+    internal unsafe static bool VectorReserve(std.DoubleVector* vector, uint _Capacity)
     {
         *(int*)((nint)vector + 12) = 0;
         *(int*)((nint)vector + 16) = 0;
@@ -875,11 +875,11 @@ internal partial class Module1
             uint maxSize = 536870911u;
             if (maxSize < _Capacity)
             {
-                diy();
+                ThrowDoubleVectorTooLong();
             }
             else
             {
-                *(int*)((nint)vector + 12) = (int)dji(_Capacity, 0);
+                *(int*)((nint)vector + 12) = (int)AllocateRawDoubles(_Capacity, 0);
                 *(int*)((nint)vector + 16) = *(int*)((nint)vector + 12);
                 *(int*)((nint)vector + 20) = *(int*)((nint)vector + 12) + (int)_Capacity * 8;
             }
@@ -888,7 +888,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void VectorTidy(std.tb* vector)
+    internal unsafe static void VectorTidy(std.DoubleVector* vector)
     {
         // The storage is freed only when allocated, and all pointers are cleared so a second call
         // frees nothing twice.
@@ -901,7 +901,7 @@ internal partial class Module1
         *(int*)((nint)vector + 20) = 0;
     }
 
-    internal unsafe static std.sy* InitConstVectorIterator(std.sy* iterator, double* _Ptr, std._Container_base_aux* _Pvector)
+    internal unsafe static std.DoubleVectorConstIterator* InitConstVectorIterator(std.DoubleVectorConstIterator* iterator, double* _Ptr, std._Container_base_aux* _Pvector)
     {
         *(int*)iterator = 0;
         if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (uint)_Ptr || !((uint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
@@ -914,7 +914,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool VectorIteratorEqual(std.sy* left, std.sy* _Right)
+    internal unsafe static bool VectorIteratorEqual(std.DoubleVectorConstIterator* left, std.DoubleVectorConstIterator* _Right)
     {
         if (!(*(int*)left != 0 && *(int*)left == *(int*)_Right))
         {
@@ -923,7 +923,7 @@ internal partial class Module1
         return *(int*)((nint)left + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.sx* InitVectorIterator(std.sx* iterator, double* _Ptr, std._Container_base_aux* _Pvector)
+    internal unsafe static std.DoubleVectorIterator* InitVectorIterator(std.DoubleVectorIterator* iterator, double* _Ptr, std._Container_base_aux* _Pvector)
     {
         *(int*)iterator = 0;
         if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (uint)_Ptr || !((uint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
@@ -935,42 +935,42 @@ internal partial class Module1
         return iterator;
     }
 
-    internal unsafe static std.tk* ClearOwner(std.tk* value)
+    internal unsafe static std.DoubleIteratorBaseA* ClearOwner(std.DoubleIteratorBaseA* value)
     {
         *(int*)value = 0;
         return value;
     }
 
-    internal unsafe static std.tl* ClearOwner(std.tl* value)
+    internal unsafe static std.DoubleIteratorBaseB* ClearOwner(std.DoubleIteratorBaseB* value)
     {
         *(int*)value = 0;
         return value;
     }
 
-    internal unsafe static std.tn* ClearOwner(std.tn* value)
+    internal unsafe static std.DoubleIteratorBaseC* ClearOwner(std.DoubleIteratorBaseC* value)
     {
         *(int*)value = 0;
         return value;
     }
 
-    internal unsafe static std.to* ClearOwner(std.to* value)
+    internal unsafe static std.DoubleIteratorBaseD* ClearOwner(std.DoubleIteratorBaseD* value)
     {
         *(int*)value = 0;
         return value;
     }
 
-    internal unsafe static void DeallocateDoubles(std.tc* allocator, double* _Ptr, uint count)
+    internal unsafe static void DeallocateDoubles(std.DoubleAllocator* allocator, double* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal unsafe static double* AllocateDoubles(std.tc* allocator, uint _Count)
+    internal unsafe static double* AllocateDoubles(std.DoubleAllocator* allocator, uint _Count)
     {
-        double* result = dji(_Count, 0);
+        double* result = AllocateRawDoubles(_Count, 0);
         return result;
     }
 
-    internal unsafe static uint VectorMaxSize(std.tb* vector)
+    internal unsafe static uint VectorMaxSize(std.DoubleVector* vector)
     {
         uint result = 536870911u;
         return result;
@@ -979,11 +979,11 @@ internal partial class Module1
     /// <summary>
     /// Doubles need no destruction, so this is empty.
     /// </summary>
-    internal unsafe static void DestroyVectorRange(std.tb* vector, double* _First, double* _Last)
+    internal unsafe static void DestroyVectorRange(std.DoubleVector* vector, double* _First, double* _Last)
     {
     }
 
-    internal unsafe static int ConstVectorIteratorDistance(std.sy* left, std.sy* _Right)
+    internal unsafe static int ConstVectorIteratorDistance(std.DoubleVectorConstIterator* left, std.DoubleVectorConstIterator* _Right)
     {
         if (!(*(int*)left != 0 && *(int*)left == *(int*)_Right))
         {
@@ -994,31 +994,31 @@ internal partial class Module1
         return *(int*)((nint)left + 4) - *(int*)((nint)_Right + 4) >> 3;
     }
 
-    internal unsafe static uint AllocatorMaxSize(std.tc* allocator)
+    internal unsafe static uint AllocatorMaxSize(std.DoubleAllocator* allocator)
     {
         uint result = 536870911u;
         return result;
     }
 
-    internal unsafe static std.sx* AdvanceVectorIterator(std.sx* iterator, int _Off)
+    internal unsafe static std.DoubleVectorIterator* AdvanceVectorIterator(std.DoubleVectorIterator* iterator, int _Off)
     {
-        djd((std.sy*)iterator, _Off);
+        AdvanceDoubleVectorIterator((std.DoubleVectorConstIterator*)iterator, _Off);
         return iterator;
     }
 
-    internal unsafe static double* UninitializedCopyToVector(std.tb* vector, std.sy _First, std.sy _Last, double* _Ptr)
+    internal unsafe static double* UninitializedCopyToVector(std.DoubleVector* vector, std.DoubleVectorConstIterator _First, std.DoubleVectorConstIterator _Last, double* _Ptr)
     {
         // The allocator lives 8 bytes into the vector.
-        double* result = djq(_First, _Last, _Ptr, (std.tc*)((nint)vector + 8));
+        double* result = UncheckedUninitializedCopyDoubles(_First, _Last, _Ptr, (std.DoubleAllocator*)((nint)vector + 8));
         return result;
     }
 
-    internal unsafe static std.ja* RebindAllocator(std.ja* left, std.tc* right)
+    internal unsafe static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* left, std.DoubleAllocator* right)
     {
         return left;
     }
 
-    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.tc* _Al)
+    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.DoubleAllocator* _Al)
     {
     }
 
@@ -1030,13 +1030,13 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int VectorIteratorDistance(std.sx* left, std.sy* _Right)
+    internal unsafe static int VectorIteratorDistance(std.DoubleVectorIterator* left, std.DoubleVectorConstIterator* _Right)
     {
-        int result = Module1.ConstVectorIteratorDistance((std.sy*)left, _Right);
+        int result = Module1.ConstVectorIteratorDistance((std.DoubleVectorConstIterator*)left, _Right);
         return result;
     }
 
-    internal unsafe static double* VectorIteratorPointer(std.sx* _It)
+    internal unsafe static double* VectorIteratorPointer(std.DoubleVectorIterator* _It)
     {
         double* result = (double*)(*(int*)((nint)_It + 4));
         return result;

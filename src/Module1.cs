@@ -17,31 +17,31 @@ using F4SharedMem;
 partial class Module1
 {
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool blp()
+	internal static bool IsInDllMain()
 	{
 		return (__native_dllmain_reason != uint.MaxValue) ? true : false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool blq()
+	internal static bool IsInProcessAttach()
 	{
 		return __native_dllmain_reason == 1U;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool blr()
+	internal static bool IsInProcessDetach()
 	{
 		return __native_dllmain_reason == 0U;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bls()
+	internal static bool IsInVcclrit()
 	{
 		return (__native_vcclrit_reason != uint.MaxValue) ? true : false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool blt()
+	internal static bool IsSafeForManagedCode()
 	{
 		// True unless the DllMain reason is 0 or 1 and the vcclrit reason is still unset.
 		return (__native_dllmain_reason == uint.MaxValue) ? true :
@@ -49,79 +49,79 @@ partial class Module1
 			(__native_dllmain_reason != 1U && __native_dllmain_reason != 0U) ? true : false;
 	}
 
-	internal unsafe static int blu(void* cookie)
+	internal unsafe static int DefaultDomainDoNothing(void* cookie)
 	{
 		GC.KeepAlive((object)int.MaxValue);
 		return 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool blx()
+	internal static bool DefaultDomainNeedsInitialization()
 	{
-		return (blv() && !initializedPerProcess ||
-			blw() && !initializedNative && (__native_startup_state == __enative_startup_state.__uninitialized)) ? true : false;
+		return (DefaultDomainHasPerProcess() && !initializedPerProcess ||
+			DefaultDomainHasNative() && !initializedNative && (__native_startup_state == __enative_startup_state.__uninitialized)) ? true : false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool bly()
+	internal static bool DefaultDomainNeedsUninitialization()
 	{
 		return entered;
 	}
 
-	internal static void bma()
+	internal static void ResetDomainInitialized()
 	{
 		domainInitialized = 0;
 	}
 
-	internal static void bmb()
+	internal static void ResetIsUninitialized()
 	{
 		isUninitialized = 0;
 	}
 
-	internal static void bmc()
+	internal static void ResetStaticDomainUnloaded()
 	{
 		staticDomainUnloaded = false;
 	}
 
-	internal static void bmd()
+	internal static void ResetDynamicDomainInitStatus()
 	{
-		dynamicDomainInitStatus = f.Progress.State.NotStarted;
+		dynamicDomainInitStatus = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
-	internal static void bme()
+	internal static void ResetStaticDomainInitStatus()
 	{
-		staticDomainInitStatus = f.Progress.State.NotStarted;
+		staticDomainInitStatus = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
-	internal static void bmf()
+	internal static void ResetDynamicDomainLoadErrorStatus()
 	{
-		dynamicDomainLoadErrorStatus = f.Progress.State.NotStarted;
+		dynamicDomainLoadErrorStatus = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
-	internal static void bmg()
+	internal static void ResetStaticDomainLoadErrorStatus()
 	{
-		staticDomainLoadErrorStatus = f.Progress.State.NotStarted;
+		staticDomainLoadErrorStatus = CrtImplementationDetails.Progress.State.NotStarted;
 	}
 
-	unsafe internal static void bmi(f.LanguageSupport* pLS)
+	unsafe internal static void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* pLS)
 	{
-		bmy((j*)pLS, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		blz();
+		StringRootAssign((StringRoot*)pLS, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		DefaultDomainInitialize();
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static void bmm(f.LanguageSupport* pLS)
+	unsafe internal static void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* pLS)
 	{
-		bmy((j*)pLS, "The C++ module failed to load during registration for the unload events.\n");
-		egd(new EventHandler(bmr));
+		StringRootAssign((StringRoot*)pLS, "The C++ module failed to load during registration for the unload events.\n");
+		RegisterModuleUninitializer(new EventHandler(DomainUnload));
 	}
 
-	unsafe internal static void bmo()
+	unsafe internal static void UninitializeAppDomain()
 	{
 		_app_exit_callback();
 	}
 
-	unsafe internal static int bmp(void* cookie)
+	unsafe internal static int _UninitializeDefaultDomain(void* cookie)
 	{
 		_exit_callback();
 		initializedPerProcess = false;
@@ -138,60 +138,61 @@ partial class Module1
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success), PrePrepareMethod]
-	internal static void bmr(object source, EventArgs arguments)
+	internal static void DomainUnload(object source, EventArgs arguments)
 	{
 		// The exchange lets exactly one unload event pass, even if several handlers fire or race;
 		// later calls see isUninitialized already 1 and do nothing.
 		if (domainInitialized != 0 &&
 			Interlocked.Exchange(ref isUninitialized, 1) == 0)
 		{
-			// Only the caller that brings useCount to zero runs bmq; earlier releases just run the
-			// exit callbacks.
+			// Only the caller that brings useCount to zero runs UninitializeDefaultDomain; earlier
+			// releases just run the exit callbacks.
 			bool succeeded = Interlocked.Decrement(ref useCount) == 0;
 			_app_exit_callback();
 			if (succeeded)
 			{
-				bmq();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
 
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	unsafe internal static void bms(f.LanguageSupport* pLS, Exception outerFilterException)
+	unsafe internal static void LanguageSupportCleanup(CrtImplementationDetails.LanguageSupport* pLS, Exception outerFilterException)
 	{
 		try
 		{
-			// Same last-release rule as bmr: bmq runs only when this decrement reaches zero.
+			// Same last-release rule as DomainUnload: UninitializeDefaultDomain runs only when this
+			// decrement reaches zero.
 			bool releaseSucceeded = Interlocked.Decrement(ref useCount) == 0;
-			bmo();
+			UninitializeAppDomain();
 			if (releaseSucceeded)
 			{
-				bmq();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (Exception ex)
 		{
 			// A failure during cleanup is reported alongside the exception that started it, not in
 			// place of it.
-			egc(outerFilterException, ex);
+			ThrowNestedModuleLoadException(outerFilterException, ex);
 		}
 		catch
 		{
 			Exception ex = null;
-			egc(outerFilterException, ex);
+			ThrowNestedModuleLoadException(outerFilterException, ex);
 		}
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	unsafe internal static void bmt(f.LanguageSupport* pLS)
+	unsafe internal static void LanguageSupportInitialize(CrtImplementationDetails.LanguageSupport* pLS)
 	{
 		bool initIncremented = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			bmy((j*)pLS, "The C++ module failed to load.\n");
+			StringRootAssign((StringRoot*)pLS, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			// The empty try with work in finally keeps a thread abort from landing between the
 			// increment and setting initIncremented, so the count and the flag always agree.
@@ -202,65 +203,66 @@ partial class Module1
 				Interlocked.Increment(ref useCount);
 				initIncremented = true;
 			}
-			bmn(pLS);
+			LanguageSupportInitializeCore(pLS);
 		}
 		catch (Exception ex)
 		{
-			// Only undo the use count if it was actually taken; otherwise bms would decrement a
-			// count this call never raised.
+			// Only undo the use count if it was actually taken; otherwise LanguageSupportCleanup
+			// would decrement a count this call never raised.
 			if (initIncremented)
 			{
-				bms(pLS, ex);
+				LanguageSupportCleanup(pLS, ex);
 			}
-			// The message reported is whichever text bmy stored last, which tells the stage that
-			// failed.
-			ega(bmz((j*)pLS), (Exception)(ex));
+			// The message reported is whichever text StringRootAssign stored last, which tells the
+			// stage that failed.
+			ThrowModuleLoadException(StringRootGet((StringRoot*)pLS), (Exception)(ex));
 		}
 		catch
 		{
 			Exception ex = null;
 			if (initIncremented)
 			{
-				bms(pLS, ex);
+				LanguageSupportCleanup(pLS, ex);
 			}
-			ega(bmz((j*)pLS), ex);
+			ThrowModuleLoadException(StringRootGet((StringRoot*)pLS), ex);
 		}
 	}
 
-	unsafe internal static f.LanguageSupport* bmu(f.LanguageSupport* pLS)
+	unsafe internal static CrtImplementationDetails.LanguageSupport* LanguageSupportInit(CrtImplementationDetails.LanguageSupport* pLS)
 	{
-		bmw((j*)pLS);
+		StringRootInit((StringRoot*)pLS);
 		return pLS;
 	}
 
-	unsafe internal static void bmv(f.LanguageSupport* pLS)
+	unsafe internal static void LanguageSupportDestroy(CrtImplementationDetails.LanguageSupport* pLS)
 	{
-		bmx((j*)pLS);
+		StringRootFree((StringRoot*)pLS);
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static j* bmw(j* pLS)
+	unsafe internal static StringRoot* StringRootInit(StringRoot* pLS)
 	{
-		// The handle starts empty; bmy later stores the current failure message in it and bmz
-		// reads it back for the error report, so bmw must run before either.
+		// The handle starts empty; StringRootAssign later stores the current failure message in it
+		// and StringRootGet reads it back for the error report, so StringRootInit must run before
+		// either.
 		GCHandle gchandle = GCHandle.Alloc(null);
 		*(void**)pLS = ((IntPtr)gchandle).ToPointer();
 		return pLS;
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static void bmx(j* pLS)
+	unsafe internal static void StringRootFree(StringRoot* pLS)
 	{
 		IntPtr ptr = new IntPtr(*(void**)pLS);
 		GCHandle gchandle = (GCHandle)(ptr);
-		// The handle is freed, then the slot is cleared so a later bmx or bmz cannot reuse a dead
-		// handle.
+		// The handle is freed, then the slot is cleared so a later StringRootFree or StringRootGet
+		// cannot reuse a dead handle.
 		gchandle.Free();
 		*(void**)pLS = null;
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static j* bmy(j* pLS, String t)
+	unsafe internal static StringRoot* StringRootAssign(StringRoot* pLS, String t)
 	{
 		IntPtr ptr = new IntPtr(*(void**)pLS);
 		GCHandle gchandle = (GCHandle)(ptr);
@@ -268,7 +270,7 @@ partial class Module1
 		return pLS;
 	}
 
-	unsafe internal static String bmz(j* pLS)
+	unsafe internal static String StringRootGet(StringRoot* pLS)
 	{
 		IntPtr ptr = new IntPtr(*(void**)pLS);
 		GCHandle gchandle = (GCHandle)(ptr);
@@ -276,24 +278,24 @@ partial class Module1
 	}
 
 	[SpecialName]
-	unsafe internal static std._Container_base_aux* bnd(
+	unsafe internal static std._Container_base_aux* ContainerBaseAuxAssign(
 		std._Container_base_aux* _Left, 
 		std._Container_base_aux* _Right)
 	{
 		return _Left;
 	}
 
-	unsafe internal static sbyte* bnf(std.logic_error* error)
+	unsafe internal static sbyte* LogicErrorWhat(std.logic_error* error)
 	{
-		// The message text is kept in the string member 12 bytes into the error object; bnk reads
-		// the same offset.
-		sbyte* rv = egi((std.RawBlock*)((byte*)error + 12));
+		// The message text is kept in the string member 12 bytes into the error object;
+		// RuntimeErrorWhat reads the same offset.
+		sbyte* rv = GetStringCStr((std.RawBlock*)((byte*)error + 12));
 		return rv;
 	}
 
-	unsafe internal static sbyte* bnk(std.runtime_error* error)
+	unsafe internal static sbyte* RuntimeErrorWhat(std.runtime_error* error)
 	{
-		sbyte* rv = egi((std.RawBlock*)((byte*)error + 12));
+		sbyte* rv = GetStringCStr((std.RawBlock*)((byte*)error + 12));
 		return rv;
 	}
 
@@ -307,7 +309,7 @@ partial class Module1
 		}
 	}
 
-	unsafe internal static std._Fac_node* bns(
+	unsafe internal static std._Fac_node* FacNodeInit(
 		std._Fac_node* _Pnode, 
 		std._Fac_node* _Nextarg, 
 		std.locale.facet* _Facptrarg)
@@ -330,7 +332,7 @@ partial class Module1
 			{}
 			finally
 			{
-				egk(errcode);
+				_Lockit_ctor(errcode);
 				locked = true;
 			}
 			// Each node is unlinked from the head before it is freed, so the list never points at
@@ -339,22 +341,22 @@ partial class Module1
 			{
 				p = facetListHead;
 				facetListHead = *(std._Fac_node**)facetListHead;
-				// Passing 1 makes bnu free the node as well as tear it down.
-				bnu(p, 1U);
+				// Passing 1 makes FacNodeDeletingDestroy free the node as well as tear it down.
+				FacNodeDeletingDestroy(p, 1U);
 			}
 		}
 		finally
 		{
 			if (locked)
 			{
-				egl(errcode);
+				_Lockit_dtor(errcode);
 			}
 		}
 	}
 
-	unsafe internal static void* bnu(std._Fac_node* a, uint b)
+	unsafe internal static void* FacNodeDeletingDestroy(std._Fac_node* a, uint b)
 	{
-		bnt(a);
+		FacNodeDestroy(a);
 		// Bit 0 of b selects freeing the memory; without it the node is only torn down and stays
 		// allocated.
 		if ((b & 1) != 0)
@@ -364,7 +366,7 @@ partial class Module1
 		return (void*)(a);
 	}
 
-	unsafe internal static void bnv(std.locale.facet* _Facptr)
+	unsafe internal static void _Facet_Register_m(std.locale.facet* _Facptr)
 	{
 		// The tidy routine is registered only when the list is empty, that is once for the first
 		// facet, so it is not queued again for each facet added.
@@ -373,7 +375,7 @@ partial class Module1
 			_AtModuleExit_m(&_Fac_tidy_m);
 		}
 		// 8 bytes hold two 4-byte pointers: the next node at offset 0 and the facet at offset 4,
-		// the layout bns and the tidy loop also use.
+		// the layout FacNodeInit and the tidy loop also use.
 		std._Fac_node* _newnode = (std._Fac_node*)@new(8U);
 		bool succeeded = false;
 		std._Fac_node* _Pnode;
@@ -403,13 +405,13 @@ partial class Module1
 	}
 
 	[SpecialName]
-	unsafe internal static std.RawHandle* bnw(std.RawHandle* _Left, std.RawHandle* _Right)
+	unsafe internal static std.RawHandle* RawHandleAssign(std.RawHandle* _Left, std.RawHandle* _Right)
 	{
 		return _Left;
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static ValueType bny()
+	unsafe internal static ValueType AtExitLockHandle()
 	{
 		if (initToken != null)
 		{
@@ -422,69 +424,70 @@ partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static void bnz(object value)
+	unsafe internal static void AtExitLockConstruct(object value)
 	{
 		initToken = null;
-		boa(value);
+		AtExitLockSet(value);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	[DebuggerStepThrough]
-	internal static bool bod()
+	internal static bool AtExitLockIsInitialized()
 	{
-		return (bob() != null) ? true : false;
+		return (AtExitLockGet() != null) ? true : false;
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static void boe()
+	unsafe internal static void AtExitLockAddRef()
 	{
 		// The lock object is created only on first use, and the counter restarts at 0 so the
 		// increment below leaves it at 1.
-		if (!bod())
+		if (!AtExitLockIsInitialized())
 		{
 			Object obj = new Object();
 			initToken = null;
-			boa(obj);
+			AtExitLockSet(obj);
 			initFlag = 0;
 		}
-		// initFlag counts users of the lock object; each bok or boe must be matched by one bof or
-		// bol.
+		// initFlag counts users of the lock object; each __alloc_global_lock or AtExitLockAddRef
+		// must be matched by one AtExitLockRemoveRef or __dealloc_global_lock.
 		initFlag = initFlag + 1;
 	}
 
 	[DebuggerStepThrough]
-	internal static void bof()
+	internal static void AtExitLockRemoveRef()
 	{
 		initFlag = initFlag - 1;
-		// When the last user releases, boc runs; bof and bol behave the same way.
+		// When the last user releases, AtExitLockDestruct runs; AtExitLockRemoveRef and
+		// __dealloc_global_lock behave the same way.
 		if (initFlag == 0)
 		{
-			boc();
+			AtExitLockDestruct();
 		}
 	}
 
 	[DebuggerStepThrough]
-	internal static void bog()
+	internal static void AtExitLockEnter()
 	{
-		Monitor.Enter(bob());
+		Monitor.Enter(AtExitLockGet());
 	}
 
 	[DebuggerStepThrough]
-	internal static void boh()
+	internal static void AtExitLockExit()
 	{
-		Monitor.Exit(bob());
+		Monitor.Exit(AtExitLockGet());
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	[DebuggerStepThrough]
-	internal static bool boi()
+	internal static bool __global_lock()
 	{
 		bool inited = false;
 		// Enter and exit are skipped when no lock object exists; the return value tells the caller
 		// whether the monitor was actually entered or left.
-		if (bod())
+		if (AtExitLockIsInitialized())
 		{
-			Monitor.Enter(bob());
+			Monitor.Enter(AtExitLockGet());
 			inited = true;
 		}
 		return inited;
@@ -492,12 +495,12 @@ partial class Module1
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	[DebuggerStepThrough]
-	internal static bool boj()
+	internal static bool __global_unlock()
 	{
 		bool inited = false;
-		if (bod())
+		if (AtExitLockIsInitialized())
 		{
-			Monitor.Exit(bob());
+			Monitor.Exit(AtExitLockGet());
 			inited = true;
 		}
 		return inited;
@@ -505,19 +508,19 @@ partial class Module1
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	[DebuggerStepThrough]
-	internal static bool bok()
+	internal static bool __alloc_global_lock()
 	{
-		Module1.boe();
-		return Module1.bod();
+		Module1.AtExitLockAddRef();
+		return Module1.AtExitLockIsInitialized();
 	}
 
 	[DebuggerStepThrough]
-	internal static void bol()
+	internal static void __dealloc_global_lock()
 	{
 		initFlag = initFlag - 1;
 		if (initFlag == 0)
 		{
-			boc();
+			AtExitLockDestruct();
 		}
 	}
 
@@ -526,7 +529,7 @@ partial class Module1
 	{
 		bool lockTaken = true;
 		int retval = 0;
-		if (bok() == lockTaken)
+		if (__alloc_global_lock() == lockTaken)
 		{
 			// 128 bytes hold 32 entries of 4-byte function pointers, which is why the list size is
 			// set to 32.
@@ -544,80 +547,80 @@ partial class Module1
 	unsafe internal static int _initatexit_app_domain()
 	{
 		bool lockTaken = true;
-		if (bok() == lockTaken)
+		if (__alloc_global_lock() == lockTaken)
 		{
 			IntPtr mem = Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(mem.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32U;
 		}
-		// This returns 1 even when bok fails and no list was set up, unlike _initatexit_m, which
-		// returns 0 then.
+		// This returns 1 even when __alloc_global_lock fails and no list was set up, unlike
+		// _initatexit_m, which returns 0 then.
 		return 1;
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static ModuleHandle bom()
+	unsafe internal static ModuleHandle ThisModuleHandle()
 	{
-		return typeof(f.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static delegate*<void*> bon(delegate*<void*> methodToken)
+	unsafe internal static delegate*<void*> ThisModuleResolveMethod(delegate*<void*> methodToken)
 	{
 		// The token is taken as a metadata method token in this module and resolved to a callable
 		// native entry point.
-		return (delegate*<void*>)(bom().ResolveMethodHandle((int)methodToken).GetFunctionPointer().ToPointer());
+		return (delegate*<void*>)(ThisModuleHandle().ResolveMethodHandle((int)methodToken).GetFunctionPointer().ToPointer());
 	}
 
-	unsafe internal static Clock* boo(Clock* c)
+	unsafe internal static Clock* ClockInit(Clock* c)
 	{
 		c->tv_sec = 0;
 		c->tv_usec = 0;
 		c->count_up_to_secs = 0.0;
-		boq(c);
+		ClockReset(c);
 		return c;
 	}
-	unsafe internal static Clock* boo(Clock* c, double count_up_to_secs)
+	unsafe internal static Clock* ClockInit(Clock* c, double count_up_to_secs)
 	{
 		c->tv_sec = 0;
 		c->tv_usec = 0;
 		c->count_up_to_secs = count_up_to_secs;
-		boq(c);
+		ClockReset(c);
 		return c;
 	}
 	[SpecialName]
-	unsafe internal static Clock * boo(Clock* c, Clock* src)
+	unsafe internal static Clock * ClockInit(Clock* c, Clock* src)
 	{
 		c->tv_sec = src->tv_sec;
 		c->tv_usec = src->tv_usec;
 		c->count_up_to_secs = src->count_up_to_secs;
 		return c;
 	}
-	unsafe internal static void bop(Clock *c)
+	unsafe internal static void ClockDestroy(Clock *c)
 	{
 	}
-	unsafe internal static void boq(Clock *c)
+	unsafe internal static void ClockReset(Clock *c)
 	{
 		// The call writes seconds and microseconds in one go, so tv_usec must sit directly after
 		// tv_sec in Clock.
 		gettimeofday((timeval*)&c->tv_sec, 0);
 	}
-	unsafe internal static void boq(Clock *c, double count_up_to_secs)
+	unsafe internal static void ClockReset(Clock *c, double count_up_to_secs)
 	{
 		gettimeofday((timeval*)&c->tv_sec, 0);
 		c->count_up_to_secs = count_up_to_secs;
 	}
-	unsafe internal static double bou(Clock *c)
+	unsafe internal static double ClockTimeRemaining(Clock *c)
 	{
-		// A negative result means the target time has passed; for example a target of 5.0 with bor
-		// at 6.5 gives -1.5.
-		double time_remaining = c->count_up_to_secs - bor(c);
+		// A negative result means the target time has passed; for example a target of 5.0 with
+		// GetClockElapsedSeconds at 6.5 gives -1.5.
+		double time_remaining = c->count_up_to_secs - GetClockElapsedSeconds(c);
 		return time_remaining;
 	}
 
 	// placement new which doesn't allocate but returns passed arg...
-	unsafe internal static void* @new(uint _CountOrSize, void* _Where)
+	unsafe internal static void* PlacementNew(uint _CountOrSize, void* _Where)
 	{
 		void* ptr = _Where ;  
 		return ptr ;
@@ -627,7 +630,7 @@ partial class Module1
 	{
 	}
 
-	unsafe internal static std._Aux_cont* bov(
+	unsafe internal static std._Aux_cont* AuxContInit(
 		std._Aux_cont* _Pnode, 
 		std._Container_base_aux* _Pcont)
 	{
@@ -635,28 +638,28 @@ partial class Module1
 		return _Pnode;
 	}
 
-	unsafe internal static std._Container_base_aux* bow(std._Aux_cont* _Pnode)
+	unsafe internal static std._Container_base_aux* AuxContGetContainer(std._Aux_cont* _Pnode)
 	{
 		std._Container_base_aux* _Tmp = *(std._Container_base_aux**)_Pnode;
 		return _Tmp;
 	}
 
-	unsafe internal static std._Container_base_aux* bnd(std._Container_base_aux* _Left)
+	unsafe internal static std._Container_base_aux* ContainerBaseAuxInit(std._Container_base_aux* _Left)
 	{
 		return _Left;
 	}
 
-	unsafe internal static void box(std._Container_base_aux* _Pcont)
+	unsafe internal static void ContainerBaseAuxDestroy(std._Container_base_aux* _Pcont)
 	{
 	}
 
-	unsafe internal static std._Iterator_base_aux* boy(std._Iterator_base_aux* _Pnext)
+	unsafe internal static std._Iterator_base_aux* IteratorBaseAuxInit(std._Iterator_base_aux* _Pnext)
 	{
 		*(std._Container_base_aux**)_Pnext = null;
 		return _Pnext;
 	}
 
-	unsafe internal static void boz(
+	unsafe internal static void IteratorBaseAuxSetContainer(
 		std._Iterator_base_aux* _Pnext, 
 		std._Container_base_aux* _Pcont)
 	{
@@ -664,14 +667,14 @@ partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bpb(std._Iterator_base_aux* _Pnext, std._Iterator_base_aux* _Other)
+	unsafe internal static bool IteratorBaseAuxSameContainer(std._Iterator_base_aux* _Pnext, std._Iterator_base_aux* _Other)
 	{
 		bool _Res = *(std._Container_base_aux**)_Pnext == *(std._Container_base_aux**)_Other;
 		return _Res;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bpc(std._Iterator_base_aux* _Pnext)
+	unsafe internal static bool IteratorBaseAuxHasContainer(std._Iterator_base_aux* _Pnext)
 	{
 		bool _Res = *(std._Container_base_aux**)_Pnext != null;
 		return _Res;
@@ -714,52 +717,52 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static int bpg(_GUID* guidOne, _GUID* guidOther)
+	unsafe internal static int GuidEquals(_GUID* guidOne, _GUID* guidOther)
 	{
 		int t = IsEqualGUID(guidOne, guidOther);
 		return t;
 	}
 
-	unsafe internal static void bpr(DeviceConfig* dev)
+	unsafe internal static void DestroyDeviceConfig(DeviceConfig* dev)
 	{
-		Module1.brc((std.dk*)((byte*)dev + 52));
+		Module1.ClearStringMap((std.StringMap*)((byte*)dev + 52));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bpx(DeviceConfig* dev)
+	unsafe internal static bool BaseConfigIsValid(DeviceConfig* dev)
 	{
 		bool flag = false;
 		return flag;
 	}
 
-	unsafe internal static void bqd(DeviceInstance *dev)
+	unsafe internal static void BaseInstanceInit(DeviceInstance *dev)
 	{
 	}
 
-	unsafe internal static void bqe(DeviceInstance *dev)
+	unsafe internal static void BaseInstanceShutdown(DeviceInstance *dev)
 	{
 	}
 
-	unsafe internal static void bqf(DeviceInstance *dev, FlightData fd, Bitmap tex, double dt)
+	unsafe internal static void BaseInstanceUpdate(DeviceInstance *dev, FlightData fd, Bitmap tex, double dt)
 	{
 	}
 
-	unsafe internal static void bqi(DeviceInstance *dev, uint button, [MarshalAs(UnmanagedType.U1)] bool state)
+	unsafe internal static void BaseInstanceSoftButton(DeviceInstance *dev, uint button, [MarshalAs(UnmanagedType.U1)] bool state)
 	{
 	}
 
-	unsafe internal static void bqu(LED *led, int index_r, int index_g)
+	unsafe internal static void InitLed(LED *led, int index_r, int index_g)
 	{
 		*(int*)((byte*)led + 8) = index_r;
 		*(int*)((byte*)led + 12) = index_g;
 	}
 
-	unsafe internal static std.dk.iterator* bra(std.dk *_This, std.dk.iterator* _Result)
+	unsafe internal static std.StringMap.iterator* StringMapEnd(std.StringMap *_This, std.StringMap.iterator* _Result)
 	{
-		std.dk.iterator* t;
-		std.gm._Node* _Head = *(std.gm._Node**)((byte*)_This + 24);
+		std.StringMap.iterator* t;
+		std.StringMapNodeBase._Node* _Head = *(std.StringMapNodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
-		*(std.gm._Node**)((byte*)_Result + 4) = _Head;
+		*(std.StringMapNodeBase._Node**)((byte*)_Result + 4) = _Head;
 		// The head is read from _This before this null check, so the check cannot stop that first
 		// read.
 		if  (_This == null)
@@ -771,13 +774,13 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static uint brb(std.dk *_This)
+	unsafe internal static uint StringMapSize(std.StringMap *_This)
 	{
 		uint t = (uint)(*(int*)((byte*)_This + 28));
 		return t;
 	}
 
-	unsafe internal static std.et* brk(std.es *_This, std.et* _Result)
+	unsafe internal static std.LedConditionVectorIterator* LedConditionsBegin(std.LedConditionVector *_This, std.LedConditionVectorIterator* _Result)
 	{
 		LEDCondition **_Start = (LEDCondition**)*(int*)((byte*)_This + 12);
 		*(int*)_Result = 0;
@@ -791,11 +794,11 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(int*)((byte*)_Result + 4) = (int)_Start;
-		std.et* t = _Result;
+		std.LedConditionVectorIterator* t = _Result;
 		return t;
 	}
 
-	unsafe internal static std.et* brl(std.es *_This, std.et* _Result)
+	unsafe internal static std.LedConditionVectorIterator* LedConditionsEnd(std.LedConditionVector *_This, std.LedConditionVectorIterator* _Result)
 	{
 		LEDCondition **_Last = (LEDCondition**)*(int*)((byte*)_This + 16);
 		*(int*)_Result = 0;
@@ -807,16 +810,16 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(int*)((byte*)_Result + 4) = (int)_Last;
-		std.et* t = _Result;
+		std.LedConditionVectorIterator* t = _Result;
 		return t;
 	}
 
-	unsafe internal static std.dm.iterator* brp(std.dm *_This, std.dm.iterator* _Result)
+	unsafe internal static std.StringScalarMapB.iterator* StringScalarMapBEnd(std.StringScalarMapB *_This, std.StringScalarMapB.iterator* _Result)
 	{
-		std.dm.iterator* t;
-		std.gp._Node* _Head = *(std.gp._Node**)((byte*)_This + 24);
+		std.StringScalarMapB.iterator* t;
+		std.StringScalarMapBNodeBase._Node* _Head = *(std.StringScalarMapBNodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
-		*(std.gp._Node**)((byte*)_Result + 4) = _Head;
+		*(std.StringScalarMapBNodeBase._Node**)((byte*)_Result + 4) = _Head;
 		if  (_This == null)
 		{
 			_invalid_parameter_noinfo();
@@ -826,7 +829,7 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static std.fc* brr(std.fb *_This, std.fc* _Result)
+	unsafe internal static std.DeviceVectorIterator* DeviceInstancesBegin(std.DeviceVector *_This, std.DeviceVectorIterator* _Result)
 	{
 		DeviceInstance **_Start = *(DeviceInstance***)((byte*)_This + 12);
 		*(int*)_Result = 0;
@@ -838,11 +841,11 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(DeviceInstance***)((byte*)_Result + 4) = _Start;
-		std.fc* t = _Result;
+		std.DeviceVectorIterator* t = _Result;
 		return t;
 	}
 
-	unsafe internal static std.fc* brs(std.fb *_This, std.fc* _Result)
+	unsafe internal static std.DeviceVectorIterator* DeviceInstancesEnd(std.DeviceVector *_This, std.DeviceVectorIterator* _Result)
 	{
 		DeviceInstance **_Last = *(DeviceInstance***)((byte*)_This + 16);
 		*(int*)_Result = 0;
@@ -854,11 +857,11 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(DeviceInstance***)((byte*)_Result + 4) = _Last;
-		std.fc* t = _Result;
+		std.DeviceVectorIterator* t = _Result;
 		return t;
 	}
 
-	unsafe internal static uint brt(std.fb *_This)
+	unsafe internal static uint DeviceInstancesSize(std.DeviceVector *_This)
 	{
 		// The byte span between the two pointers is shifted right by 2, dividing by the 4-byte
 		// pointer size; for example a 12-byte span gives 3 elements.
@@ -866,7 +869,7 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static Mutex brv(msclr.fe *_This)
+	unsafe internal static Mutex MutexAutoRootGet(msclr.MutexAutoRoot *_This)
 	{
 		Mutex t;
 		IntPtr ptr = new IntPtr(*(int*)_This);
@@ -875,12 +878,12 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static std.cy.iterator* bry(std.cy *_This, std.cy.iterator* _Result)
+	unsafe internal static std.StringScalarMapA.iterator* StringScalarMapAEnd(std.StringScalarMapA *_This, std.StringScalarMapA.iterator* _Result)
 	{
-		std.cy.iterator* t;
-		std.ii._Node *_Head = *(std.ii._Node**)((byte*)_This + 24);
+		std.StringScalarMapA.iterator* t;
+		std.StringScalarMapANodeBase._Node *_Head = *(std.StringScalarMapANodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
-		*(std.ii._Node**)((byte*)_Result + 4) = _Head;
+		*(std.StringScalarMapANodeBase._Node**)((byte*)_Result + 4) = _Head;
 		if  (_This == null)
 		{
 			_invalid_parameter_noinfo();
@@ -890,7 +893,7 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static FalconThread bsb(msclr.fg *_This)
+	unsafe internal static FalconThread FalconThreadAutoRootArrow(msclr.FalconThreadAutoRoot *_This)
 	{
 		FalconThread t;
 		IntPtr ptr = new IntPtr(*(int*)_This);
@@ -898,7 +901,7 @@ partial class Module1
 		t = (FalconThread)(gchandle.Target);
 		return t;
 	}
-	unsafe internal static FalconThread bsc(msclr.fg* _This)
+	unsafe internal static FalconThread FalconThreadAutoRootGet(msclr.FalconThreadAutoRoot* _This)
 	{
 		FalconThread t;
 		IntPtr ptr = new IntPtr(*(int*)_This);
@@ -907,14 +910,14 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static std.fh* bsd(std.cy.iterator* _This)
+	unsafe internal static std.StringScalarPairA* StringScalarMapAIteratorArrow(std.StringScalarMapA.iterator* _This)
 	{
-		std.fh* t = cbu((std.cy.const_iterator*)(_This));
+		std.StringScalarPairA* t = StringScalarMapAConstIteratorArrow((std.StringScalarMapA.const_iterator*)(_This));
 		return t;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bsf(std.cy.const_iterator* _This, std.cy.const_iterator* _Right)
+	unsafe internal static bool StringScalarMapAIteratorEqual(std.StringScalarMapA.const_iterator* _This, std.StringScalarMapA.const_iterator* _Right)
 	{
 		// Both iterators must have a nonzero owner and the same owner; only then is comparing node
 		// pointers meaningful.
@@ -927,27 +930,27 @@ partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bsg(std.cy.const_iterator *_This, std.cy.const_iterator *_Right)
+	unsafe internal static bool StringScalarMapAIteratorNotEqual(std.StringScalarMapA.const_iterator *_This, std.StringScalarMapA.const_iterator *_Right)
 	{
-		bool t = !bsf(_This, _Right);
+		bool t = !StringScalarMapAIteratorEqual(_This, _Right);
 		return t;
 	}
 
-	unsafe internal static DeviceInstance** bsh(std.fc *_This)
+	unsafe internal static DeviceInstance** DeviceInstanceIteratorDeref(std.DeviceVectorIterator *_This)
 	{
-		DeviceInstance **t = bwt((std.fi*)(_This));
-		return t;
-	}
-
-	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bsj(std.fi *_This, std.fi *_Right)
-	{
-		bool t = !bwu(_This, _Right);
+		DeviceInstance **t = GetDeviceIteratorElement((std.DeviceVectorConstIterator*)(_This));
 		return t;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bsk(std.dm.const_iterator *_This, std.dm.const_iterator *_Right)
+	unsafe internal static bool DeviceInstanceIteratorNotEqual(std.DeviceVectorConstIterator *_This, std.DeviceVectorConstIterator *_Right)
+	{
+		bool t = !DeviceIteratorsEqual(_This, _Right);
+		return t;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	unsafe internal static bool StringScalarMapBIteratorEqual(std.StringScalarMapB.const_iterator *_This, std.StringScalarMapB.const_iterator *_Right)
 	{
 		if (*(int*)_This == 0 || *(int*)_This != *(int*)_Right)
 		{
@@ -957,14 +960,14 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static uint bsr(std.cx *_This)
+	unsafe internal static uint StringVectorSize(std.StringVector *_This)
 	{
 		// Elements are 28 bytes each, so an 84-byte span counts as 3.
 		uint t = (uint)((*(int*)((byte*)_This + 16) - *(int*)((byte*)_This + 12)) / 28);
 		return t;
 	}
 
-	unsafe internal static std.RawBlock* bss(std.cx *_This, uint _Pos)
+	unsafe internal static std.RawBlock* StringVectorAt(std.StringVector *_This, uint _Pos)
 	{
 		// Valid positions run from 0 to count minus 1; any position at or past the count is
 		// reported as an invalid parameter.
@@ -976,60 +979,60 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static uint bsv(std.dr *_This)
+	unsafe internal static uint ScalarListSize(std.ScalarList *_This)
 	{
 		uint t = (uint)(*(int*)((byte*)_This + 24));
 		return t;
 	}
 
-	unsafe internal static std.fk* bsy(std.dk.iterator *t)
+	unsafe internal static std.StringPair* StringMapIteratorArrow(std.StringMap.iterator *t)
 	{
-		std.fk* _Result = ccy((std.dk.const_iterator*)(t));
+		std.StringPair* _Result = StringMapConstIteratorArrow((std.StringMap.const_iterator*)(t));
 		return _Result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bta(std.dk.const_iterator *_This, std.dk.const_iterator *_Right)
+	unsafe internal static bool StringMapIteratorNotEqual(std.StringMap.const_iterator *_This, std.StringMap.const_iterator *_Right)
 	{
-		bool t = !bxz(_This, _Right);
+		bool t = !StringMapIteratorsEqual(_This, _Right);
 		return t;
 	}
 
-	unsafe internal static LEDCondition** btc(std.et *_This)
+	unsafe internal static LEDCondition** LedConditionIteratorDeref(std.LedConditionVectorIterator *_This)
 	{
-		LEDCondition** t = byj((std.fl*)(_This));
+		LEDCondition** t = GetLedConditionIteratorElement((std.LedConditionVectorConstIterator*)(_This));
 		return t;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bte(std.fl *_This, std.fl *_Right)
+	unsafe internal static bool LedConditionIteratorNotEqual(std.LedConditionVectorConstIterator *_This, std.LedConditionVectorConstIterator *_Right)
 	{
-		bool t = !byk(_This, _Right);
+		bool t = !LedConditionIteratorsEqual(_This, _Right);
 		return t;
 	}
 
-	unsafe internal static void btm(std.fu *_This)
+	unsafe internal static void StringScalarMapBPairDestroy(std.StringScalarPairB *_This)
 	{
-		egh((std.RawBlock*)_This);
+		TidyString((std.RawBlock*)_This);
 	}
 
-	unsafe internal static void bto(std.fh *_This)
+	unsafe internal static void StringScalarMapAPairDestroy(std.StringScalarPairA *_This)
 	{
-		egh((std.RawBlock*)_This);
+		TidyString((std.RawBlock*)_This);
 	}
 
-	unsafe internal static std.RawBlock* bug(std.gm._Node *_Pnode)
+	unsafe internal static std.RawBlock* StringMapNodeKey(std.StringMapNodeBase._Node *_Pnode)
 	{
 		std.RawBlock* t = (std.RawBlock*)((byte*)_Pnode + 12);
 		return t;
 	}
 
-	unsafe internal static std.dk.iterator* buj(std.dk *_This, std.dk.iterator *_Result, std.RawBlock *_Keyval)
+	unsafe internal static std.StringMap.iterator* StringMapFind(std.StringMap *_This, std.StringMap.iterator *_Result, std.RawBlock *_Keyval)
 	{
-		std.dk.iterator* t;
-		std.gm._Node *_Head = bzj(_This, _Keyval);
+		std.StringMap.iterator* t;
+		std.StringMapNodeBase._Node *_Head = FindStringMapNode(_This, _Keyval);
 		*(int*)_Result = 0;
-		*(std.gm._Node**)((byte*)_Result + 4) = _Head;
+		*(std.StringMapNodeBase._Node**)((byte*)_Result + 4) = _Head;
 		if  (_This == null)
 		{
 			_invalid_parameter_noinfo();
@@ -1039,75 +1042,75 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static void buk(std.dk *_This, std.gm._Node *_Rootnode)
+	unsafe internal static void StringMapEraseSubtree(std.StringMap *_This, std.StringMapNodeBase._Node *_Rootnode)
 	{
-		std.gm._Node *_Pnode = _Rootnode;
+		std.StringMapNodeBase._Node *_Pnode = _Rootnode;
 		// The flag byte at offset 69 marks the sentinel node; the subtree at offset 8 is cleared
 		// recursively, and the walk then goes on through the child at offset 0, freeing each node
 		// after its value is destroyed.
 		while (*(sbyte*)((byte*)_Pnode + 69) == 0)
 		{
-			buk(_This, *(std.gm._Node**)((byte*)_Pnode + 8));
-			_Pnode = *(std.gm._Node**)_Pnode;
-			cll(_Rootnode);
+			StringMapEraseSubtree(_This, *(std.StringMapNodeBase._Node**)((byte*)_Pnode + 8));
+			_Pnode = *(std.StringMapNodeBase._Node**)_Pnode;
+			DestroyStringMapNodeValue(_Rootnode);
 			delete((void*)_Rootnode);
 			_Rootnode = _Pnode;
 		}
 	}
 
-	unsafe internal static std.gm._Node** bul(std.dk *_This)
+	unsafe internal static std.StringMapNodeBase._Node** StringMapLeftmost(std.StringMap *_This)
 	{
-		std.gm._Node **t = *(std.gm._Node***)((byte*)_This + 24);
+		std.StringMapNodeBase._Node **t = *(std.StringMapNodeBase._Node***)((byte*)_This + 24);
 		return t;
 	}
 
-	unsafe internal static std.gm._Node** bum(std.dk *_This)
+	unsafe internal static std.StringMapNodeBase._Node** StringMapRightmost(std.StringMap *_This)
 	{
-		std.gm._Node **t = (std.gm._Node**)(*(byte**)((byte*)_This + 24) + 8);
+		std.StringMapNodeBase._Node **t = (std.StringMapNodeBase._Node**)(*(byte**)((byte*)_This + 24) + 8);
 		return t;
 	}
 
-	unsafe internal static std.gm._Node** bun(std.dk *_This)
+	unsafe internal static std.StringMapNodeBase._Node** StringMapRoot(std.StringMap *_This)
 	{
-		std.gm._Node **t = (std.gm._Node**)(*(byte**)((byte*)_This + 24) + 4);
+		std.StringMapNodeBase._Node **t = (std.StringMapNodeBase._Node**)(*(byte**)((byte*)_This + 24) + 4);
 		return t;
 	}
 
-	unsafe internal static std.gz* buq(std.gz* _Right)
+	unsafe internal static std.EmptyAllocatorA* StringMapAllocatorInit(std.EmptyAllocatorA* _Right)
 	{
 		return _Right;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bur(std.ea *_This, std.RawBlock *_Left, std.RawBlock *_Right)
+	unsafe internal static bool StringLessCompare(std.StringLess *_This, std.RawBlock *_Left, std.RawBlock *_Right)
 	{
-		bool t = egx(_Left, _Right);
+		bool t = StringLess(_Left, _Right);
 		return t;
 	}
 
-	unsafe internal static std.ga* bus(std.ga* _Right)
+	unsafe internal static std.StringPairAllocator* StringMapNodeAllocatorInit(std.StringPairAllocator* _Right)
 	{
 		return _Right;
 	}
 
 	[SpecialName]
-	unsafe internal static std.ga* bus(std.ga* _Left, std.ga* _Right)
+	unsafe internal static std.StringPairAllocator* StringMapNodeAllocatorAssign(std.StringPairAllocator* _Left, std.StringPairAllocator* _Right)
 	{
 		return _Left;
 	}
 
-	unsafe internal static int* but(std.gn._Node *_Pnode)
+	unsafe internal static int* IntSetNodeKey(std.IntSetNodeBase._Node *_Pnode)
 	{
 		int *t = (int*)((byte*)_Pnode + 12);
 		return t;
 	}
 
-	unsafe internal static std.dl.iterator* buv(std.dl *_This, std.dl.iterator *_Result)
+	unsafe internal static std.IntSet.iterator* IntSetEnd(std.IntSet *_This, std.IntSet.iterator *_Result)
 	{
-		std.dl.iterator* t;
-		std.gn._Node *_Head = *(std.gn._Node**)((byte*)_This + 24);
+		std.IntSet.iterator* t;
+		std.IntSetNodeBase._Node *_Head = *(std.IntSetNodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
-		*(std.gn._Node**)((byte*)_Result + 4) = _Head;
+		*(std.IntSetNodeBase._Node**)((byte*)_Result + 4) = _Head;
 		if  (_This == null)
 		{
 			_invalid_parameter_noinfo();
@@ -1117,12 +1120,12 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static std.dl.iterator* bux(std.dl *_This, std.dl.iterator *_Result, int *_Keyval)
+	unsafe internal static std.IntSet.iterator* IntSetFind(std.IntSet *_This, std.IntSet.iterator *_Result, int *_Keyval)
 	{
-		std.dl.iterator* t;
-		std.gn._Node *_Head = cac(_This, _Keyval);
+		std.IntSet.iterator* t;
+		std.IntSetNodeBase._Node *_Head = FindIntSetNode(_This, _Keyval);
 		*(int*)_Result = 0;
-		*(std.gn._Node**)((byte*)_Result + 4) = _Head;
+		*(std.IntSetNodeBase._Node**)((byte*)_Result + 4) = _Head;
 		if  (_This == null)
 		{
 			_invalid_parameter_noinfo();
@@ -1132,13 +1135,13 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static std.hh* bva(std.hh* _Right)
+	unsafe internal static std.EmptyAllocatorB* IntSetNodeAllocatorInit(std.EmptyAllocatorB* _Right)
 	{
 		return _Right;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool bvb(std.eb *_This, int *_Left, int *_Right)
+	unsafe internal static bool IntLessCompare(std.IntLess *_This, int *_Left, int *_Right)
 	{
 		// Keys are ordered by plain integer less-than, so equal keys compare false in both
 		// directions.
@@ -1146,7 +1149,7 @@ partial class Module1
 		return t;
 	}
 
-	unsafe internal static std.hp* bvc(std.hp* _Right)
+	unsafe internal static std.IntAllocator* IntAllocatorInit(std.IntAllocator* _Right)
 	{
 		return _Right;
 	}

@@ -22,7 +22,7 @@ internal struct DeviceInstance
 internal struct DeviceConfig
 {
 	[FieldOffset(0)] public _GUID Type;
-	[FieldOffset(52)] public std.dk Settings;
+	[FieldOffset(52)] public std.StringMap Settings;
 }
 
 /// <summary>
@@ -65,7 +65,7 @@ internal struct X52ProPage
 }
 
 /// <summary>
-/// Colour: 0 off, 1 red, 2 green, 3 amber. +8 red LED index, +12 green LED index (bqu).
+/// Colour: 0 off, 1 red, 2 green, 3 amber. +8 red LED index, +12 green LED index (InitLed).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 16)]
 internal struct LED
@@ -126,8 +126,8 @@ internal struct FIPLayer
 [StructLayout(LayoutKind.Explicit, Size = 230408)]
 internal struct FIPBitmap
 {
-	[FieldOffset(230400)] public msclr.qf BitmapRoot;
-	[FieldOffset(230404)] public msclr.qg GraphicsRoot;
+	[FieldOffset(230400)] public msclr.BitmapAutoRoot BitmapRoot;
+	[FieldOffset(230404)] public msclr.GraphicsAutoRoot GraphicsRoot;
 }
 
 [StructLayout(LayoutKind.Sequential)]
@@ -141,12 +141,12 @@ internal struct Clock
 [StructLayout(LayoutKind.Sequential)]
 internal struct DrawingToolbox
 {
-	public nb Brushes;
-	public nc Pens;
-	public nd Fonts;
-	public mz Graphics;
-	public na Points;
-	public ox PointFs;
+	public BrushesRoot Brushes;
+	public PensRoot Pens;
+	public FontsRoot Fonts;
+	public GraphicsRoot Graphics;
+	public PointsRoot Points;
+	public PointFsRoot PointFs;
 }
 
 internal struct FalconOutput { }

@@ -24,10 +24,10 @@ internal unsafe partial class Module1
 	internal static void Main()
 	{
 		// The C++/CLI module start-up: the native and per-process initialisation stages.
-		f.LanguageSupport languageSupport;
-		bmu(&languageSupport);
-		bmt(&languageSupport);
-		bmv(&languageSupport);
+		CrtImplementationDetails.LanguageSupport languageSupport;
+		LanguageSupportInit(&languageSupport);
+		LanguageSupportInitialize(&languageSupport);
+		LanguageSupportDestroy(&languageSupport);
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
 		Application.Run(new MainForm());
@@ -178,7 +178,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Degrees to radians.
 	/// </summary>
-	internal static float dgy(float degrees)
+	internal static float ToRadians(float degrees)
 	{
 		return (float)(degrees * Math.PI / 180.0);
 	}
@@ -186,7 +186,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Seconds since the clock was set.
 	/// </summary>
-	internal static double bor(Clock* c)
+	internal static double GetClockElapsedSeconds(Clock* c)
 	{
 		timeval now;
 		gettimeofday(&now, 0);
@@ -196,7 +196,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The string read as an integer, as atoi does: leading blanks, a sign, then digits.
 	/// </summary>
-	internal static int duf(sbyte* str)
+	internal static int atoi(sbyte* str)
 	{
 		int value;
 		string text = new string(str).Trim();
@@ -209,7 +209,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Copies a DrawingToolbox: each of its six slots gets its own handle to the same object.
 	/// </summary>
-	internal static DrawingToolbox* cqm(DrawingToolbox* a, DrawingToolbox* b)
+	internal static DrawingToolbox* CopyDrawingToolbox(DrawingToolbox* a, DrawingToolbox* b)
 	{
 		BrushesRootInit(&a->Brushes, BrushesRootGet(&b->Brushes));
 		PensRootInit(&a->Pens, PensRootGet(&b->Pens));
@@ -223,7 +223,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Tears a DrawingToolbox down: frees the handles of its six slots.
 	/// </summary>
-	internal static void cqn(DrawingToolbox* a)
+	internal static void DestroyDrawingToolbox(DrawingToolbox* a)
 	{
 		BrushesRootFree(&a->Brushes);
 		PensRootFree(&a->Pens);

@@ -24,10 +24,10 @@ internal unsafe partial class Module1
 	internal static int initFlag;
 	internal static void* initToken;
 	internal static std._Fac_node* facetListHead;
-	internal static f.Progress.State staticDomainInitStatus;
-	internal static f.Progress.State dynamicDomainInitStatus;
-	internal static f.Progress.State staticDomainLoadErrorStatus;
-	internal static f.Progress.State dynamicDomainLoadErrorStatus;
+	internal static CrtImplementationDetails.Progress.State staticDomainInitStatus;
+	internal static CrtImplementationDetails.Progress.State dynamicDomainInitStatus;
+	internal static CrtImplementationDetails.Progress.State staticDomainLoadErrorStatus;
+	internal static CrtImplementationDetails.Progress.State dynamicDomainLoadErrorStatus;
 
 	// The exit lists: the module's (run by _exit_callback) and the app domain's (run by
 	// _app_exit_callback), each an array of function pointers (delegate*<void>) from begin to
@@ -225,7 +225,7 @@ internal unsafe partial class Module1
 	}
 
 	// strstr: the first occurrence of sub in str, or null; an empty sub gives str.
-	internal static sbyte* eik(sbyte* str, sbyte* sub)
+	internal static sbyte* CrtStrstr(sbyte* str, sbyte* sub)
 	{
 		for (sbyte* start = str; ; start++)
 		{
@@ -246,7 +246,7 @@ internal unsafe partial class Module1
 	}
 
 	// strchr: the first c in str (the terminator counts), or null.
-	internal static sbyte* eij(sbyte* str, int c)
+	internal static sbyte* strchr(sbyte* str, int c)
 	{
 		for (sbyte* p = str; ; p++)
 		{
@@ -302,7 +302,7 @@ internal unsafe partial class Module1
 		if (__onexitbegin_app_domain == null)
 		{
 			// As _initatexit_app_domain, but with room for 32 pointers of this runtime's size.
-			if (!bok())
+			if (!__alloc_global_lock())
 			{
 				return -1;
 			}
@@ -310,7 +310,7 @@ internal unsafe partial class Module1
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32U;
 		}
-		bool locked = boi();
+		bool locked = __global_lock();
 		try
 		{
 			uint count = (uint)((void**)__onexitend_app_domain - (void**)__onexitbegin_app_domain);
@@ -329,7 +329,7 @@ internal unsafe partial class Module1
 		{
 			if (locked)
 			{
-				boj();
+				__global_unlock();
 			}
 		}
 		return 0;
@@ -346,10 +346,10 @@ internal unsafe partial class Module1
 	}
 
 	// Takes the list out (so a second run finds it empty), runs it last-in first-out, frees it
-	// and gives up the use of the lock object that setting it up took (bok).
+	// and gives up the use of the lock object that setting it up took (__alloc_global_lock).
 	static void RunExitList(ref void* begin, ref void* end, ref uint size)
 	{
-		bool locked = boi();
+		bool locked = __global_lock();
 		void** first = (void**)begin;
 		void** last = (void**)end;
 		begin = null;
@@ -357,7 +357,7 @@ internal unsafe partial class Module1
 		size = 0;
 		if (locked)
 		{
-			boj();
+			__global_unlock();
 		}
 		if (first == null)
 		{
@@ -379,28 +379,29 @@ internal unsafe partial class Module1
 			Marshal.FreeHGlobal((IntPtr)first);
 			if (initFlag > 0)
 			{
-				bol();
+				__dealloc_global_lock();
 			}
 		}
 	}
 
 	// ---- C++/CLI support ----
 	// Per-process start-up still to do.
-	internal static bool blv()
+	internal static bool DefaultDomainHasPerProcess()
 	{
 		return !initializedPerProcess;
 	}
 
 	// Native start-up still to do.
-	internal static bool blw()
+	internal static bool DefaultDomainHasNative()
 	{
 		return !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized;
 	}
 
-	// Native start-up, done in the default app domain: the module's exit list. bmp undoes it.
-	internal static void blz()
+	// Native start-up, done in the default app domain: the module's exit list.
+	// _UninitializeDefaultDomain undoes it.
+	internal static void DefaultDomainInitialize()
 	{
-		if (!blw())
+		if (!DefaultDomainHasNative())
 		{
 			return;
 		}
@@ -415,56 +416,56 @@ internal unsafe partial class Module1
 		initializedNativeFromCctor = true;
 	}
 
-	// The start-up stages bmt runs; each names itself through bmy first, so a failure is
-	// reported with the stage it happened in.
-	internal static void bmn(f.LanguageSupport* pLS)
+	// The start-up stages LanguageSupportInitialize runs; each names itself through
+	// StringRootAssign first, so a failure is reported with the stage it happened in.
+	internal static void LanguageSupportInitializeCore(CrtImplementationDetails.LanguageSupport* pLS)
 	{
 		entered = true;
-		if (blx())
+		if (DefaultDomainNeedsInitialization())
 		{
-			bmi(pLS);
+			InitializeDefaultAppDomain(pLS);
 		}
-		bmy((j*)pLS, "The C++ module failed to load during process initialization.\n");
-		if (blv())
+		StringRootAssign((StringRoot*)pLS, "The C++ module failed to load during process initialization.\n");
+		if (DefaultDomainHasPerProcess())
 		{
-			staticDomainInitStatus = f.Progress.State.Started;
+			staticDomainInitStatus = CrtImplementationDetails.Progress.State.Started;
 			initializedPerProcess = true;
-			staticDomainInitStatus = f.Progress.State.Finished;
+			staticDomainInitStatus = CrtImplementationDetails.Progress.State.Finished;
 		}
-		bmy((j*)pLS, "The C++ module failed to load during appdomain initialization.\n");
-		dynamicDomainInitStatus = f.Progress.State.Started;
+		StringRootAssign((StringRoot*)pLS, "The C++ module failed to load during appdomain initialization.\n");
+		dynamicDomainInitStatus = CrtImplementationDetails.Progress.State.Started;
 		staticDomainUnloaded = false;
 		domainInitialized = 1;
-		dynamicDomainInitStatus = f.Progress.State.Finished;
-		bmm(pLS);
+		dynamicDomainInitStatus = CrtImplementationDetails.Progress.State.Finished;
+		InitializeUninitializer(pLS);
 	}
 
 	// The last release (the use count reached zero): module clean-up, and the domain marked
 	// unloaded.
-	internal static void bmq()
+	internal static void UninitializeDefaultDomain()
 	{
 		if (initializedPerProcess || initializedNative)
 		{
-			bmp(null);
+			_UninitializeDefaultDomain(null);
 		}
-		bma();
-		bmd();
-		bme();
+		ResetDomainInitialized();
+		ResetDynamicDomainInitStatus();
+		ResetStaticDomainInitStatus();
 		staticDomainUnloaded = true;
 	}
 
 	// The lock object behind initToken, held through a GCHandle.
-	internal static void boa(object value)
+	internal static void AtExitLockSet(object value)
 	{
 		initToken = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
-	internal static object bob()
+	internal static object AtExitLockGet()
 	{
 		return initToken != null ? GCHandle.FromIntPtr(new IntPtr(initToken)).Target : null;
 	}
 
-	internal static void boc()
+	internal static void AtExitLockDestruct()
 	{
 		if (initToken != null)
 		{
@@ -474,18 +475,18 @@ internal unsafe partial class Module1
 	}
 
 	// The module failed to load.
-	internal static void ega(string message, Exception inner)
+	internal static void ThrowModuleLoadException(string message, Exception inner)
 	{
-		if (staticDomainInitStatus != f.Progress.State.Finished)
+		if (staticDomainInitStatus != CrtImplementationDetails.Progress.State.Finished)
 		{
-			staticDomainLoadErrorStatus = f.Progress.State.Finished;
+			staticDomainLoadErrorStatus = CrtImplementationDetails.Progress.State.Finished;
 		}
-		dynamicDomainLoadErrorStatus = f.Progress.State.Finished;
+		dynamicDomainLoadErrorStatus = CrtImplementationDetails.Progress.State.Finished;
 		throw new InvalidOperationException(message, inner);
 	}
 
 	// Clean-up after a failure failed too: both exceptions are carried (either may be null).
-	internal static void egc(Exception outer, Exception inner)
+	internal static void ThrowNestedModuleLoadException(Exception outer, Exception inner)
 	{
 		List<Exception> both = new List<Exception>();
 		if (outer != null)
@@ -499,7 +500,7 @@ internal unsafe partial class Module1
 		throw new AggregateException("The C++ module failed to unload after failing to load.", both);
 	}
 
-	internal static void egd(EventHandler handler)
+	internal static void RegisterModuleUninitializer(EventHandler handler)
 	{
 		AppDomain.CurrentDomain.DomainUnload += handler;
 		AppDomain.CurrentDomain.ProcessExit += handler;
@@ -508,18 +509,18 @@ internal unsafe partial class Module1
 	// The runtime's locks, one a kind (0 the locale's, as _Fac_tidy_m takes it).
 	static readonly object[] runtimeLocks = { new object(), new object(), new object(), new object() };
 
-	internal static void egk(int kind)
+	internal static void _Lockit_ctor(int kind)
 	{
 		Monitor.Enter(runtimeLocks[kind]);
 	}
 
-	internal static void egl(int kind)
+	internal static void _Lockit_dtor(int kind)
 	{
 		Monitor.Exit(runtimeLocks[kind]);
 	}
 
 	// Tears down a facet node: the facet at +4 is released and the slot cleared.
-	internal static void bnt(std._Fac_node* node)
+	internal static void FacNodeDestroy(std._Fac_node* node)
 	{
 		int facet = *(int*)((byte*)node + 4);
 		if (facet != 0)

@@ -16,7 +16,7 @@ internal unsafe partial class Module1
 	// ---- std::string (std.RawBlock, 28 bytes): +4 inline buffer or char*, +20 size, +24 capacity ----
 
 	// Frees a heap buffer and leaves the empty inline string.
-	internal static void egh(std.RawBlock* a)
+	internal static void TidyString(std.RawBlock* a)
 	{
 		if (*(int*)((byte*)a + 24) >= 16)
 		{
@@ -28,7 +28,7 @@ internal unsafe partial class Module1
 	}
 
 	// Assigns b's characters to a, growing a's buffer when they do not fit.
-	internal static std.RawBlock* egg(std.RawBlock* a, std.RawBlock* b)
+	internal static std.RawBlock* AssignString(std.RawBlock* a, std.RawBlock* b)
 	{
 		if (a == b)
 		{
@@ -51,8 +51,8 @@ internal unsafe partial class Module1
 			*(int*)((byte*)a + 4) = buffer;
 			*(int*)((byte*)a + 24) = capacity;
 		}
-		sbyte* src = egi(b);
-		sbyte* dst = egi(a);
+		sbyte* src = GetStringCStr(b);
+		sbyte* dst = GetStringCStr(a);
 		for (int i = 0; i < size; i++)
 		{
 			dst[i] = src[i];
@@ -63,7 +63,7 @@ internal unsafe partial class Module1
 	}
 
 	// c_str: the heap buffer when the capacity is 16 or more, else the inline one.
-	internal static sbyte* egi(std.RawBlock* a)
+	internal static sbyte* GetStringCStr(std.RawBlock* a)
 	{
 		if (*(int*)((byte*)a + 24) >= 16)
 		{
@@ -73,12 +73,12 @@ internal unsafe partial class Module1
 	}
 
 	// a < b, comparing unsigned bytes; a proper prefix is less.
-	internal static bool egx(std.RawBlock* a, std.RawBlock* b)
+	internal static bool StringLess(std.RawBlock* a, std.RawBlock* b)
 	{
 		int sizeA = *(int*)((byte*)a + 20);
 		int sizeB = *(int*)((byte*)b + 20);
-		byte* pa = (byte*)egi(a);
-		byte* pb = (byte*)egi(b);
+		byte* pa = (byte*)GetStringCStr(a);
+		byte* pb = (byte*)GetStringCStr(b);
 		for (int i = 0; i < sizeA && i < sizeB; i++)
 		{
 			if (pa[i] != pb[i])
@@ -92,14 +92,14 @@ internal unsafe partial class Module1
 	// ---- value teardown ----
 
 	// map<string,string> node: key at +12, mapped string at +40.
-	internal static void cll(std.gm._Node* a)
+	internal static void DestroyStringMapNodeValue(std.StringMapNodeBase._Node* a)
 	{
-		egh((std.RawBlock*)((byte*)a + 40));
-		egh((std.RawBlock*)((byte*)a + 12));
+		TidyString((std.RawBlock*)((byte*)a + 40));
+		TidyString((std.RawBlock*)((byte*)a + 12));
 	}
 
 	// TreeMap node: the MapEntry at +12 holds a set (SetTree) at +4; bit 0 of b also frees the node.
-	internal static void* efv(std.TreeNodeBase._Node* a, uint b)
+	internal static void* TreeNodeScalarDelete(std.TreeNodeBase._Node* a, uint b)
 	{
 		std.SetTree* set = (std.SetTree*)((byte*)a + 16);
 		int head = *(int*)((byte*)set + 24);
@@ -119,7 +119,7 @@ internal unsafe partial class Module1
 
 	// Set assignment: a gets copies of b's entries (SetEntry: int key, char*). A tree never built
 	// (head 0) gets its head and owner word first.
-	internal static std.SetTree* ech(std.SetTree* a, std.SetTree* b)
+	internal static std.SetTree* AssignSetTree(std.SetTree* a, std.SetTree* b)
 	{
 		if (a == b)
 		{
@@ -128,7 +128,7 @@ internal unsafe partial class Module1
 		int head = *(int*)((byte*)a + 24);
 		if (head == 0)
 		{
-			head = (int)efp(1, 0);
+			head = (int)AllocateRawSetNodes(1, 0);
 			*((byte*)head + 20) = 1;
 			*((byte*)head + 21) = 1;
 			*(int*)((byte*)a + 24) = head;
@@ -157,7 +157,7 @@ internal unsafe partial class Module1
 		{
 			return head;
 		}
-		int node = (int)efp(1, 0);
+		int node = (int)AllocateRawSetNodes(1, 0);
 		*(int*)((byte*)node + 4) = parent;
 		*(int*)((byte*)node + 12) = *(int*)((byte*)src + 12);
 		*(int*)((byte*)node + 16) = *(int*)((byte*)src + 16);
@@ -281,28 +281,29 @@ internal unsafe partial class Module1
 		return found != head && key < *(int*)((byte*)found + 12) ? head : found;
 	}
 
-	internal static std.SetTree.const_iterator* eee(std.SetTree.const_iterator* a) { TreeIncrement(a, 21); return a; }
-	internal static std.SetTree.const_iterator* eed(std.SetTree.const_iterator* a) { TreeDecrement(a, 21); return a; }
-	internal static std.TreeMap.const_iterator* eeb(std.TreeMap.const_iterator* a) { TreeIncrement(a, 49); return a; }
-	internal static std.TreeMap.const_iterator* eea(std.TreeMap.const_iterator* a) { TreeDecrement(a, 49); return a; }
-	internal static std.ou.const_iterator* cvt(std.ou.const_iterator* a) { TreeIncrement(a, 41); return a; }
-	internal static std.ou.const_iterator* cvu(std.ou.const_iterator* a) { TreeDecrement(a, 41); return a; }
-	// dm's value (fu) is torn down as a string alone, like cy's and qn's 32-byte values: is-nil at +45.
-	internal static std.dm.const_iterator* cgw(std.dm.const_iterator* a) { TreeIncrement(a, 45); return a; }
-	internal static std.qn.const_iterator* dqu(std.qn.const_iterator* a) { TreeIncrement(a, 45); return a; }
+	internal static std.SetTree.const_iterator* MoveSetConstIteratorNext(std.SetTree.const_iterator* a) { TreeIncrement(a, 21); return a; }
+	internal static std.SetTree.const_iterator* MoveSetConstIteratorPrev(std.SetTree.const_iterator* a) { TreeDecrement(a, 21); return a; }
+	internal static std.TreeMap.const_iterator* MoveTreeConstIteratorNext(std.TreeMap.const_iterator* a) { TreeIncrement(a, 49); return a; }
+	internal static std.TreeMap.const_iterator* MoveTreeConstIteratorPrev(std.TreeMap.const_iterator* a) { TreeDecrement(a, 49); return a; }
+	internal static std.ToolboxMap.const_iterator* MoveToolboxMapConstIteratorNext(std.ToolboxMap.const_iterator* a) { TreeIncrement(a, 41); return a; }
+	internal static std.ToolboxMap.const_iterator* MoveToolboxMapConstIteratorPrev(std.ToolboxMap.const_iterator* a) { TreeDecrement(a, 41); return a; }
+	// StringScalarMapB's value (StringScalarPairB) is torn down as a string alone, like
+	// StringScalarMapA's and StringScalarMapC's 32-byte values: is-nil at +45.
+	internal static std.StringScalarMapB.const_iterator* MoveStringScalarMapBConstIteratorNext(std.StringScalarMapB.const_iterator* a) { TreeIncrement(a, 45); return a; }
+	internal static std.StringScalarMapC.const_iterator* MoveStringScalarMapCConstIteratorNext(std.StringScalarMapC.const_iterator* a) { TreeIncrement(a, 45); return a; }
 
-	internal static std.SetEntry* ecv(std.SetTree.const_iterator* a) { return (std.SetEntry*)TreeValue(a, 21); }
-	internal static std.MapEntry* ecr(std.TreeMap.const_iterator* a) { return (std.MapEntry*)TreeValue(a, 49); }
-	internal static std.oy* cvc(std.ou.const_iterator* a) { return (std.oy*)TreeValue(a, 41); }
-	internal static std.fk* ccy(std.dk.const_iterator* a) { return (std.fk*)TreeValue(a, 69); }
-	internal static std.fu* ccb(std.dm.const_iterator* a) { return (std.fu*)TreeValue(a, 45); }
-	internal static std.fh* cbu(std.cy.const_iterator* a) { return (std.fh*)TreeValue(a, 45); }
+	internal static std.SetEntry* SetConstIteratorArrow(std.SetTree.const_iterator* a) { return (std.SetEntry*)TreeValue(a, 21); }
+	internal static std.MapEntry* TreeConstIteratorArrow(std.TreeMap.const_iterator* a) { return (std.MapEntry*)TreeValue(a, 49); }
+	internal static std.ToolboxPair* ToolboxMapConstIteratorArrow(std.ToolboxMap.const_iterator* a) { return (std.ToolboxPair*)TreeValue(a, 41); }
+	internal static std.StringPair* StringMapConstIteratorArrow(std.StringMap.const_iterator* a) { return (std.StringPair*)TreeValue(a, 69); }
+	internal static std.StringScalarPairB* StringScalarMapBConstIteratorArrow(std.StringScalarMapB.const_iterator* a) { return (std.StringScalarPairB*)TreeValue(a, 45); }
+	internal static std.StringScalarPairA* StringScalarMapAConstIteratorArrow(std.StringScalarMapA.const_iterator* a) { return (std.StringScalarPairA*)TreeValue(a, 45); }
 
 	// ---- tree look-ups ----
 
 	// Lower bound of map<void*, DrawingToolbox>: the first node whose key word (unsigned) is not
 	// less than *key, else the head.
-	internal static std.pb._Node* cuu(std.ou* a, void** key)
+	internal static std.ToolboxMapNodeBase._Node* ToolboxMapLowerBoundNode(std.ToolboxMap* a, void** key)
 	{
 		int head = *(int*)((byte*)a + 24);
 		int found = head;
@@ -318,17 +319,17 @@ internal unsafe partial class Module1
 				node = *(int*)node;
 			}
 		}
-		return (std.pb._Node*)found;
+		return (std.ToolboxMapNodeBase._Node*)found;
 	}
 
 	// map<string,string>: the node whose key string (+12) equals key, else the head.
-	internal static std.gm._Node* bzj(std.dk* a, std.RawBlock* key)
+	internal static std.StringMapNodeBase._Node* FindStringMapNode(std.StringMap* a, std.RawBlock* key)
 	{
 		int head = *(int*)((byte*)a + 24);
 		int found = head;
 		for (int node = *(int*)((byte*)head + 4); *((byte*)node + 69) == 0; )
 		{
-			if (egx((std.RawBlock*)((byte*)node + 12), key))
+			if (StringLess((std.RawBlock*)((byte*)node + 12), key))
 			{
 				node = *(int*)((byte*)node + 8);
 			}
@@ -338,20 +339,21 @@ internal unsafe partial class Module1
 				node = *(int*)node;
 			}
 		}
-		if (found != head && egx(key, (std.RawBlock*)((byte*)found + 12)))
+		if (found != head && StringLess(key, (std.RawBlock*)((byte*)found + 12)))
 		{
 			found = head;
 		}
-		return (std.gm._Node*)found;
+		return (std.StringMapNodeBase._Node*)found;
 	}
 
-	// dl is a set<int> (its value allocator, hp, holds 4-byte elements): 20-byte nodes, is-nil at +17.
-	internal static std.gn._Node* cac(std.dl* a, int* key) { return (std.gn._Node*)TreeFindInt(a, *key, 17); }
-	internal static std.TreeNodeBase._Node* ebv(std.TreeMap* a, int* key) { return (std.TreeNodeBase._Node*)TreeFindInt(a, *key, 49); }
-	internal static std.SetNodeBase._Node* eck(std.SetTree* a, int* key) { return (std.SetNodeBase._Node*)TreeFindInt(a, *key, 21); }
+	// IntSet is a set<int> (its value allocator, IntAllocator, holds 4-byte elements): 20-byte
+	// nodes, is-nil at +17.
+	internal static std.IntSetNodeBase._Node* FindIntSetNode(std.IntSet* a, int* key) { return (std.IntSetNodeBase._Node*)TreeFindInt(a, *key, 17); }
+	internal static std.TreeNodeBase._Node* FindTreeNode(std.TreeMap* a, int* key) { return (std.TreeNodeBase._Node*)TreeFindInt(a, *key, 49); }
+	internal static std.SetNodeBase._Node* FindSetNode(std.SetTree* a, int* key) { return (std.SetNodeBase._Node*)TreeFindInt(a, *key, 21); }
 
 	// GoContainer (no caller fixes more): its entries on a list (head +20), int key at node +8.
-	internal static std.HashNode._Node* ebk(std.GoContainer* a, int* key)
+	internal static std.HashNode._Node* FindHashNode(std.GoContainer* a, int* key)
 	{
 		int head = *(int*)((byte*)a + 20);
 		for (int node = *(int*)head; node != head; node = *(int*)node)
@@ -365,10 +367,10 @@ internal unsafe partial class Module1
 	}
 
 	// map<string,string> clear: free every node, leave the head alone and the size 0.
-	internal static void brc(std.dk* a)
+	internal static void ClearStringMap(std.StringMap* a)
 	{
 		int head = *(int*)((byte*)a + 24);
-		buk(a, (std.gm._Node*)*(int*)((byte*)head + 4));
+		StringMapEraseSubtree(a, (std.StringMapNodeBase._Node*)*(int*)((byte*)head + 4));
 		*(int*)head = head;
 		*(int*)((byte*)head + 4) = head;
 		*(int*)((byte*)head + 8) = head;
@@ -386,11 +388,11 @@ internal unsafe partial class Module1
 		*(int*)((byte*)it + 4) = *(int*)*(int*)((byte*)it + 4);
 	}
 
-	internal static std.vw.vx* dwy(std.vw.vx* a) { ListIncrement(a); return a; }
-	internal static std.dr.ds* cef(std.dr.ds* a) { ListIncrement(a); return a; }
+	internal static std.CStringList.const_iterator* MoveCStringListConstIteratorNext(std.CStringList.const_iterator* a) { ListIncrement(a); return a; }
+	internal static std.ScalarList.const_iterator* MoveScalarListConstIteratorNext(std.ScalarList.const_iterator* a) { ListIncrement(a); return a; }
 
 	// list<char*>: the value slot at node +8.
-	internal static sbyte** dwh(std.vw.vx* a)
+	internal static sbyte** CStringListConstIteratorValue(std.CStringList.const_iterator* a)
 	{
 		if (*(int*)a == 0 || *(int*)((byte*)a + 4) == 0)
 		{
@@ -400,7 +402,7 @@ internal unsafe partial class Module1
 	}
 
 	// list<char*> clear: free all nodes but the head (the strings are not the list's).
-	internal static void dwu(std.vw* a)
+	internal static void ClearCStringList(std.CStringList* a)
 	{
 		int head = *(int*)((byte*)a + 20);
 		int node = *(int*)head;
@@ -416,7 +418,7 @@ internal unsafe partial class Module1
 	}
 
 	// Inserts copies of the char* values of [first, last) before where.
-	internal static void dxp(std.PairList* a, std.PairList.PairListNodeRef _Where, std.PairList.PairListNodeRef _First, std.PairList.PairListNodeRef _Last, std.forward_iterator_tag tag)
+	internal static void InsertForwardRange(std.PairList* a, std.PairList.PairListNodeRef _Where, std.PairList.PairListNodeRef _First, std.PairList.PairListNodeRef _Last, std.forward_iterator_tag tag)
 	{
 		if (*(int*)&_Where != *(int*)a)
 		{
@@ -461,16 +463,16 @@ internal unsafe partial class Module1
 		return *(int*)((byte*)it + 4);
 	}
 
-	internal static std.wa* dwr(std.wa* a) { VectorAdvance(a, 4); return a; }
-	internal static std.sy* djd(std.sy* a, int _Off) { VectorAdvance(a, _Off * 8); return a; }
-	internal static std.ui* dro(std.ui* a, int _Off) { VectorAdvance(a, _Off * 4); return a; }
+	internal static std.CStringVectorConstIterator* MoveCStringVectorConstIteratorNext(std.CStringVectorConstIterator* a) { VectorAdvance(a, 4); return a; }
+	internal static std.DoubleVectorConstIterator* AdvanceDoubleVectorIterator(std.DoubleVectorConstIterator* a, int _Off) { VectorAdvance(a, _Off * 8); return a; }
+	internal static std.X52ProPageVectorConstIterator* AdvancePointerVectorIterator(std.X52ProPageVectorConstIterator* a, int _Off) { VectorAdvance(a, _Off * 4); return a; }
 
-	internal static DeviceInstance** bwt(std.fi* a) { return (DeviceInstance**)VectorElement(a); }
-	internal static LEDCondition** byj(std.fl* a) { return (LEDCondition**)VectorElement(a); }
-	internal static X52ProPage** ebe(std.VectorIterator* a) { return (X52ProPage**)VectorElement(a); }
-	internal static sbyte** dwc(std.wa* a) { return (sbyte**)VectorElement(a); }
+	internal static DeviceInstance** GetDeviceIteratorElement(std.DeviceVectorConstIterator* a) { return (DeviceInstance**)VectorElement(a); }
+	internal static LEDCondition** GetLedConditionIteratorElement(std.LedConditionVectorConstIterator* a) { return (LEDCondition**)VectorElement(a); }
+	internal static X52ProPage** GetX52ProPageIteratorElement(std.VectorIterator* a) { return (X52ProPage**)VectorElement(a); }
+	internal static sbyte** CStringVectorConstIteratorValue(std.CStringVectorConstIterator* a) { return (sbyte**)VectorElement(a); }
 
-	internal static std.VectorIterator* ecy(std.VectorIterator* a)
+	internal static std.VectorIterator* ResetVectorIterator(std.VectorIterator* a)
 	{
 		*(int*)a = 0;
 		*(int*)((byte*)a + 4) = 0;
@@ -488,9 +490,9 @@ internal unsafe partial class Module1
 		return *(int*)((byte*)a + 4) == *(int*)((byte*)b + 4);
 	}
 
-	internal static bool bwu(std.fi* a, std.fi* b) { return IteratorsEqual(a, b); }
-	internal static bool byk(std.fl* a, std.fl* b) { return IteratorsEqual(a, b); }
-	internal static bool bxz(std.dk.const_iterator* a, std.dk.const_iterator* b) { return IteratorsEqual(a, b); }
+	internal static bool DeviceIteratorsEqual(std.DeviceVectorConstIterator* a, std.DeviceVectorConstIterator* b) { return IteratorsEqual(a, b); }
+	internal static bool LedConditionIteratorsEqual(std.LedConditionVectorConstIterator* a, std.LedConditionVectorConstIterator* b) { return IteratorsEqual(a, b); }
+	internal static bool StringMapIteratorsEqual(std.StringMap.const_iterator* a, std.StringMap.const_iterator* b) { return IteratorsEqual(a, b); }
 
 	// ---- allocation of count elements through @new ----
 
@@ -503,41 +505,41 @@ internal unsafe partial class Module1
 		return @new(count * size);
 	}
 
-	internal static std.SetNodeBase._Node* efp(uint _Count, int _Unused) { return (std.SetNodeBase._Node*)Allocate(_Count, 24); }
-	internal static std.TreeNodeBase._Node* efm(uint _Count, int _Unused) { return (std.TreeNodeBase._Node*)Allocate(_Count, 52); }
-	internal static X52ProPage** dsl(uint _Count, int _Unused) { return (X52ProPage**)Allocate(_Count, 4); }
-	internal static double* dji(uint _Count, int _Unused) { return (double*)Allocate(_Count, 8); }
-	internal static std.pb._Node* cwk(uint _Count, int _Unused) { return (std.pb._Node*)Allocate(_Count, 44); }
-	internal static std.rb._Node* dsp(uint _Count, int _Unused) { return (std.rb._Node*)Allocate(_Count, 48); }
-	internal static std.gq._Node* dxi(uint _Count, int _Unused) { return (std.gq._Node*)Allocate(_Count, 12); }
+	internal static std.SetNodeBase._Node* AllocateRawSetNodes(uint _Count, int _Unused) { return (std.SetNodeBase._Node*)Allocate(_Count, 24); }
+	internal static std.TreeNodeBase._Node* AllocateRawTreeNodes(uint _Count, int _Unused) { return (std.TreeNodeBase._Node*)Allocate(_Count, 52); }
+	internal static X52ProPage** AllocateRawX52ProPagePointers(uint _Count, int _Unused) { return (X52ProPage**)Allocate(_Count, 4); }
+	internal static double* AllocateRawDoubles(uint _Count, int _Unused) { return (double*)Allocate(_Count, 8); }
+	internal static std.ToolboxMapNodeBase._Node* AllocateRawToolboxMapNodes(uint _Count, int _Unused) { return (std.ToolboxMapNodeBase._Node*)Allocate(_Count, 44); }
+	internal static std.StringScalarMapCNodeBase._Node* AllocateRawStringScalarMapNodes(uint _Count, int _Unused) { return (std.StringScalarMapCNodeBase._Node*)Allocate(_Count, 48); }
+	internal static std.ScalarListNodeBase._Node* AllocateRawListNodes(uint _Count, int _Unused) { return (std.ScalarListNodeBase._Node*)Allocate(_Count, 12); }
 
-	internal static void diy() { throw new InvalidOperationException("vector<T> too long"); }
-	internal static void dqp() { throw new InvalidOperationException("vector<T> too long"); }
+	internal static void ThrowDoubleVectorTooLong() { throw new InvalidOperationException("vector<T> too long"); }
+	internal static void ThrowX52ProPageVectorTooLong() { throw new InvalidOperationException("vector<T> too long"); }
 
 	// ---- copies and fills of pointer and double ranges ----
 
-	internal static FIPPage** dfj(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.qp* _Al)
+	internal static FIPPage** UncheckedUninitializedCopyPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.PageAllocator* _Al)
 	{
 		return CopyBackwardPages(_First, _Last, _Dest, default, default, default);
 	}
 
-	internal static FIPLayer** dfk(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.qt* _Al)
+	internal static FIPLayer** UncheckedUninitializedCopyLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.LayerAllocator* _Al)
 	{
 		return CopyBackwardLayers(_First, _Last, _Dest, default, default, default);
 	}
 
-	internal static DeviceInstance** dtx(DeviceInstance** _First, DeviceInstance** _Last, DeviceInstance** _Dest, std.ul* _Al)
+	internal static DeviceInstance** UncheckedUninitializedCopyDevices(DeviceInstance** _First, DeviceInstance** _Last, DeviceInstance** _Dest, std.DeviceAllocator* _Al)
 	{
-		return dtz(_First, _Last, _Dest, _Al, default, default);
+		return UninitializedCopyDevices(_First, _Last, _Dest, _Al, default, default);
 	}
 
-	internal static X52ProPage** dty(X52ProPage** _First, X52ProPage** _Last, X52ProPage** _Dest, std.vi* _Al)
+	internal static X52ProPage** UncheckedUninitializedCopyX52ProPages(X52ProPage** _First, X52ProPage** _Last, X52ProPage** _Dest, std.X52ProPageAllocator* _Al)
 	{
-		return dua(_First, _Last, _Dest, _Al, default, default);
+		return UninitializedCopyX52ProPages(_First, _Last, _Dest, _Al, default, default);
 	}
 
 	// Copies the doubles between two iterators of one vector to dest; returns the end written.
-	internal static double* djq(std.sy _First, std.sy _Last, double* _Dest, std.tc* _Al)
+	internal static double* UncheckedUninitializedCopyDoubles(std.DoubleVectorConstIterator _First, std.DoubleVectorConstIterator _Last, double* _Dest, std.DoubleAllocator* _Al)
 	{
 		if (*(int*)&_First == 0 || *(int*)&_First != *(int*)&_Last)
 		{
@@ -551,24 +553,24 @@ internal unsafe partial class Module1
 		return _Dest;
 	}
 
-	internal static void dtn(DeviceInstance** _First, uint _Count, DeviceInstance** _Val)
+	internal static void UncheckedFillDevices(DeviceInstance** _First, uint _Count, DeviceInstance** _Val)
 	{
-		dtu(_First, _Count, _Val, default);
+		FillDevices(_First, _Count, _Val, default);
 	}
 
-	internal static void dto(X52ProPage** _First, uint _Count, X52ProPage** _Val)
+	internal static void UncheckedFillX52ProPages(X52ProPage** _First, uint _Count, X52ProPage** _Val)
 	{
-		dtw(_First, _Count, _Val, default);
+		FillX52ProPages(_First, _Count, _Val, default);
 	}
 
 	// ---- msclr::auto_gcroot: whether the handle in the slot holds an object ----
 
-	internal static bool czl(msclr.qf* a)
+	internal static bool RootedBitmapValid(msclr.BitmapAutoRoot* a)
 	{
 		return *(int*)a != 0 && ((GCHandle)new IntPtr(*(int*)a)).Target != null;
 	}
 
-	internal static bool czm(msclr.qg* a)
+	internal static bool RootedGraphicsValid(msclr.GraphicsAutoRoot* a)
 	{
 		return *(int*)a != 0 && ((GCHandle)new IntPtr(*(int*)a)).Target != null;
 	}

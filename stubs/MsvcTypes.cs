@@ -5,14 +5,14 @@ using System.Runtime.InteropServices;
 
 namespace msclr
 {
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct fe { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct fg { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct mw { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct mx { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct my { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qf { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qg { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ql { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct MutexAutoRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct FalconThreadAutoRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct BrushesAutoRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PensAutoRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct FontsAutoRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct BitmapAutoRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct GraphicsAutoRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct FontAutoRoot { }
 }
 
 namespace std
@@ -99,166 +99,166 @@ namespace std
     internal struct _Unchanged_checked_iterator_base_type_tag { }
     internal struct _Undefined_move_tag { }
     internal struct bidirectional_iterator_tag { }
-    internal struct cx { }
-    internal struct cy
+    internal struct StringVector { }
+    internal struct StringScalarMapA
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct dk
+    internal struct StringMap
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct dl
+    internal struct IntSet
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct dm
+    internal struct StringScalarMapB
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct dr
+    internal struct ScalarList
     {
-        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ds { }
-        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct du { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct ea { }
-    internal struct eb { }
-    internal struct es { }
-    internal struct et { }
-    internal struct fb { }
-    internal struct fc { }
-    internal struct fh { }
-    internal struct fi { }
-    internal struct fk { }
-    internal struct fl { }
+    internal struct StringLess { }
+    internal struct IntLess { }
+    internal struct LedConditionVector { }
+    internal struct LedConditionVectorIterator { }
+    internal struct DeviceVector { }
+    internal struct DeviceVectorIterator { }
+    internal struct StringScalarPairA { }
+    internal struct DeviceVectorConstIterator { }
+    internal struct StringPair { }
+    internal struct LedConditionVectorConstIterator { }
     internal struct forward_iterator_tag { }
-    internal struct fq { }
-    internal struct fu { }
-    internal struct ga { }
-    internal struct gm
+    internal struct LedConditionAllocator { }
+    internal struct StringScalarPairB { }
+    internal struct StringPairAllocator { }
+    internal struct StringMapNodeBase
     {
         internal struct _Node { }
     }
-    internal struct gn
+    internal struct IntSetNodeBase
     {
         internal struct _Node { }
     }
-    internal struct go
+    internal struct IntTreeNodeBase
     {
         internal struct _Node { }
     }
-    internal struct gp
+    internal struct StringScalarMapBNodeBase
     {
         internal struct _Node { }
     }
-    internal struct gq
+    internal struct ScalarListNodeBase
     {
         internal struct _Node { }
     }
-    internal struct gz { }
-    internal struct hh { }
-    internal struct hp { }
-    internal struct ii
+    internal struct EmptyAllocatorA { }
+    internal struct EmptyAllocatorB { }
+    internal struct IntAllocator { }
+    internal struct StringScalarMapANodeBase
     {
         internal struct _Node { }
     }
-    internal struct ij { }
-    internal struct ja { }
-    internal struct jn { }
-    internal struct kw { }
+    internal struct StringScalarMapANodeAllocator { }
+    internal struct AuxContAllocator { }
+    internal struct ScalarListNodeAllocator { }
+    internal struct StringScalarPairAAllocator { }
     internal struct locale
     {
         internal struct facet { }
     }
     internal struct logic_error { }
-    internal struct ou
+    internal struct ToolboxMap
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct ov { }
-    internal struct oy { }
-    internal struct pb
+    internal struct PointerLess { }
+    internal struct ToolboxPair { }
+    internal struct ToolboxMapNodeBase
     {
         internal struct _Node { }
     }
-    internal struct pd { }
-    internal struct pn { }
-    internal struct po { }
-    internal struct pp { }
-    internal struct pq { }
-    internal struct qh { }
-    internal struct qi { }
-    internal struct qj { }
-    internal struct qk { }
-    internal struct qn
+    internal struct ToolboxPairAllocator { }
+    internal struct ToolboxNodeAllocator { }
+    internal struct ToolboxNodePtrAllocator { }
+    internal struct ToolboxMapIteratorBaseA { }
+    internal struct ToolboxMapIteratorBaseB { }
+    internal struct PageVector { }
+    internal struct PageVectorIterator { }
+    internal struct LayerVector { }
+    internal struct LayerVectorIterator { }
+    internal struct StringScalarMapC
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct qo { }
-    internal struct qp { }
-    internal struct qt { }
+    internal struct StringScalarPairC { }
+    internal struct PageAllocator { }
+    internal struct LayerAllocator { }
     internal struct random_access_iterator_tag { }
-    internal struct rb
+    internal struct StringScalarMapCNodeBase
     {
         internal struct _Node { }
     }
     internal struct runtime_error { }
-    internal struct sx { }
-    internal struct sy { }
-    internal struct sz
+    internal struct DoubleVectorIterator { }
+    internal struct DoubleVectorConstIterator { }
+    internal struct DoubleList
     {
-        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ta { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
     }
-    internal struct tb { }
-    internal struct tc { }
-    internal struct ti
+    internal struct DoubleVector { }
+    internal struct DoubleAllocator { }
+    internal struct DoubleListNodeBase
     {
         internal struct _Node { }
     }
-    internal struct tk { }
-    internal struct tl { }
-    internal struct tn { }
-    internal struct to { }
-    internal struct ui { }
-    internal struct uk { }
-    internal struct ul { }
-    internal struct uv { }
-    internal struct vd { }
-    internal struct ve { }
-    internal struct vg { }
-    internal struct vh { }
-    internal struct vi { }
-    internal struct vl { }
-    internal struct vm { }
-    internal struct vv { }
-    internal struct vw
+    internal struct DoubleIteratorBaseA { }
+    internal struct DoubleIteratorBaseB { }
+    internal struct DoubleIteratorBaseC { }
+    internal struct DoubleIteratorBaseD { }
+    internal struct X52ProPageVectorConstIterator { }
+    internal struct X52ProPageVector { }
+    internal struct DeviceAllocator { }
+    internal struct StringScalarPairCAllocator { }
+    internal struct X52ProPageVectorIterator { }
+    internal struct StringScalarMapANodePtrAllocator { }
+    internal struct StringScalarMapCNodeAllocator { }
+    internal struct StringScalarMapCNodePtrAllocator { }
+    internal struct X52ProPageAllocator { }
+    internal struct X52ProPageIteratorBaseA { }
+    internal struct X52ProPageIteratorBaseB { }
+    internal struct CStringVector { }
+    internal struct CStringList
     {
-        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct vx { }
-        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct vy { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct const_iterator { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
-    internal struct vz { }
-    internal struct wa { }
-    internal struct we
+    internal struct CStringVectorIterator { }
+    internal struct CStringVectorConstIterator { }
+    internal struct CStringListNodeBase
     {
         internal struct _Node { }
     }
 }
 // msclr's gcroot/auto_gcroot slots in the global namespace: one GCHandle, stored as an int.
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct mv { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct mz { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct na { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct nb { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct nc { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct nd { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ox { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct BitmapRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct GraphicsRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PointsRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct BrushesRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PensRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct FontsRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PointFsRoot { }
 
 // C++/CLI start-up support.
-namespace f
+namespace CrtImplementationDetails
 {
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct LanguageSupport { }
     internal class ThisModule { }
@@ -267,8 +267,8 @@ namespace f
         internal enum State { NotStarted, Started, Finished }
     }
 }
-// Holds the GCHandle of the module-load failure message (bmw..bmz).
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct j { }
+// Holds the GCHandle of the module-load failure message (StringRootInit to StringRootGet).
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct StringRoot { }
 internal enum __enative_startup_state { __uninitialized, __initializing, __initialized }
 
 // Windows types.

@@ -9,7 +9,7 @@ public class HelperTests
 	public unsafe void CountsEachOccurrenceOfASubstring()
 	{
 		IntPtr str = Marshal.StringToHGlobalAnsi("ALT-SPD-HDG"), sub = Marshal.StringToHGlobalAnsi("-");
-		Task<int> count = Task.Run(() => Module1.dud((sbyte*)str, (sbyte*)sub));
+		Task<int> count = Task.Run(() => Module1.CountSubstrings((sbyte*)str, (sbyte*)sub));
 		Assert.True(count.Wait(5000));
 		Assert.Equal(2, count.Result);
 	}

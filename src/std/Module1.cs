@@ -146,12 +146,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Passes a default forward tag to dxp, which picks the insertion path.
+    /// Passes a default forward tag to InsertForwardRange, which picks the insertion path.
     /// </summary>
     internal unsafe static void InsertRange(std.PairList* a, std.PairList.PairListNodeRef _Where, std.PairList.PairListNodeRef _First, std.PairList.PairListNodeRef _Last)
     {
         std.forward_iterator_tag tag = default(std.forward_iterator_tag);
-        dxp(a, _Where, _First, _Last, tag);
+        InsertForwardRange(a, _Where, _First, _Last, tag);
     }
 
     internal unsafe static std.PairNodeReleaser* ToSeqBase(std.PairNodeReleaser* a, std.RawSlot* b)
@@ -250,7 +250,7 @@ internal partial class Module1
 
     internal unsafe static std.MapEntry* GetPairRef(std.TreeMap.iterator* a)
     {
-        std.MapEntry* result = ecr((std.TreeMap.const_iterator*)a);
+        std.MapEntry* result = TreeConstIteratorArrow((std.TreeMap.const_iterator*)a);
         return result;
     }
 
@@ -262,7 +262,7 @@ internal partial class Module1
 
     internal unsafe static std.SetEntry* GetSetEntry(std.SetTree.iterator* a)
     {
-        std.SetEntry* result = ecv((std.SetTree.const_iterator*)a);
+        std.SetEntry* result = SetConstIteratorArrow((std.SetTree.const_iterator*)a);
         return result;
     }
 
@@ -274,7 +274,7 @@ internal partial class Module1
 
     internal unsafe static X52ProPage** GetBufferStart(std.VectorCore* a)
     {
-        X52ProPage** result = ebe((std.VectorIterator*)a);
+        X52ProPage** result = GetX52ProPageIteratorElement((std.VectorIterator*)a);
         return result;
     }
 
@@ -285,12 +285,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Finds by key through ebk, then wraps the returned node with the container's owner tag, the
-    /// same way the tree and set lookups do.
+    /// Finds by key through FindHashNode, then wraps the returned node with the container's owner
+    /// tag, the same way the tree and set lookups do.
     /// </summary>
     internal unsafe static std.GoContainer.iterator* FindHashIterator(std.GoContainer* a, std.GoContainer.iterator* b, int* _Keyval)
     {
-        std.HashNode._Node* node = ebk(a, _Keyval);
+        std.HashNode._Node* node = FindHashNode(a, _Keyval);
         *(int*)((byte*)b + 0) = 0;
         *(int*)((byte*)b + 4) = (int)node;
         if (a == null)
@@ -311,7 +311,7 @@ internal partial class Module1
 
     internal unsafe static std.TreeMap.iterator* FindTreeIterator(std.TreeMap* a, std.TreeMap.iterator* b, int* _Keyval)
     {
-        std.TreeNodeBase._Node* node = ebv(a, _Keyval);
+        std.TreeNodeBase._Node* node = FindTreeNode(a, _Keyval);
         *(int*)((byte*)b + 0) = 0;
         *(int*)((byte*)b + 4) = (int)node;
         if (a == null)
@@ -337,9 +337,9 @@ internal partial class Module1
             // The next node is read before the current one is freed, because its links are gone
             // after delete.
             node = (std.TreeNodeBase._Node*)(*(int*)((byte*)node + 0));
-            // Map nodes go through efv before their memory is released. Set nodes in
-            // DestroySetTree are freed without this step.
-            efv(_Rootnode, 0u);
+            // Map nodes go through TreeNodeScalarDelete before their memory is released. Set nodes
+            // in DestroySetTree are freed without this step.
+            TreeNodeScalarDelete(_Rootnode, 0u);
             Module1.delete(_Rootnode);
             _Rootnode = node;
         }
@@ -399,15 +399,15 @@ internal partial class Module1
         {
             num2 = 1u;
         }
-        // A request above the bound goes to dqp and allocates nothing, yet the method still
-        // returns true.
+        // A request above the bound goes to ThrowX52ProPageVectorTooLong and allocates nothing, yet
+        // the method still returns true.
         if (num2 < _Capacity)
         {
-            dqp();
+            ThrowX52ProPageVectorTooLong();
         }
         else
         {
-            *(int*)((byte*)a + 12) = (int)dsl(_Capacity, 0);
+            *(int*)((byte*)a + 12) = (int)AllocateRawX52ProPagePointers(_Capacity, 0);
             *(int*)((byte*)a + 16) = *(int*)((byte*)a + 12);
             *(int*)((byte*)a + 20) = *(int*)((byte*)a + 12) + (int)_Capacity * 4;
         }
@@ -449,7 +449,7 @@ internal partial class Module1
 
     internal unsafe static std.SetTree.iterator* FindSetIterator(std.SetTree* a, std.SetTree.iterator* b, int* _Keyval)
     {
-        std.SetNodeBase._Node* node = eck(a, _Keyval);
+        std.SetNodeBase._Node* node = FindSetNode(a, _Keyval);
         *(int*)((byte*)b + 0) = 0;
         *(int*)((byte*)b + 4) = (int)node;
         if (a == null)
@@ -480,13 +480,13 @@ internal partial class Module1
 
     internal unsafe static std.MapEntry* GetTreeIteratorPair(std.TreeMap.iterator* a)
     {
-        std.MapEntry* result = ecr((std.TreeMap.const_iterator*)a);
+        std.MapEntry* result = TreeConstIteratorArrow((std.TreeMap.const_iterator*)a);
         return result;
     }
 
     internal unsafe static std.TreeMap.iterator* IncrementTreeIterator(std.TreeMap.iterator* a)
     {
-        eeb((std.TreeMap.const_iterator*)a);
+        MoveTreeConstIteratorNext((std.TreeMap.const_iterator*)a);
         return a;
     }
 
@@ -525,13 +525,13 @@ internal partial class Module1
 
     internal unsafe static std.SetEntry* GetSetIteratorEntry(std.SetTree.iterator* a)
     {
-        std.SetEntry* result = ecv((std.SetTree.const_iterator*)a);
+        std.SetEntry* result = SetConstIteratorArrow((std.SetTree.const_iterator*)a);
         return result;
     }
 
     internal unsafe static std.SetTree.iterator* IncrementSetIterator(std.SetTree.iterator* a)
     {
-        eee((std.SetTree.const_iterator*)a);
+        MoveSetConstIteratorNext((std.SetTree.const_iterator*)a);
         return a;
     }
 
@@ -553,14 +553,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Builds a map entry: the int key goes at +0, and the payload at +4 is filled by ech from
-    /// _Val2.
+    /// Builds a map entry: the int key goes at +0, and the payload at +4 is filled by AssignSetTree
+    /// from _Val2.
     /// </summary>
     internal unsafe static std.MapEntry* MakeMapEntry(std.MapEntry* a, int* _Val1, std.MapPayload* _Val2)
     {
         *(int*)((byte*)a + 0) = *_Val1;
         std.MapPayload* payload = (std.MapPayload*)((byte*)a + 4);
-        ech((std.SetTree*)payload, (std.SetTree*)_Val2);
+        AssignSetTree((std.SetTree*)payload, (std.SetTree*)_Val2);
         return a;
     }
 
@@ -577,7 +577,7 @@ internal partial class Module1
 
     internal unsafe static std.VectorCore* ClearVectorCore(std.VectorCore* a)
     {
-        ecy((std.VectorIterator*)a);
+        ResetVectorIterator((std.VectorIterator*)a);
         return a;
     }
 
@@ -595,7 +595,7 @@ internal partial class Module1
     [SpecialName]
     internal unsafe static std.MapPayload* AssignMapPayload(std.MapPayload* a, std.MapPayload* b)
     {
-        ech((std.SetTree*)a, (std.SetTree*)b);
+        AssignSetTree((std.SetTree*)a, (std.SetTree*)b);
         return a;
     }
 
@@ -659,7 +659,7 @@ internal partial class Module1
 
     internal unsafe static void DestroyTreeNode(std.TreeAllocator2* a, std.TreeNodeBase._Node* _Ptr)
     {
-        efv(_Ptr, 0u);
+        TreeNodeScalarDelete(_Ptr, 0u);
     }
 
     internal unsafe static void ReleaseTreeLink(std.TreeLinkAllocator* a, std.TreeNodeBase._Node** _Ptr)
@@ -735,13 +735,13 @@ internal partial class Module1
 
     internal unsafe static std.TreeMap.const_iterator* IncrementTreeConstIterator(std.TreeMap.const_iterator* a)
     {
-        eeb(a);
+        MoveTreeConstIteratorNext(a);
         return a;
     }
 
     internal unsafe static std.TreeMap.const_iterator* DecrementTreeConstIterator(std.TreeMap.const_iterator* a)
     {
-        eea(a);
+        MoveTreeConstIteratorPrev(a);
         return a;
     }
 
@@ -766,13 +766,13 @@ internal partial class Module1
 
     internal unsafe static std.SetTree.const_iterator* IncrementSetConstIterator(std.SetTree.const_iterator* a)
     {
-        eee(a);
+        MoveSetConstIteratorNext(a);
         return a;
     }
 
     internal unsafe static std.SetTree.const_iterator* DecrementSetConstIterator(std.SetTree.const_iterator* a)
     {
-        eed(a);
+        MoveSetConstIteratorPrev(a);
         return a;
     }
 
@@ -888,13 +888,13 @@ internal partial class Module1
 
     internal unsafe static std.TreeMap.iterator* DecrementTreeIterator(std.TreeMap.iterator* a)
     {
-        eea((std.TreeMap.const_iterator*)a);
+        MoveTreeConstIteratorPrev((std.TreeMap.const_iterator*)a);
         return a;
     }
 
     internal unsafe static std.SetTree.iterator* DecrementSetIterator(std.SetTree.iterator* a)
     {
-        eed((std.SetTree.const_iterator*)a);
+        MoveSetConstIteratorPrev((std.SetTree.const_iterator*)a);
         return a;
     }
 
@@ -914,11 +914,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns whatever efm yields for _Count nodes. The second argument is always 0.
+    /// Returns whatever AllocateRawTreeNodes yields for _Count nodes. The second argument is always
+    /// 0.
     /// </summary>
     internal unsafe static std.TreeNodeBase._Node* AllocateTreeNodes(std.TreeAllocator2* a, uint _Count)
     {
-        std.TreeNodeBase._Node* result = efm(_Count, 0);
+        std.TreeNodeBase._Node* result = AllocateRawTreeNodes(_Count, 0);
         return result;
     }
 
@@ -948,20 +949,20 @@ internal partial class Module1
 
     internal unsafe static std.SetNodeBase._Node* AllocateSetNodes(std.SetAllocator2* a, uint _Count)
     {
-        std.SetNodeBase._Node* result = efp(_Count, 0);
+        std.SetNodeBase._Node* result = AllocateRawSetNodes(_Count, 0);
         return result;
     }
 
     /// <summary>
-    /// The key is copied as a plain int. The payload at +4 is assigned through ech rather than
-    /// copied byte for byte.
+    /// The key is copied as a plain int. The payload at +4 is assigned through AssignSetTree rather
+    /// than copied byte for byte.
     /// </summary>
     [SpecialName]
     internal unsafe static std.MapEntry* AssignMapEntry(std.MapEntry* a, std.MapEntry* b)
     {
         *(int*)((byte*)a + 0) = *(int*)((byte*)b + 0);
         std.MapPayload* payload = (std.MapPayload*)((byte*)a + 4);
-        ech((std.SetTree*)payload, (std.SetTree*)((byte*)b + 4));
+        AssignSetTree((std.SetTree*)payload, (std.SetTree*)((byte*)b + 4));
         return a;
     }
 
@@ -996,7 +997,7 @@ internal partial class Module1
 
     internal unsafe static void DestroyTreeRoot(std.TreeNodeBase._Node* _Ptr)
     {
-        efv(_Ptr, 0u);
+        TreeNodeScalarDelete(_Ptr, 0u);
     }
 
     internal unsafe static void ReleaseTreeRoot(std.TreeNodeBase._Node** _Ptr)
@@ -1102,7 +1103,7 @@ internal partial class Module1
 namespace std
 {
     /// <summary>
-    /// A fixed 28-byte native block. Assignment and reset go through egg and egh.
+    /// A fixed 28-byte native block. Assignment and reset go through AssignString and TidyString.
     /// </summary>
     [NativeCppClass, DebugInfoInPDB, MiscellaneousBits(64), UnsafeValueType, StructLayout(LayoutKind.Sequential, Size = 28)]
     internal struct RawBlock
@@ -1110,20 +1111,20 @@ namespace std
         [SpecialName]
         public unsafe static void AssignFrom(RawBlock* a, RawBlock* b)
         {
-            Module1.egg(a, b);
+            Module1.AssignString(a, b);
         }
 
         [SpecialName]
         public unsafe static void ResetBlock(RawBlock* a)
         {
-            Module1.egh(a);
+            Module1.TidyString(a);
         }
     }
 }
 namespace std
 {
     /// <summary>
-    /// Assignment from another handle is done through bnw.
+    /// Assignment from another handle is done through RawHandleAssign.
     /// </summary>
     [NativeCppClass, MiscellaneousBits(64), DebugInfoInPDB]
     internal struct RawHandle
@@ -1131,7 +1132,7 @@ namespace std
         [SpecialName]
         public unsafe static void AssignFrom(RawHandle* a, RawHandle* b)
         {
-            Module1.bnw(a, b);
+            Module1.RawHandleAssign(a, b);
         }
     }
 }
