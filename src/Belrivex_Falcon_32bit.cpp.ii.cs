@@ -80,7 +80,7 @@ using System.Runtime.InteropServices;
     {
       // The count argument is not needed, because the block came from a single allocation and is
       // released whole.
-      delete((void*)_Ptr);
+      delete(_Ptr);
     }
 
     internal static X52ProPage** X52ProPageAllocatorAllocate(std.X52ProPageAllocator* a, uint _Count)
@@ -160,7 +160,7 @@ using System.Runtime.InteropServices;
         std.StringScalarPairA* value = (std.StringScalarPairA*)((nint)_Rootnode + 12);
         // The stored value at offset 12 is destroyed before its node memory is released.
         TidyString((std.RawBlock*)value);
-        delete((void*)_Rootnode);
+        delete(_Rootnode);
       }
     }
 
@@ -183,7 +183,7 @@ using System.Runtime.InteropServices;
         next = (std.StringScalarMapCNodeBase._Node*)*(int*)next;
         std.StringScalarPairC* value = (std.StringScalarPairC*)((nint)_Rootnode + 12);
         TidyString((std.RawBlock*)value);
-        delete((void*)_Rootnode);
+        delete(_Rootnode);
       }
     }
 
@@ -318,8 +318,8 @@ using System.Runtime.InteropServices;
       // Bit 0 of the flag chooses between destroying the value only and also freeing the node. The
       // pointer is returned either way and must not be used after a free.
       if ((b & 1u) != 0u)
-        delete((void*)a);
-      return (void*)a;
+        delete(a);
+      return a;
     }
 
     internal static void StringScalarMapCNodeDestruct(std.StringScalarMapCNodeBase._Node* a)
@@ -330,7 +330,7 @@ using System.Runtime.InteropServices;
 
     internal static DeviceInstance** DeviceCheckedBase(DeviceInstance*** _It)
     {
-      return *(DeviceInstance***)_It;
+      return *_It;
     }
 
     internal static std.random_access_iterator_tag* DeviceIteratorPairCategory(
@@ -365,7 +365,7 @@ using System.Runtime.InteropServices;
       int count = (int)((nint)_Last - (nint)_First >> 2);
       DeviceInstance** end = (DeviceInstance**)((nint)_Dest + count * 4);
       if (count > 0)
-        memmove_s((void*)_Dest, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+        memmove_s(_Dest, (uint)(count * 4), _First, (uint)(count * 4));
       return end;
     }
 
@@ -422,7 +422,7 @@ using System.Runtime.InteropServices;
 
     internal static X52ProPage** X52ProPageCheckedBase(X52ProPage*** _It)
     {
-      return *(X52ProPage***)_It;
+      return *_It;
     }
 
     internal static void FillX52ProPageRangeImpl(
@@ -459,7 +459,7 @@ using System.Runtime.InteropServices;
       DeviceInstance*** _It,
       std._Unchanged_checked_iterator_base_type_tag __unnamed001)
     {
-      return *(DeviceInstance***)_It;
+      return *_It;
     }
 
     internal static DeviceInstance** UninitializedMoveDevices(
@@ -489,7 +489,7 @@ using System.Runtime.InteropServices;
       int count = (int)((nint)_Last - (nint)_First >> 2);
       DeviceInstance** start = (DeviceInstance**)((nint)_Dest - count * 4);
       if (count > 0)
-        memmove_s((void*)start, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+        memmove_s(start, (uint)(count * 4), _First, (uint)(count * 4));
       return start;
     }
 
@@ -508,7 +508,7 @@ using System.Runtime.InteropServices;
       X52ProPage*** _It,
       std._Unchanged_checked_iterator_base_type_tag __unnamed001)
     {
-      return *(X52ProPage***)_It;
+      return *_It;
     }
 
     internal static X52ProPage** CopyBackwardX52ProPages(
@@ -522,7 +522,7 @@ using System.Runtime.InteropServices;
       int count = (int)((nint)_Last - (nint)_First >> 2);
       X52ProPage** start = (X52ProPage**)((nint)_Dest - count * 4);
       if (count > 0)
-        memmove_s((void*)start, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+        memmove_s(start, (uint)(count * 4), _First, (uint)(count * 4));
       return start;
     }
 
@@ -576,7 +576,7 @@ using System.Runtime.InteropServices;
       uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
       DeviceInstance** end = (DeviceInstance**)((nint)_Dest + (int)(count * 4U));
       if (count > 0U)
-        memmove_s((void*)_Dest, count * 4U, (void*)_First, count * 4U);
+        memmove_s(_Dest, count * 4U, _First, count * 4U);
       return end;
     }
 
@@ -591,13 +591,13 @@ using System.Runtime.InteropServices;
       uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
       X52ProPage** end = (X52ProPage**)((nint)_Dest + (int)(count * 4U));
       if (count > 0U)
-        memmove_s((void*)_Dest, count * 4U, (void*)_First, count * 4U);
+        memmove_s(_Dest, count * 4U, _First, count * 4U);
       return end;
     }
 
     internal static sbyte* strstr(sbyte* _Str, sbyte* _SubStr)
     {
-      return Module1.CrtStrstr(_Str, _SubStr);
+      return CrtStrstr(_Str, _SubStr);
     }
 
     /// <summary>
@@ -606,14 +606,14 @@ using System.Runtime.InteropServices;
     /// </summary>
     internal static sbyte* DuplicateString(sbyte* str)
     {
-      return str != null ? Module1.strdup(str) : (sbyte*) 0;
+      return str != null ? strdup(str) : (sbyte*) 0;
     }
 
     internal static void FreeString(sbyte* str)
     {
       if (str == null)
         return;
-      Module1.free((void*) str);
+      free(str);
     }
 
     /// <summary>
@@ -625,7 +625,7 @@ using System.Runtime.InteropServices;
       int num = 0;
       while (true)
       {
-        str = Module1.CrtStrstr(str, sub);
+        str = CrtStrstr(str, sub);
         if (str != null)
         {
           ++num;
@@ -640,7 +640,7 @@ using System.Runtime.InteropServices;
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ParseBool(sbyte* str)
     {
-      return Module1.atoi(str) != 0;
+      return atoi(str) != 0;
     }
 
     /// <summary>
@@ -650,10 +650,10 @@ using System.Runtime.InteropServices;
     /// </summary>
     internal static int IndexOfIgnoreCase(sbyte* str, sbyte* search_for)
     {
-      sbyte* lowerStr = Module1.DuplicateString(str);
-      sbyte* lowerSearch = Module1.DuplicateString(search_for);
+      sbyte* lowerStr = DuplicateString(str);
+      sbyte* lowerSearch = DuplicateString(search_for);
       sbyte* strEnd = lowerStr;
-      while ((int)*strEnd != 0)
+      while (*strEnd != 0)
         ++strEnd;
       int strLength = (int)(strEnd - lowerStr);
       int i = 0;
@@ -661,25 +661,25 @@ using System.Runtime.InteropServices;
       {
         // Lowering goes character by character from the original into the copy. Lengths are equal,
         // so the copy's terminator stays in place.
-        lowerStr[i] = (sbyte)Module1.tolower(*(sbyte*)((nint)str + i));
+        lowerStr[i] = (sbyte)tolower(*(sbyte*)((nint)str + i));
         ++i;
       }
       sbyte* searchEnd = search_for;
-      while ((int)*searchEnd != 0)
+      while (*searchEnd != 0)
         ++searchEnd;
       int searchLength = (int)(searchEnd - search_for);
       int j = 0;
       while (j < searchLength)
       {
-        lowerSearch[j] = (sbyte)Module1.tolower(*(sbyte*)((nint)search_for + j));
+        lowerSearch[j] = (sbyte)tolower(*(sbyte*)((nint)search_for + j));
         ++j;
       }
-      sbyte* found = Module1.CrtStrstr(lowerStr, lowerSearch);
+      sbyte* found = CrtStrstr(lowerStr, lowerSearch);
       int position = -1;
       if (found != null)
         position = (int)(found - lowerStr);
-      Module1.FreeString(lowerStr);
-      Module1.FreeString(lowerSearch);
+      FreeString(lowerStr);
+      FreeString(lowerSearch);
       return position;
     }
 
@@ -731,18 +731,18 @@ using System.Runtime.InteropServices;
       if (str == null || find == null || replace == null)
         return;
       sbyte* findEnd = find;
-      while ((int)*findEnd != 0)
+      while (*findEnd != 0)
         ++findEnd;
       uint findLength = (uint) (int)(findEnd - find);
       sbyte* replaceEnd = replace;
-      while ((int)*replaceEnd != 0)
+      while (*replaceEnd != 0)
         ++replaceEnd;
       uint replaceLength = (uint) (int)(replaceEnd - replace);
       if (findLength != replaceLength)
         return;
       for (sbyte* current = str; *current != 0; ++current)
       {
-        sbyte* found = Module1.strchr(find, (int)*current);
+        sbyte* found = strchr(find, *current);
         if (found != null)
           *current = replace[found - find];
       }
@@ -793,13 +793,13 @@ using System.Runtime.InteropServices;
 
     internal static sbyte** CStringVectorIteratorValue(std.CStringVectorIterator* a)
     {
-      return Module1.CStringVectorConstIteratorValue((std.CStringVectorConstIterator*)a);
+      return CStringVectorConstIteratorValue((std.CStringVectorConstIterator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool CStringVectorIteratorNotEqual(std.CStringVectorConstIterator* a, std.CStringVectorConstIterator* _Right)
     {
-      return !Module1.CStringVectorIteratorEqual(a, _Right);
+      return !CStringVectorIteratorEqual(a, _Right);
     }
 
     internal static std.CStringList.iterator* CStringListEnd(std.CStringList* a, std.CStringList.iterator* b)
@@ -815,19 +815,19 @@ using System.Runtime.InteropServices;
 
     internal static sbyte** CStringListIteratorValue(std.CStringList.iterator* a)
     {
-      return Module1.CStringListConstIteratorValue((std.CStringList.const_iterator*)a);
+      return CStringListConstIteratorValue((std.CStringList.const_iterator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool CStringListIteratorNotEqual(std.CStringList.const_iterator* a, std.CStringList.const_iterator* _Right)
     {
-      return !Module1.CStringListIteratorEqual(a, _Right);
+      return !CStringListIteratorEqual(a, _Right);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ScalarListIteratorNotEqual(std.ScalarList.const_iterator* a, std.ScalarList.const_iterator* _Right)
     {
-      return !Module1.ScalarListIteratorEqual(a, _Right);
+      return !ScalarListIteratorEqual(a, _Right);
     }
 
     internal static std.ScalarList.const_iterator* ScalarListEnd(std.ScalarList* a, std.ScalarList.const_iterator* b)
@@ -866,7 +866,7 @@ using System.Runtime.InteropServices;
 
     internal static std.CStringVectorIterator* CStringVectorIteratorIncrement(std.CStringVectorIterator* a)
     {
-      Module1.MoveCStringVectorConstIteratorNext((std.CStringVectorConstIterator*)a);
+      MoveCStringVectorConstIteratorNext((std.CStringVectorConstIterator*)a);
       return a;
     }
 
@@ -893,7 +893,7 @@ using System.Runtime.InteropServices;
     /// </summary>
     internal static void CStringListTidy(std.CStringList* a)
     {
-      Module1.ClearCStringList(a);
+      ClearCStringList(a);
       delete((void*)*(int*)((nint)a + 20));
       *(int*)((nint)a + 20) = 0;
     }
@@ -910,7 +910,7 @@ using System.Runtime.InteropServices;
 
     internal static std.CStringList.iterator* CStringListIteratorIncrement(std.CStringList.iterator* a)
     {
-      Module1.MoveCStringListConstIteratorNext((std.CStringList.const_iterator*)a);
+      MoveCStringListConstIteratorNext((std.CStringList.const_iterator*)a);
       return a;
     }
 
@@ -924,7 +924,7 @@ using System.Runtime.InteropServices;
 
     internal static std.ScalarList.iterator* ScalarListIteratorIncrement(std.ScalarList.iterator* a)
     {
-      Module1.MoveScalarListConstIteratorNext((std.ScalarList.const_iterator*)a);
+      MoveScalarListConstIteratorNext((std.ScalarList.const_iterator*)a);
       return a;
     }
 

@@ -49,7 +49,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe GraphicsRoot* GraphicsRootInit(GraphicsRoot* a)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)null)).ToPointer();
+        *(int*)a = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
         return a;
     }
 
@@ -75,7 +75,7 @@ internal partial class Module1
         GraphicsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
-        val2.Target = (object)t;
+        val2.Target = t;
         result1 = a;
         return result1;
     }
@@ -96,7 +96,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PointsRoot* PointsRootInit(PointsRoot* a)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)null)).ToPointer();
+        *(int*)a = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
         return a;
     }
 
@@ -115,7 +115,7 @@ internal partial class Module1
         PointsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
-        val2.Target = (object)t;
+        val2.Target = t;
         result1 = a;
         return result1;
     }
@@ -168,7 +168,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe BrushesRoot* BrushesRootInit(BrushesRoot* a, Dictionary<Color, Brush> t)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)t)).ToPointer();
+        *(int*)a = (int)((IntPtr)GCHandle.Alloc(t)).ToPointer();
         return a;
     }
 
@@ -225,7 +225,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe PensRoot* PensRootInit(PensRoot* a, Dictionary<Color, Pen> t)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)t)).ToPointer();
+        *(int*)a = (int)((IntPtr)GCHandle.Alloc(t)).ToPointer();
         return a;
     }
 
@@ -282,7 +282,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe FontsRoot* FontsRootInit(FontsRoot* a, Dictionary<int, Font> t)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)t)).ToPointer();
+        *(int*)a = (int)((IntPtr)GCHandle.Alloc(t)).ToPointer();
         return a;
     }
 
@@ -317,13 +317,13 @@ internal partial class Module1
         GCHandle val1 = (GCHandle)intPtr0;
         // Reference comparison: an equal but distinct dictionary still counts as a new object and
         // triggers disposal of the old one.
-        if (val1.Target != (object)_new_ptr)
+        if (val1.Target != _new_ptr)
         {
             if (BrushesAutoRootValid(a))
             {
                 IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
                 GCHandle val2 = (GCHandle)intPtr1;
-                disposable = (IDisposable)(val2.Target as IDisposable);
+                disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
@@ -331,7 +331,7 @@ internal partial class Module1
             }
             IntPtr intPtr2 = new IntPtr((void*)(*(uint*)a));
             GCHandle val3 = (GCHandle)intPtr2;
-            val3.Target = (object)_new_ptr;
+            val3.Target = _new_ptr;
         }
     }
 
@@ -344,13 +344,13 @@ internal partial class Module1
         IDisposable disposable;
         IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr0;
-        if (val1.Target != (object)_new_ptr)
+        if (val1.Target != _new_ptr)
         {
             if (PensAutoRootValid(a))
             {
                 IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
                 GCHandle val2 = (GCHandle)intPtr1;
-                disposable = (IDisposable)(val2.Target as IDisposable);
+                disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
@@ -358,7 +358,7 @@ internal partial class Module1
             }
             IntPtr intPtr2 = new IntPtr((void*)(*(uint*)a));
             GCHandle val3 = (GCHandle)intPtr2;
-            val3.Target = (object)_new_ptr;
+            val3.Target = _new_ptr;
         }
     }
 
@@ -371,13 +371,13 @@ internal partial class Module1
         IDisposable disposable;
         IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
         GCHandle val1 = (GCHandle)intPtr0;
-        if (val1.Target != (object)_new_ptr)
+        if (val1.Target != _new_ptr)
         {
             if (FontsAutoRootValid(a))
             {
                 IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
                 GCHandle val2 = (GCHandle)intPtr1;
-                disposable = (IDisposable)(val2.Target as IDisposable);
+                disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
@@ -385,7 +385,7 @@ internal partial class Module1
             }
             IntPtr intPtr2 = new IntPtr((void*)(*(uint*)a));
             GCHandle val3 = (GCHandle)intPtr2;
-            val3.Target = (object)_new_ptr;
+            val3.Target = _new_ptr;
         }
     }
 
@@ -398,7 +398,7 @@ internal partial class Module1
         BrushesRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
-        val2.Target = (object)t;
+        val2.Target = t;
         result1 = a;
         return result1;
     }
@@ -409,7 +409,7 @@ internal partial class Module1
         PensRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
-        val2.Target = (object)t;
+        val2.Target = t;
         result1 = a;
         return result1;
     }
@@ -420,7 +420,7 @@ internal partial class Module1
         FontsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
-        val2.Target = (object)t;
+        val2.Target = t;
         result1 = a;
         return result1;
     }
@@ -528,7 +528,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PointFsRoot* PointFsRootInit(PointFsRoot* a)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)null)).ToPointer();
+        *(int*)a = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
         return a;
     }
 
@@ -547,7 +547,7 @@ internal partial class Module1
         PointFsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
-        val2.Target = (object)t;
+        val2.Target = t;
         result1 = a;
         return result1;
     }
@@ -778,7 +778,7 @@ internal partial class Module1
 
     internal static unsafe void NodeAllocatorDeallocate(std.ToolboxNodeAllocator* a, std.ToolboxMapNodeBase._Node* _Ptr, uint __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void NodePtrAllocatorDestroy(std.ToolboxNodePtrAllocator* a, std.ToolboxMapNodeBase._Node** _Ptr)
@@ -925,7 +925,7 @@ internal partial class Module1
             node = *(std.ToolboxMapNodeBase._Node**)node;
             std.ToolboxPair* val3 = (std.ToolboxPair*)((uint)_Rootnode + 12);
             DestroyDrawingToolbox((DrawingToolbox*)((uint)val3 + 4));
-            delete((void*)_Rootnode);
+            delete(_Rootnode);
             _Rootnode = node;
         }
     }
@@ -1029,9 +1029,9 @@ internal partial class Module1
         DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
         if ((b & 1) != 0)
         {
-            delete((void*)a);
+            delete(a);
         }
-        return (void*)a;
+        return a;
     }
 
     internal static unsafe void NodeDestruct(std.ToolboxMapNodeBase._Node* a)
@@ -1159,7 +1159,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe msclr.FontAutoRoot* FontRootInit(msclr.FontAutoRoot* a, Font _ptr)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc((object)_ptr)).ToPointer();
+        *(int*)a = (int)((IntPtr)GCHandle.Alloc(_ptr)).ToPointer();
         return a;
     }
 }

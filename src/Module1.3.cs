@@ -253,7 +253,7 @@ internal partial class Module1
         // Assigning the object already held does nothing, so it is never disposed while still in
         // use.
         GCHandle current = (GCHandle)new IntPtr(*(int*)_left);
-        if (current.Target != (object)_new_ptr)
+        if (current.Target != _new_ptr)
         {
             // The old target is disposed only when the handle currently holds an object, before
             // the handle is pointed at the new one; swapping the order would dispose the new
@@ -276,7 +276,7 @@ internal partial class Module1
     internal unsafe static void ReplaceRootedGraphics(msclr.GraphicsAutoRoot* _left, Graphics _new_ptr)
     {
         GCHandle current = (GCHandle)new IntPtr(*(int*)_left);
-        if (current.Target != (object)_new_ptr)
+        if (current.Target != _new_ptr)
         {
             if (RootedGraphicsValid(_left))
             {
@@ -341,7 +341,7 @@ internal partial class Module1
 
     internal static double Distance(double x1, double y1, double x2, double y2)
     {
-        double result = Module1.Length(x2 - x1, y2 - y1);
+        double result = Length(x2 - x1, y2 - y1);
         return result;
     }
 
@@ -383,7 +383,7 @@ internal partial class Module1
     {
         // Crossing segments are at distance zero; otherwise the minimum lies at one of the four
         // endpoint-to-segment distances.
-        bool flag = Module1.SegmentsIntersect(a1x, a1y, a2x, a2y, b1x, b1y, b2x, b2y, null, null);
+        bool flag = SegmentsIntersect(a1x, a1y, a2x, a2y, b1x, b1y, b2x, b2y, null, null);
         double result;
         if (flag)
         {
@@ -391,10 +391,10 @@ internal partial class Module1
         }
         else
         {
-            double num = Module1.PointSegmentDistance(a1x, a1y, b1x, b1y, b2x, b2y);
-            double num2 = Module1.PointSegmentDistance(a2x, a2y, b1x, b1y, b2x, b2y);
-            double num3 = Module1.PointSegmentDistance(b1x, b1y, a1x, a1y, a2x, a2y);
-            double num4 = Module1.PointSegmentDistance(b2x, b2y, a1x, a1y, a2x, a2y);
+            double num = PointSegmentDistance(a1x, a1y, b1x, b1y, b2x, b2y);
+            double num2 = PointSegmentDistance(a2x, a2y, b1x, b1y, b2x, b2y);
+            double num3 = PointSegmentDistance(b1x, b1y, a1x, a1y, a2x, a2y);
+            double num4 = PointSegmentDistance(b2x, b2y, a1x, a1y, a2x, a2y);
             double num5 = num;
             if (num2 < num5)
             {
@@ -455,7 +455,7 @@ internal partial class Module1
         double num6 = b2x - b1x;
         // Parameter along segment a where it meets the line through b, using b's normal (b1y-b2y,
         // b2x-b1x); parallel segments divide by zero and give infinity or NaN.
-        double num7 = Module1.Dot(num5, num6, num3, num4) / Module1.Dot(num5, num6, num, num2);
+        double num7 = Dot(num5, num6, num3, num4) / Dot(num5, num6, num, num2);
         double num8 = a1x + num7 * num;
         double num9 = a1y + num7 * num2;
         // The intersection point of the lines is written even when the segments themselves do not
@@ -473,10 +473,10 @@ internal partial class Module1
         {
             result = false;
         }
-        double num10 = Module1.Distance(b1x, b1y, b2x, b2y);
+        double num10 = Distance(b1x, b1y, b2x, b2y);
         // The crossing lies on segment b only if it is no farther from either endpoint of b than
         // b's own length.
-        if (Module1.Distance(num8, num9, b1x, b1y) > num10 || Module1.Distance(num8, num9, b2x, b2y) > num10)
+        if (Distance(num8, num9, b1x, b1y) > num10 || Distance(num8, num9, b2x, b2y) > num10)
         {
             result = false;
         }
@@ -610,7 +610,7 @@ internal partial class Module1
     {
         // Smallest power of the base not below num, e.g. 100 with base 10 gives 100 and 101 gives
         // 1000; the 0.5 guards against Pow landing just under an integer.
-        int result = (int)(Math.Pow((double)@base, ceil(Math.Log((double)num) / Math.Log((double)@base))) + 0.5);
+        int result = (int)(Math.Pow(@base, ceil(Math.Log(num) / Math.Log(@base))) + 0.5);
         return result;
     }
 
@@ -665,11 +665,11 @@ internal partial class Module1
         {
             // Separate divisors for positive and negative values invert ToSByte, so 127 and -128
             // return exactly 1 and -1.
-            result = (double)approx / 127.0;
+            result = approx / 127.0;
         }
         else
         {
-            result = (double)approx / 128.0;
+            result = approx / 128.0;
         }
         return result;
     }
@@ -679,11 +679,11 @@ internal partial class Module1
         double result;
         if (approx >= 0)
         {
-            result = (double)approx / 32767.0;
+            result = approx / 32767.0;
         }
         else
         {
-            result = (double)approx / 32768.0;
+            result = approx / 32768.0;
         }
         return result;
     }
@@ -712,7 +712,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ListIteratorNotEqual(std.DoubleList.const_iterator* left, std.DoubleList.const_iterator* _Right)
     {
-        return !Module1.ListIteratorEqual(left, _Right);
+        return !ListIteratorEqual(left, _Right);
     }
 
     internal unsafe static std.DoubleVectorIterator* VectorBegin(std.DoubleVector* vector, std.DoubleVectorIterator* result)
@@ -791,7 +791,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool VectorIteratorNotEqual(std.DoubleVectorConstIterator* left, std.DoubleVectorConstIterator* _Right)
     {
-        return !Module1.VectorIteratorEqual(left, _Right);
+        return !VectorIteratorEqual(left, _Right);
     }
 
     internal unsafe static std.DoubleListNodeBase._Node** ListNextNode(std.DoubleListNodeBase._Node* _Pnode)
@@ -961,7 +961,7 @@ internal partial class Module1
 
     internal unsafe static void DeallocateDoubles(std.DoubleAllocator* allocator, double* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static double* AllocateDoubles(std.DoubleAllocator* allocator, uint _Count)
@@ -1032,7 +1032,7 @@ internal partial class Module1
 
     internal unsafe static int VectorIteratorDistance(std.DoubleVectorIterator* left, std.DoubleVectorConstIterator* _Right)
     {
-        int result = Module1.ConstVectorIteratorDistance((std.DoubleVectorConstIterator*)left, _Right);
+        int result = ConstVectorIteratorDistance((std.DoubleVectorConstIterator*)left, _Right);
         return result;
     }
 

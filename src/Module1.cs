@@ -19,7 +19,7 @@ partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInDllMain()
 	{
-		return (__native_dllmain_reason != uint.MaxValue) ? true : false;
+		return __native_dllmain_reason != uint.MaxValue;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -37,29 +37,29 @@ partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInVcclrit()
 	{
-		return (__native_vcclrit_reason != uint.MaxValue) ? true : false;
+		return __native_vcclrit_reason != uint.MaxValue;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsSafeForManagedCode()
 	{
 		// True unless the DllMain reason is 0 or 1 and the vcclrit reason is still unset.
-		return (__native_dllmain_reason == uint.MaxValue) ? true :
-			(__native_vcclrit_reason != uint.MaxValue) ? true :
-			(__native_dllmain_reason != 1U && __native_dllmain_reason != 0U) ? true : false;
+		return __native_dllmain_reason == uint.MaxValue ||
+			__native_vcclrit_reason != uint.MaxValue ||
+			(__native_dllmain_reason != 1U && __native_dllmain_reason != 0U);
 	}
 
 	internal unsafe static int DefaultDomainDoNothing(void* cookie)
 	{
-		GC.KeepAlive((object)int.MaxValue);
+		GC.KeepAlive(int.MaxValue);
 		return 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DefaultDomainNeedsInitialization()
 	{
-		return (DefaultDomainHasPerProcess() && !initializedPerProcess ||
-			DefaultDomainHasNative() && !initializedNative && (__native_startup_state == __enative_startup_state.__uninitialized)) ? true : false;
+		return DefaultDomainHasPerProcess() && !initializedPerProcess ||
+			DefaultDomainHasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -215,7 +215,7 @@ partial class Module1
 			}
 			// The message reported is whichever text StringRootAssign stored last, which tells the
 			// stage that failed.
-			ThrowModuleLoadException(StringRootGet((StringRoot*)pLS), (Exception)(ex));
+			ThrowModuleLoadException(StringRootGet((StringRoot*)pLS), ex);
 		}
 		catch
 		{
@@ -361,9 +361,9 @@ partial class Module1
 		// allocated.
 		if ((b & 1) != 0)
 		{
-			delete((void*)(a));
+			delete(a);
 		}
-		return (void*)(a);
+		return a;
 	}
 
 	unsafe internal static void _Facet_Register_m(std.locale.facet* _Facptr)
@@ -398,7 +398,7 @@ partial class Module1
 		{
 			if (!succeeded)
 			{
-				delete((void*)(_newnode));
+				delete(_newnode);
 			}
 		}
 		facetListHead = _Pnode;
@@ -415,7 +415,7 @@ partial class Module1
 	{
 		if (initToken != null)
 		{
-			return (ValueType)(GCHandle.FromIntPtr(new IntPtr(initToken)));
+			return GCHandle.FromIntPtr(new IntPtr(initToken));
 		}
 		else
 		{
@@ -434,7 +434,7 @@ partial class Module1
 	[DebuggerStepThrough]
 	internal static bool AtExitLockIsInitialized()
 	{
-		return (AtExitLockGet() != null) ? true : false;
+		return AtExitLockGet() != null;
 	}
 
 	[DebuggerStepThrough]
@@ -510,8 +510,8 @@ partial class Module1
 	[DebuggerStepThrough]
 	internal static bool __alloc_global_lock()
 	{
-		Module1.AtExitLockAddRef();
-		return Module1.AtExitLockIsInitialized();
+		AtExitLockAddRef();
+		return AtExitLockIsInitialized();
 	}
 
 	[DebuggerStepThrough]
@@ -725,7 +725,7 @@ partial class Module1
 
 	unsafe internal static void DestroyDeviceConfig(DeviceConfig* dev)
 	{
-		Module1.ClearStringMap((std.StringMap*)((byte*)dev + 52));
+		ClearStringMap((std.StringMap*)((byte*)dev + 52));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1053,7 +1053,7 @@ partial class Module1
 			StringMapEraseSubtree(_This, *(std.StringMapNodeBase._Node**)((byte*)_Pnode + 8));
 			_Pnode = *(std.StringMapNodeBase._Node**)_Pnode;
 			DestroyStringMapNodeValue(_Rootnode);
-			delete((void*)_Rootnode);
+			delete(_Rootnode);
 			_Rootnode = _Pnode;
 		}
 	}

@@ -322,7 +322,7 @@ internal unsafe partial class Module1
 				__onexitend_app_domain = (void**)__onexitbegin_app_domain + count;
 				__exit_list_size_app_domain = size;
 			}
-			*(void**)__onexitend_app_domain = (void*)fn;
+			*(void**)__onexitend_app_domain = fn;
 			__onexitend_app_domain = (void**)__onexitend_app_domain + 1;
 		}
 		finally

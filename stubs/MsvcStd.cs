@@ -112,9 +112,9 @@ internal unsafe partial class Module1
 		}
 		if ((b & 1u) != 0)
 		{
-			delete((void*)a);
+			delete(a);
 		}
-		return (void*)a;
+		return a;
 	}
 
 	// Set assignment: a gets copies of b's entries (SetEntry: int key, char*). A tree never built

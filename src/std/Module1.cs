@@ -16,7 +16,7 @@ internal partial class Module1
     {
         // The store goes through an int, so these link helpers assume 32-bit pointers, like every
         // offset in this class.
-        void* slot = (void*)_Ptr;
+        void* slot = _Ptr;
         if (slot != null)
         {
             *(int*)slot = *(int*)_Val;
@@ -29,7 +29,7 @@ internal partial class Module1
 
     internal unsafe static void FreeBuffer(std.Allocator* a, sbyte** _Ptr, uint __unnamed001)
     {
-        Module1.delete(_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ internal partial class Module1
 
     internal unsafe static void FreeNode(std.NodeAllocator* a, std.ListImpl._Node* _Ptr, uint __unnamed001)
     {
-        Module1.delete(_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseHandle(std.NodeHandleBase* a, std.ListImpl._Node** _Ptr)
@@ -161,7 +161,7 @@ internal partial class Module1
 
     internal unsafe static void StoreLinkValue(std.LinkSlot._Node** _Ptr, std.LinkSlot._Node** _Val)
     {
-        void* slot = (void*)_Ptr;
+        void* slot = _Ptr;
         if (slot != null)
         {
             *(int*)slot = *(int*)_Val;
@@ -333,14 +333,14 @@ internal partial class Module1
         // sentinel itself is never freed.
         while (*((byte*)node + 49) == 0)
         {
-            Module1.DestroyTree(a, (std.TreeNodeBase._Node*)(*(int*)((byte*)node + 8)));
+            DestroyTree(a, (std.TreeNodeBase._Node*)(*(int*)((byte*)node + 8)));
             // The next node is read before the current one is freed, because its links are gone
             // after delete.
             node = (std.TreeNodeBase._Node*)(*(int*)((byte*)node + 0));
             // Map nodes go through TreeNodeScalarDelete before their memory is released. Set nodes
             // in DestroySetTree are freed without this step.
             TreeNodeScalarDelete(_Rootnode, 0u);
-            Module1.delete(_Rootnode);
+            delete(_Rootnode);
             _Rootnode = node;
         }
     }
@@ -424,7 +424,7 @@ internal partial class Module1
     {
         if (*(int*)((byte*)a + 12) != 0)
         {
-            Module1.delete((void*)(*(int*)((byte*)a + 12)));
+            delete((void*)(*(int*)((byte*)a + 12)));
         }
         *(int*)((byte*)a + 12) = 0;
         *(int*)((byte*)a + 16) = 0;
@@ -654,7 +654,7 @@ internal partial class Module1
 
     internal unsafe static void FreeTreeNode(std.TreeAllocator2* a, std.TreeNodeBase._Node* _Ptr, uint __unnamed001)
     {
-        Module1.delete(_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void DestroyTreeNode(std.TreeAllocator2* a, std.TreeNodeBase._Node* _Ptr)
@@ -879,7 +879,7 @@ internal partial class Module1
 
     internal unsafe static void FreeSetNode(std.SetAllocator2* a, std.SetNodeBase._Node* _Ptr, uint __unnamed001)
     {
-        Module1.delete(_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static void ReleaseSetLink(std.SetLinkAllocator* a, std.SetNodeBase._Node** _Ptr)
@@ -925,7 +925,7 @@ internal partial class Module1
 
     internal unsafe static void StoreTreeLink(std.TreeLinkAllocator* a, std.TreeNodeBase._Node** _Ptr, std.TreeNodeBase._Node** _Val)
     {
-        void* slot = (void*)_Ptr;
+        void* slot = _Ptr;
         if (slot != null)
         {
             *(int*)slot = *(int*)_Val;
@@ -974,10 +974,10 @@ internal partial class Module1
         std.SetNodeBase._Node* node = _Rootnode;
         while (*((byte*)node + 21) == 0)
         {
-            Module1.DestroySetTree(a, (std.SetNodeBase._Node*)(*(int*)((byte*)node + 8)));
+            DestroySetTree(a, (std.SetNodeBase._Node*)(*(int*)((byte*)node + 8)));
             node = (std.SetNodeBase._Node*)(*(int*)((byte*)node + 0));
             // The next node was saved above, so freeing this one does not lose the walk.
-            Module1.delete(_Rootnode);
+            delete(_Rootnode);
             _Rootnode = node;
         }
     }
@@ -988,7 +988,7 @@ internal partial class Module1
 
     internal unsafe static void StoreSetLink(std.SetLinkAllocator* a, std.SetNodeBase._Node** _Ptr, std.SetNodeBase._Node** _Val)
     {
-        void* slot = (void*)_Ptr;
+        void* slot = _Ptr;
         if (slot != null)
         {
             *(int*)slot = *(int*)_Val;
@@ -1025,7 +1025,7 @@ internal partial class Module1
 
     internal unsafe static void StoreTreeRoot(std.TreeNodeBase._Node** _Ptr, std.TreeNodeBase._Node** _Val)
     {
-        void* slot = (void*)_Ptr;
+        void* slot = _Ptr;
         if (slot != null)
         {
             *(int*)slot = *(int*)_Val;
@@ -1048,7 +1048,7 @@ internal partial class Module1
 
     internal unsafe static void StoreSetRoot(std.SetNodeBase._Node** _Ptr, std.SetNodeBase._Node** _Val)
     {
-        void* slot = (void*)_Ptr;
+        void* slot = _Ptr;
         if (slot != null)
         {
             *(int*)slot = *(int*)_Val;
@@ -1081,7 +1081,7 @@ internal partial class Module1
             // memmove_s tolerates overlapping source and destination, so a range can shift within
             // one buffer. The destination size passed equals the byte count, so the copy never
             // exceeds what was asked.
-            Module1.memmove_s((void*)_Dest, (uint)(num * 4), (void*)_First, (uint)(num * 4));
+            memmove_s(_Dest, (uint)(num * 4), _First, (uint)(num * 4));
         }
         return result;
     }
@@ -1095,7 +1095,7 @@ internal partial class Module1
         X52ProPage** result = (X52ProPage**)((byte*)_Dest + num * 4);
         if (num > 0)
         {
-            Module1.memmove_s((void*)_Dest, (uint)(num * 4), (void*)_First, (uint)(num * 4));
+            memmove_s(_Dest, (uint)(num * 4), _First, (uint)(num * 4));
         }
         return result;
     }
