@@ -24,22 +24,18 @@ internal partial class Module1
 
     internal static unsafe Dictionary<int, Font> FontsAutoRootArrow(msclr.FontsAutoRoot* a)
     {
-        Dictionary<int, Font> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (Dictionary<int, Font>)target3;
-        return result1;
+        return (Dictionary<int, Font>)target3;
     }
 
     internal static unsafe Dictionary<int, Font> FontsAutoRootGet(msclr.FontsAutoRoot* a)
     {
-        Dictionary<int, Font> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (Dictionary<int, Font>)target3;
-        return result1;
+        return (Dictionary<int, Font>)target3;
     }
 
     /// <summary>
@@ -72,22 +68,18 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe GraphicsRoot* GraphicsRootAssign(GraphicsRoot* a, System.Drawing.Graphics t)
     {
-        GraphicsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = t;
-        result1 = a;
-        return result1;
+        return a;
     }
 
     internal static unsafe System.Drawing.Graphics GraphicsRootGet(GraphicsRoot* a)
     {
-        System.Drawing.Graphics result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (System.Drawing.Graphics)target3;
-        return result1;
+        return (System.Drawing.Graphics)target3;
     }
 
     /// <summary>
@@ -112,22 +104,18 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PointsRoot* PointsRootAssign(PointsRoot* a, Point[] t)
     {
-        PointsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = t;
-        result1 = a;
-        return result1;
+        return a;
     }
 
     internal static unsafe System.Drawing.Point[] PointsRootGet(PointsRoot* a)
     {
-        System.Drawing.Point[] result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (Point[])target3;
-        return result1;
+        return (Point[])target3;
     }
 
     /// <summary>
@@ -136,8 +124,7 @@ internal partial class Module1
     internal static unsafe msclr.BrushesAutoRoot* BrushesAutoRootAssign(msclr.BrushesAutoRoot* a, Dictionary<Color, Brush> _right)
     {
         BrushesAutoRootReset(a, _right);
-        msclr.BrushesAutoRoot* result1 = a;
-        return result1;
+        return a;
     }
 
     /// <summary>
@@ -147,7 +134,6 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool BrushesAutoRootValid(msclr.BrushesAutoRoot* a)
     {
-        bool result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         int num;
@@ -159,8 +145,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        result1 = num != 0;
-        return result1;
+        return num != 0;
     }
 
     /// <summary>
@@ -183,12 +168,10 @@ internal partial class Module1
 
     internal static unsafe Dictionary<Color, Brush> BrushesRootGet(BrushesRoot* a)
     {
-        Dictionary<Color, Brush> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (Dictionary<Color, Brush>)target3;
-        return result1;
+        return (Dictionary<Color, Brush>)target3;
     }
 
     /// <summary>
@@ -197,14 +180,12 @@ internal partial class Module1
     internal static unsafe msclr.PensAutoRoot* PensAutoRootAssign(msclr.PensAutoRoot* a, Dictionary<Color, Pen> _right)
     {
         PensAutoRootReset(a, _right);
-        msclr.PensAutoRoot* result1 = a;
-        return result1;
+        return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool PensAutoRootValid(msclr.PensAutoRoot* a)
     {
-        bool result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         int num;
@@ -216,8 +197,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        result1 = num != 0;
-        return result1;
+        return num != 0;
     }
 
     /// <summary>
@@ -240,12 +220,10 @@ internal partial class Module1
 
     internal static unsafe Dictionary<Color, Pen> PensRootGet(PensRoot* a)
     {
-        Dictionary<Color, Pen> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (Dictionary<Color, Pen>)target3;
-        return result1;
+        return (Dictionary<Color, Pen>)target3;
     }
 
     /// <summary>
@@ -254,14 +232,12 @@ internal partial class Module1
     internal static unsafe msclr.FontsAutoRoot* FontsAutoRootAssign(msclr.FontsAutoRoot* a, Dictionary<int, Font> _right)
     {
         FontsAutoRootReset(a, _right);
-        msclr.FontsAutoRoot* result1 = a;
-        return result1;
+        return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool FontsAutoRootValid(msclr.FontsAutoRoot* a)
     {
-        bool result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         int num;
@@ -273,8 +249,7 @@ internal partial class Module1
         {
             num = 0;
         }
-        result1 = num != 0;
-        return result1;
+        return num != 0;
     }
 
     /// <summary>
@@ -297,12 +272,10 @@ internal partial class Module1
 
     internal static unsafe Dictionary<int, Font> FontsRootGet(FontsRoot* a)
     {
-        Dictionary<int, Font> result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (Dictionary<int, Font>)target3;
-        return result1;
+        return (Dictionary<int, Font>)target3;
     }
 
     /// <summary>
@@ -395,34 +368,28 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe BrushesRoot* BrushesRootAssign(BrushesRoot* a, Dictionary<Color, Brush> t)
     {
-        BrushesRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = t;
-        result1 = a;
-        return result1;
+        return a;
     }
 
     [DebuggerStepThrough]
     internal static unsafe PensRoot* PensRootAssign(PensRoot* a, Dictionary<Color, Pen> t)
     {
-        PensRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = t;
-        result1 = a;
-        return result1;
+        return a;
     }
 
     [DebuggerStepThrough]
     internal static unsafe FontsRoot* FontsRootAssign(FontsRoot* a, Dictionary<int, Font> t)
     {
-        FontsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = t;
-        result1 = a;
-        return result1;
+        return a;
     }
 
     /// <summary>
@@ -430,26 +397,22 @@ internal partial class Module1
     /// </summary>
     internal static float fabsf(float _X)
     {
-        float result1 = (float)System.Math.Abs(_X);
-        return result1;
+        return (float)System.Math.Abs(_X);
     }
 
     internal static float atan2f(float _Y, float _X)
     {
-        float result1 = (float)System.Math.Atan2(_Y, _X);
-        return result1;
+        return (float)System.Math.Atan2(_Y, _X);
     }
 
     internal static float atan2(float _Y, float _X)
     {
-        float result1 = (float)System.Math.Atan2(_Y, _X);
-        return result1;
+        return (float)System.Math.Atan2(_Y, _X);
     }
 
     internal static float fabs(float _X)
     {
-        float result1 = (float)System.Math.Abs(_X);
-        return result1;
+        return (float)System.Math.Abs(_X);
     }
 
     /// <summary>
@@ -514,12 +477,10 @@ internal partial class Module1
 
     internal static unsafe Bitmap BitmapRootGet(BitmapRoot* a)
     {
-        Bitmap result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (Bitmap)target3;
-        return result1;
+        return (Bitmap)target3;
     }
 
     /// <summary>
@@ -544,38 +505,31 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PointFsRoot* PointFsRootAssign(PointFsRoot* a, PointF[] t)
     {
-        PointFsRoot* result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         val2.Target = t;
-        result1 = a;
-        return result1;
+        return a;
     }
 
     internal static unsafe PointF[] PointFsRootArrow(PointFsRoot* a)
     {
-        PointF[] result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (PointF[])target3;
-        return result1;
+        return (PointF[])target3;
     }
 
     internal static unsafe PointF[] PointFsRootGet(PointFsRoot* a)
     {
-        PointF[] result1;
         IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
         GCHandle val2 = (GCHandle)intPtr1;
         object target3 = val2.Target;
-        result1 = (PointF[])target3;
-        return result1;
+        return (PointF[])target3;
     }
 
     internal static unsafe std.StringScalarPairB* IteratorArrow(std.StringScalarMapB.iterator* a)
     {
-        std.StringScalarPairB* result1 = StringScalarMapBConstIteratorArrow((std.StringScalarMapB.const_iterator*)a);
-        return result1;
+        return StringScalarMapBConstIteratorArrow((std.StringScalarMapB.const_iterator*)a);
     }
 
     /// <summary>
@@ -592,8 +546,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void** NodeKey(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        void** result1 = (void**)((uint)_Pnode + 12);
-        return result1;
+        return (void**)((uint)_Pnode + 12);
     }
 
     /// <summary>
@@ -602,7 +555,6 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ToolboxMap.iterator* ToolboxMapEnd(std.ToolboxMap* a, std.ToolboxMap.iterator* b)
     {
-        std.ToolboxMap.iterator* result1;
         std.ToolboxMapNodeBase._Node* node = *(std.ToolboxMapNodeBase._Node**)((uint)a + 24);
         *(int*)b = 0;
         *(std.ToolboxMapNodeBase._Node**)((uint)b + 4) = node;
@@ -611,8 +563,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)b = *(int*)a;
-        result1 = b;
-        return result1;
+        return b;
     }
 
     /// <summary>
@@ -621,7 +572,6 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ToolboxMap.iterator* ToolboxMapLowerBound(std.ToolboxMap* a, std.ToolboxMap.iterator* b, void** _Keyval)
     {
-        std.ToolboxMap.iterator* result1;
         std.ToolboxMapNodeBase._Node* node = ToolboxMapLowerBoundNode(a, _Keyval);
         *(int*)b = 0;
         *(std.ToolboxMapNodeBase._Node**)((uint)b + 4) = node;
@@ -630,8 +580,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)b = *(int*)a;
-        result1 = b;
-        return result1;
+        return b;
     }
 
     internal static unsafe std.ToolboxPairAllocator* AllocatorInit(std.ToolboxPairAllocator* a)
@@ -646,21 +595,18 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool KeyLess(std.PointerLess* a, void** _Left, void** _Right)
     {
-        bool result1 = (uint)(*(int*)_Left) < *(uint*)_Right;
-        return result1;
+        return (uint)(*(int*)_Left) < *(uint*)_Right;
     }
 
     internal static unsafe std.StringScalarMapB.iterator* IteratorIncrement(std.StringScalarMapB.iterator* a)
     {
         MoveStringScalarMapBConstIteratorNext((std.StringScalarMapB.const_iterator*)a);
-        std.StringScalarMapB.iterator* result1 = a;
-        return result1;
+        return a;
     }
 
     internal static unsafe std.ToolboxPair* ToolboxMapIteratorArrow(std.ToolboxMap.iterator* a)
     {
-        std.ToolboxPair* result1 = ToolboxMapConstIteratorArrow((std.ToolboxMap.const_iterator*)a);
-        return result1;
+        return ToolboxMapConstIteratorArrow((std.ToolboxMap.const_iterator*)a);
     }
 
     /// <summary>
@@ -695,14 +641,12 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        bool result1 = *(int*)((uint)a + 4) == *(int*)((uint)_Right + 4);
-        return result1;
+        return *(int*)((uint)a + 4) == *(int*)((uint)_Right + 4);
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node* ConstIteratorNode(std.ToolboxMap.const_iterator* a)
     {
-        std.ToolboxMapNodeBase._Node* result1 = *(std.ToolboxMapNodeBase._Node**)((uint)a + 4);
-        return result1;
+        return *(std.ToolboxMapNodeBase._Node**)((uint)a + 4);
     }
 
     /// <summary>
@@ -718,32 +662,27 @@ internal partial class Module1
 
     internal static unsafe sbyte* NodeIsNil(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        sbyte* result1 = (sbyte*)((uint)_Pnode + 41);
-        return result1;
+        return (sbyte*)((uint)_Pnode + 41);
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node** NodeLeft(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)_Pnode;
-        return result1;
+        return (std.ToolboxMapNodeBase._Node**)_Pnode;
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node** NodeParent(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)((uint)_Pnode + 4);
-        return result1;
+        return (std.ToolboxMapNodeBase._Node**)((uint)_Pnode + 4);
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node** NodeRight(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)((uint)_Pnode + 8);
-        return result1;
+        return (std.ToolboxMapNodeBase._Node**)((uint)_Pnode + 8);
     }
 
     internal static unsafe std.ToolboxPair* NodeValue(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        std.ToolboxPair* result1 = (std.ToolboxPair*)((uint)_Pnode + 12);
-        return result1;
+        return (std.ToolboxPair*)((uint)_Pnode + 12);
     }
 
     /// <summary>
@@ -751,8 +690,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint ToolboxMapSize(std.ToolboxMap* a)
     {
-        uint result1 = *(uint*)((uint)a + 28);
-        return result1;
+        return *(uint*)((uint)a + 28);
     }
 
     /// <summary>
@@ -760,14 +698,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRightmost(std.ToolboxMap* a)
     {
-        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 8);
-        return result1;
+        return (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 8);
     }
 
     internal static unsafe void** PairKey(std.ToolboxPair* _Val)
     {
-        void** result1 = (void**)_Val;
-        return result1;
+        return (void**)_Val;
     }
 
     [SpecialName]
@@ -811,15 +747,13 @@ internal partial class Module1
     internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorDecrement(std.ToolboxMap.const_iterator* a)
     {
         MoveToolboxMapConstIteratorPrev(a);
-        std.ToolboxMap.const_iterator* result1 = a;
-        return result1;
+        return a;
     }
 
     internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorIncrement(std.ToolboxMap.const_iterator* a)
     {
         MoveToolboxMapConstIteratorNext(a);
-        std.ToolboxMap.const_iterator* result1 = a;
-        return result1;
+        return a;
     }
 
     internal static unsafe std.ToolboxMapIteratorBaseA* InitTreeHolder(std.ToolboxMapIteratorBaseA* a)
@@ -836,8 +770,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* NodeColor(std.ToolboxMapNodeBase._Node* _Pnode)
     {
-        sbyte* result1 = (sbyte*)((uint)_Pnode + 40);
-        return result1;
+        return (sbyte*)((uint)_Pnode + 40);
     }
 
     internal static unsafe uint ToolboxMapMaxSize(std.ToolboxMap* a)
@@ -852,14 +785,12 @@ internal partial class Module1
         {
             num2 = 1;
         }
-        uint result1 = num2;
-        return result1;
+        return num2;
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapHead(std.ToolboxMap* a)
     {
-        std.ToolboxMapNodeBase._Node** result1 = *(std.ToolboxMapNodeBase._Node***)((uint)a + 24);
-        return result1;
+        return *(std.ToolboxMapNodeBase._Node***)((uint)a + 24);
     }
 
     /// <summary>
@@ -867,15 +798,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRoot(std.ToolboxMap* a)
     {
-        std.ToolboxMapNodeBase._Node** result1 = (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 4);
-        return result1;
+        return (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 4);
     }
 
     internal static unsafe std.ToolboxMap.iterator* ToolboxMapIteratorIncrement(std.ToolboxMap.iterator* a)
     {
         MoveToolboxMapConstIteratorNext((std.ToolboxMap.const_iterator*)a);
-        std.ToolboxMap.iterator* result1 = a;
-        return result1;
+        return a;
     }
 
     /// <summary>
@@ -942,14 +871,12 @@ internal partial class Module1
         {
             num2 = 1;
         }
-        uint result1 = num2;
-        return result1;
+        return num2;
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node* NodeAllocatorAllocate(std.ToolboxNodeAllocator* a, uint _Count)
     {
-        std.ToolboxMapNodeBase._Node* result1 = AllocateRawToolboxMapNodes(_Count, 0);
-        return result1;
+        return AllocateRawToolboxMapNodes(_Count, 0);
     }
 
     /// <summary>
@@ -1057,8 +984,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ConfigIsValid(FIPConfig* a)
     {
-        bool result1 = true;
-        return result1;
+        return true;
     }
 
     /// <summary>
@@ -1076,8 +1002,7 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(FIPPage***)((uint)b + 4) = _First;
-        std.PageVectorIterator* result1 = b;
-        return result1;
+        return b;
     }
 
     /// <summary>
@@ -1093,14 +1018,12 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(FIPPage***)((uint)b + 4) = _Last;
-        std.PageVectorIterator* result1 = b;
-        return result1;
+        return b;
     }
 
     internal static unsafe uint PagesSize(std.PageVector* a)
     {
-        uint result1 = (uint)(*(int*)((uint)a + 16) - *(int*)((uint)a + 12) >> 2);
-        return result1;
+        return (uint)(*(int*)((uint)a + 16) - *(int*)((uint)a + 12) >> 2);
     }
 
     /// <summary>
@@ -1115,8 +1038,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        FIPPage** result1 = (FIPPage**)(*(uint*)((uint)a + 12) + _Pos * 4);
-        return result1;
+        return (FIPPage**)(*(uint*)((uint)a + 12) + _Pos * 4);
     }
 
     /// <summary>
@@ -1133,8 +1055,7 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(int*)((uint)b + 4) = (int)_First;
-        std.LayerVectorIterator* result1 = b;
-        return result1;
+        return b;
     }
 
     /// <summary>
@@ -1150,8 +1071,7 @@ internal partial class Module1
         }
         *(int*)b = *(int*)a;
         *(int*)((uint)b + 4) = (int)_Last;
-        std.LayerVectorIterator* result1 = b;
-        return result1;
+        return b;
     }
 
     /// <summary>

@@ -7,8 +7,7 @@ internal partial class Module1
 {
     internal unsafe static LEDCondition** LedConditionCheckedBase(LEDCondition*** _It, std._Unchanged_checked_iterator_base_type_tag baseTag)
     {
-        LEDCondition** ptr = *_It;
-        return ptr;
+        return *_It;
     }
 
     internal unsafe static LEDCondition** CopyBackwardLedConditions(LEDCondition** _First, LEDCondition** _Last, LEDCondition** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
@@ -25,15 +24,12 @@ internal partial class Module1
             // overlap when elements shift toward the end of the same array.
             memmove_s(ptr, (uint)(count * 4), _First, (uint)(count * 4));
         }
-        LEDCondition** ptr2 = ptr;
-        // Returns the new start of the copied range so a caller can continue filling below it.
-        return ptr2;
+        return ptr;
     }
 
     internal unsafe static FIPPage** MoveBackwardPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.PageAllocator* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
     {
-        FIPPage** ptr = UncheckedUninitializedCopyPages(_First, _Last, _Dest, _Al);
-        return ptr;
+        return UncheckedUninitializedCopyPages(_First, _Last, _Dest, _Al);
     }
 
     internal unsafe static FIPPage** CopyBackwardPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
@@ -44,20 +40,17 @@ internal partial class Module1
         {
             memmove_s(ptr, (uint)(count * 4), _First, (uint)(count * 4));
         }
-        FIPPage** ptr2 = ptr;
-        return ptr2;
+        return ptr;
     }
 
     internal unsafe static FIPLayer** MoveBackwardLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.LayerAllocator* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
     {
-        FIPLayer** ptr = UncheckedUninitializedCopyLayers(_First, _Last, _Dest, _Al);
-        return ptr;
+        return UncheckedUninitializedCopyLayers(_First, _Last, _Dest, _Al);
     }
 
     internal unsafe static FIPLayer** LayerCheckedBase(FIPLayer*** _It, std._Unchanged_checked_iterator_base_type_tag baseTag)
     {
-        FIPLayer** ptr = *_It;
-        return ptr;
+        return *_It;
     }
 
     internal unsafe static FIPLayer** CopyBackwardLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
@@ -68,26 +61,22 @@ internal partial class Module1
         {
             memmove_s(ptr, (uint)(count * 4), _First, (uint)(count * 4));
         }
-        FIPLayer** ptr2 = ptr;
-        return ptr2;
+        return ptr;
     }
 
     internal unsafe static std.random_access_iterator_tag* LedConditionIteratorCategory(std.random_access_iterator_tag* a, LEDCondition*** b)
     {
-        std.random_access_iterator_tag* ptr = a;
-        return ptr;
+        return a;
     }
 
     internal unsafe static std.random_access_iterator_tag* PageIteratorCategory(std.random_access_iterator_tag* a, FIPPage*** b)
     {
-        std.random_access_iterator_tag* ptr = a;
-        return ptr;
+        return a;
     }
 
     internal unsafe static std.random_access_iterator_tag* LayerIteratorCategory(std.random_access_iterator_tag* a, FIPLayer*** b)
     {
-        std.random_access_iterator_tag* ptr = a;
-        return ptr;
+        return a;
     }
 
     internal unsafe static void FillLedConditions(LEDCondition** _First, uint _Count, LEDCondition** _Val, std._Range_checked_iterator_tag checkedTag)
@@ -131,8 +120,7 @@ internal partial class Module1
         {
             memmove_s(_Dest, num * 4u, _First, num * 4u);
         }
-        LEDCondition** ptr2 = ptr;
-        return ptr2;
+        return ptr;
     }
 
     internal unsafe static FIPPage** UninitializedCopyPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.PageAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
@@ -143,8 +131,7 @@ internal partial class Module1
         {
             memmove_s(_Dest, num * 4u, _First, num * 4u);
         }
-        FIPPage** ptr2 = ptr;
-        return ptr2;
+        return ptr;
     }
 
     internal unsafe static FIPLayer** UninitializedCopyLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.LayerAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
@@ -155,8 +142,7 @@ internal partial class Module1
         {
             memmove_s(_Dest, num * 4u, _First, num * 4u);
         }
-        FIPLayer** ptr2 = ptr;
-        return ptr2;
+        return ptr;
     }
 
     internal unsafe static Graphics BitmapGraphics(FIPBitmap* value)
@@ -181,8 +167,7 @@ internal partial class Module1
     internal unsafe static msclr.BitmapAutoRoot* AssignBitmapRoot(msclr.BitmapAutoRoot* _left, Bitmap _right)
     {
         ReplaceRootedBitmap(_left, _right);
-        msclr.BitmapAutoRoot* ptr = _left;
-        return ptr;
+        return _left;
     }
 
     internal unsafe static Bitmap RootedBitmap(msclr.BitmapAutoRoot* root)
@@ -202,8 +187,7 @@ internal partial class Module1
     internal unsafe static msclr.GraphicsAutoRoot* AssignGraphicsRoot(msclr.GraphicsAutoRoot* _left, Graphics _right)
     {
         ReplaceRootedGraphics(_left, _right);
-        msclr.GraphicsAutoRoot* ptr = _left;
-        return ptr;
+        return _left;
     }
 
     internal unsafe static Graphics RootedGraphics(msclr.GraphicsAutoRoot* root)
@@ -223,8 +207,7 @@ internal partial class Module1
     internal unsafe static msclr.BitmapAutoRoot* ResetBitmapRoot(msclr.BitmapAutoRoot* _left, Bitmap _right)
     {
         ReplaceRootedBitmap(_left, _right);
-        msclr.BitmapAutoRoot* ptr = _left;
-        return ptr;
+        return _left;
     }
 
     internal unsafe static BitmapRoot* InitBitmapHandle(BitmapRoot* _ptr, Bitmap t)
@@ -237,8 +220,7 @@ internal partial class Module1
     internal unsafe static msclr.GraphicsAutoRoot* ResetGraphicsRoot(msclr.GraphicsAutoRoot* _left, Graphics _right)
     {
         ReplaceRootedGraphics(_left, _right);
-        msclr.GraphicsAutoRoot* ptr = _left;
-        return ptr;
+        return _left;
     }
 
     internal unsafe static GraphicsRoot* InitGraphicsHandle(GraphicsRoot* _ptr, Graphics t)
@@ -293,8 +275,7 @@ internal partial class Module1
 
     internal static double Length(double x, double y)
     {
-        double result = Math.Sqrt(x * x + y * y);
-        return result;
+        return Math.Sqrt(x * x + y * y);
     }
 
     internal static double Angle(double x, double y)
@@ -315,34 +296,29 @@ internal partial class Module1
                 num += 6.283185307179586;
             }
         }
-        double result = num;
-        return result;
+        return num;
     }
 
     internal static double AngleX(double angle)
     {
         // Sine for x and negative cosine for y invert Angle, so AngleX(0)=0, AngleY(0)=-1,
         // pointing up.
-        double result = Math.Sin(angle);
-        return result;
+        return Math.Sin(angle);
     }
 
     internal static double AngleY(double angle)
     {
-        double result = -Math.Cos(angle);
-        return result;
+        return -Math.Cos(angle);
     }
 
     internal static double Dot(double x1, double y1, double x2, double y2)
     {
-        double result = x1 * x2 + y1 * y2;
-        return result;
+        return x1 * x2 + y1 * y2;
     }
 
     internal static double Distance(double x1, double y1, double x2, double y2)
     {
-        double result = Length(x2 - x1, y2 - y1);
-        return result;
+        return Length(x2 - x1, y2 - y1);
     }
 
     internal static double PointSegmentDistance(double px, double py, double a1x, double a1y, double a2x, double a2y)
@@ -569,15 +545,13 @@ internal partial class Module1
     internal static double Fraction(double num)
     {
         // The C# remainder keeps the sign of the input, so -2.25 gives -0.25.
-        double result = num % 1.0;
-        return result;
+        return num % 1.0;
     }
 
     internal static double RoundTo(double num, double step)
     {
         // Halves round upward: 2.5 with step 1 gives 3, and -2.5 gives -2.
-        double result = Math.Floor(num / step + 0.5) * step;
-        return result;
+        return Math.Floor(num / step + 0.5) * step;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -596,22 +570,19 @@ internal partial class Module1
 
     internal static double ToRadians(double num)
     {
-        double result = num * 3.1415926535897931 / 180.0;
-        return result;
+        return num * 3.1415926535897931 / 180.0;
     }
 
     internal static double ToDegrees(double num)
     {
-        double result = num * 180.0 / 3.1415926535897931;
-        return result;
+        return num * 180.0 / 3.1415926535897931;
     }
 
     internal static int RoundUpToPower(int num, int @base)
     {
         // Smallest power of the base not below num, e.g. 100 with base 10 gives 100 and 101 gives
         // 1000; the 0.5 guards against Pow landing just under an integer.
-        int result = (int)(Math.Pow(@base, ceil(Math.Log(num) / Math.Log(@base))) + 0.5);
-        return result;
+        return (int)(Math.Pow(@base, ceil(Math.Log(num) / Math.Log(@base))) + 0.5);
     }
 
     internal static int RoundUpToPowerOfTwo(int input)
@@ -623,8 +594,7 @@ internal partial class Module1
         {
             num <<= 1;
         }
-        int result = num;
-        return result;
+        return num;
     }
 
     internal static sbyte ToSByte(double num)
@@ -705,8 +675,7 @@ internal partial class Module1
 
     internal unsafe static uint ListSize(std.DoubleList* list)
     {
-        uint result = (uint)(*(int*)((nint)list + 24));
-        return result;
+        return (uint)(*(int*)((nint)list + 24));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -773,8 +742,7 @@ internal partial class Module1
     {
         // Elements are 8-byte doubles, so the byte span shifted by 3 gives the count; 48 bytes
         // hold 6 values.
-        uint result = (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 3);
-        return result;
+        return (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 3);
     }
 
     internal unsafe static double* VectorAt(std.DoubleVector* vector, uint _Pos)
@@ -784,8 +752,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        double* result = (double*)(*(int*)((nint)vector + 12) + (int)(_Pos * 8u));
-        return result;
+        return (double*)(*(int*)((nint)vector + 12) + (int)(_Pos * 8u));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -796,15 +763,13 @@ internal partial class Module1
 
     internal unsafe static std.DoubleListNodeBase._Node** ListNextNode(std.DoubleListNodeBase._Node* _Pnode)
     {
-        std.DoubleListNodeBase._Node** result = (std.DoubleListNodeBase._Node**)_Pnode;
-        return result;
+        return (std.DoubleListNodeBase._Node**)_Pnode;
     }
 
     internal unsafe static double* ListNodeValue(std.DoubleListNodeBase._Node* _Pnode)
     {
         // The node's value follows two 4-byte link pointers, so it starts at byte 8.
-        double* result = (double*)((nint)_Pnode + 8);
-        return result;
+        return (double*)((nint)_Pnode + 8);
     }
 
     internal unsafe static std.DoubleAllocator* InitAllocator(std.DoubleAllocator* allocator)
@@ -966,14 +931,12 @@ internal partial class Module1
 
     internal unsafe static double* AllocateDoubles(std.DoubleAllocator* allocator, uint _Count)
     {
-        double* result = AllocateRawDoubles(_Count, 0);
-        return result;
+        return AllocateRawDoubles(_Count, 0);
     }
 
     internal unsafe static uint VectorMaxSize(std.DoubleVector* vector)
     {
-        uint result = 536870911u;
-        return result;
+        return 536870911u;
     }
 
     /// <summary>
@@ -996,8 +959,7 @@ internal partial class Module1
 
     internal unsafe static uint AllocatorMaxSize(std.DoubleAllocator* allocator)
     {
-        uint result = 536870911u;
-        return result;
+        return 536870911u;
     }
 
     internal unsafe static std.DoubleVectorIterator* AdvanceVectorIterator(std.DoubleVectorIterator* iterator, int _Off)
@@ -1009,8 +971,7 @@ internal partial class Module1
     internal unsafe static double* UninitializedCopyToVector(std.DoubleVector* vector, std.DoubleVectorConstIterator _First, std.DoubleVectorConstIterator _Last, double* _Ptr)
     {
         // The allocator lives 8 bytes into the vector.
-        double* result = UncheckedUninitializedCopyDoubles(_First, _Last, _Ptr, (std.DoubleAllocator*)((nint)vector + 8));
-        return result;
+        return UncheckedUninitializedCopyDoubles(_First, _Last, _Ptr, (std.DoubleAllocator*)((nint)vector + 8));
     }
 
     internal unsafe static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* left, std.DoubleAllocator* right)
@@ -1032,13 +993,11 @@ internal partial class Module1
 
     internal unsafe static int VectorIteratorDistance(std.DoubleVectorIterator* left, std.DoubleVectorConstIterator* _Right)
     {
-        int result = ConstVectorIteratorDistance((std.DoubleVectorConstIterator*)left, _Right);
-        return result;
+        return ConstVectorIteratorDistance((std.DoubleVectorConstIterator*)left, _Right);
     }
 
     internal unsafe static double* VectorIteratorPointer(std.DoubleVectorIterator* _It)
     {
-        double* result = (double*)(*(int*)((nint)_It + 4));
-        return result;
+        return (double*)(*(int*)((nint)_It + 4));
     }
 }

@@ -289,14 +289,12 @@ partial class Module1
 	{
 		// The message text is kept in the string member 12 bytes into the error object;
 		// RuntimeErrorWhat reads the same offset.
-		sbyte* rv = GetStringCStr((std.RawBlock*)((byte*)error + 12));
-		return rv;
+		return GetStringCStr((std.RawBlock*)((byte*)error + 12));
 	}
 
 	unsafe internal static sbyte* RuntimeErrorWhat(std.runtime_error* error)
 	{
-		sbyte* rv = GetStringCStr((std.RawBlock*)((byte*)error + 12));
-		return rv;
+		return GetStringCStr((std.RawBlock*)((byte*)error + 12));
 	}
 
 	unsafe internal static void _AtModuleExit_m(delegate*<void> pf)
@@ -615,15 +613,13 @@ partial class Module1
 	{
 		// A negative result means the target time has passed; for example a target of 5.0 with
 		// GetClockElapsedSeconds at 6.5 gives -1.5.
-		double time_remaining = c->count_up_to_secs - GetClockElapsedSeconds(c);
-		return time_remaining;
+		return c->count_up_to_secs - GetClockElapsedSeconds(c);
 	}
 
 	// placement new which doesn't allocate but returns passed arg...
 	unsafe internal static void* PlacementNew(uint _CountOrSize, void* _Where)
 	{
-		void* ptr = _Where ;  
-		return ptr ;
+		return _Where;
 	}
 
 	unsafe internal static void delete(void* _Ptr, void* _Where)
@@ -640,8 +636,7 @@ partial class Module1
 
 	unsafe internal static std._Container_base_aux* AuxContGetContainer(std._Aux_cont* _Pnode)
 	{
-		std._Container_base_aux* _Tmp = *(std._Container_base_aux**)_Pnode;
-		return _Tmp;
+		return *(std._Container_base_aux**)_Pnode;
 	}
 
 	unsafe internal static std._Container_base_aux* ContainerBaseAuxInit(std._Container_base_aux* _Left)
@@ -669,15 +664,13 @@ partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool IteratorBaseAuxSameContainer(std._Iterator_base_aux* _Pnext, std._Iterator_base_aux* _Other)
 	{
-		bool _Res = *(std._Container_base_aux**)_Pnext == *(std._Container_base_aux**)_Other;
-		return _Res;
+		return *(std._Container_base_aux**)_Pnext == *(std._Container_base_aux**)_Other;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool IteratorBaseAuxHasContainer(std._Iterator_base_aux* _Pnext)
 	{
-		bool _Res = *(std._Container_base_aux**)_Pnext != null;
-		return _Res;
+		return *(std._Container_base_aux**)_Pnext != null;
 	}
 
 	unsafe internal static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
@@ -713,14 +706,12 @@ partial class Module1
 			}
 		}
 		// Only the equal case returns 1; a difference in either direction returns 0.
-		int t = c == 0 ? 1 : 0;
-		return t;
+		return c == 0 ? 1 : 0;
 	}
 
 	unsafe internal static int GuidEquals(_GUID* guidOne, _GUID* guidOther)
 	{
-		int t = IsEqualGUID(guidOne, guidOther);
-		return t;
+		return IsEqualGUID(guidOne, guidOther);
 	}
 
 	unsafe internal static void DestroyDeviceConfig(DeviceConfig* dev)
@@ -731,8 +722,7 @@ partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool BaseConfigIsValid(DeviceConfig* dev)
 	{
-		bool flag = false;
-		return flag;
+		return false;
 	}
 
 	unsafe internal static void BaseInstanceInit(DeviceInstance *dev)
@@ -759,7 +749,6 @@ partial class Module1
 
 	unsafe internal static std.StringMap.iterator* StringMapEnd(std.StringMap *_This, std.StringMap.iterator* _Result)
 	{
-		std.StringMap.iterator* t;
 		std.StringMapNodeBase._Node* _Head = *(std.StringMapNodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
 		*(std.StringMapNodeBase._Node**)((byte*)_Result + 4) = _Head;
@@ -770,14 +759,12 @@ partial class Module1
 			_invalid_parameter_noinfo ();
 		}
 		*(int*)_Result = *(int*)_This;
-		t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static uint StringMapSize(std.StringMap *_This)
 	{
-		uint t = (uint)(*(int*)((byte*)_This + 28));
-		return t;
+		return (uint)(*(int*)((byte*)_This + 28));
 	}
 
 	unsafe internal static std.LedConditionVectorIterator* LedConditionsBegin(std.LedConditionVector *_This, std.LedConditionVectorIterator* _Result)
@@ -794,8 +781,7 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(int*)((byte*)_Result + 4) = (int)_Start;
-		std.LedConditionVectorIterator* t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static std.LedConditionVectorIterator* LedConditionsEnd(std.LedConditionVector *_This, std.LedConditionVectorIterator* _Result)
@@ -810,13 +796,11 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(int*)((byte*)_Result + 4) = (int)_Last;
-		std.LedConditionVectorIterator* t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static std.StringScalarMapB.iterator* StringScalarMapBEnd(std.StringScalarMapB *_This, std.StringScalarMapB.iterator* _Result)
 	{
-		std.StringScalarMapB.iterator* t;
 		std.StringScalarMapBNodeBase._Node* _Head = *(std.StringScalarMapBNodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
 		*(std.StringScalarMapBNodeBase._Node**)((byte*)_Result + 4) = _Head;
@@ -825,8 +809,7 @@ partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		*(int*)_Result = *(int*)_This;
-		t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static std.DeviceVectorIterator* DeviceInstancesBegin(std.DeviceVector *_This, std.DeviceVectorIterator* _Result)
@@ -841,8 +824,7 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(DeviceInstance***)((byte*)_Result + 4) = _Start;
-		std.DeviceVectorIterator* t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static std.DeviceVectorIterator* DeviceInstancesEnd(std.DeviceVector *_This, std.DeviceVectorIterator* _Result)
@@ -857,30 +839,25 @@ partial class Module1
 		}
 		*(int*)_Result = *(int*)_This;
 		*(DeviceInstance***)((byte*)_Result + 4) = _Last;
-		std.DeviceVectorIterator* t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static uint DeviceInstancesSize(std.DeviceVector *_This)
 	{
 		// The byte span between the two pointers is shifted right by 2, dividing by the 4-byte
 		// pointer size; for example a 12-byte span gives 3 elements.
-		uint t = (uint)(*(int*)((byte*)_This + 16) - *(int*)((byte*)_This + 12) >> 2);
-		return t;
+		return (uint)(*(int*)((byte*)_This + 16) - *(int*)((byte*)_This + 12) >> 2);
 	}
 
 	unsafe internal static Mutex MutexAutoRootGet(msclr.MutexAutoRoot *_This)
 	{
-		Mutex t;
 		IntPtr ptr = new IntPtr(*(int*)_This);
 		GCHandle gchandle = (GCHandle)(ptr);
-		t = (Mutex)(gchandle.Target);
-		return t;
+		return (Mutex)(gchandle.Target);
 	}
 
 	unsafe internal static std.StringScalarMapA.iterator* StringScalarMapAEnd(std.StringScalarMapA *_This, std.StringScalarMapA.iterator* _Result)
 	{
-		std.StringScalarMapA.iterator* t;
 		std.StringScalarMapANodeBase._Node *_Head = *(std.StringScalarMapANodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
 		*(std.StringScalarMapANodeBase._Node**)((byte*)_Result + 4) = _Head;
@@ -889,31 +866,25 @@ partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		*(int*)_Result = *(int*)_This;
-		t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static FalconThread FalconThreadAutoRootArrow(msclr.FalconThreadAutoRoot *_This)
 	{
-		FalconThread t;
 		IntPtr ptr = new IntPtr(*(int*)_This);
 		GCHandle gchandle = (GCHandle)(ptr);
-		t = (FalconThread)(gchandle.Target);
-		return t;
+		return (FalconThread)(gchandle.Target);
 	}
 	unsafe internal static FalconThread FalconThreadAutoRootGet(msclr.FalconThreadAutoRoot* _This)
 	{
-		FalconThread t;
 		IntPtr ptr = new IntPtr(*(int*)_This);
 		GCHandle gchandle = (GCHandle)(ptr);
-		t = (FalconThread)(gchandle.Target);
-		return t;
+		return (FalconThread)(gchandle.Target);
 	}
 
 	unsafe internal static std.StringScalarPairA* StringScalarMapAIteratorArrow(std.StringScalarMapA.iterator* _This)
 	{
-		std.StringScalarPairA* t = StringScalarMapAConstIteratorArrow((std.StringScalarMapA.const_iterator*)(_This));
-		return t;
+		return StringScalarMapAConstIteratorArrow((std.StringScalarMapA.const_iterator*)(_This));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -925,28 +896,24 @@ partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		bool t = *(int*)((byte*)_This + 4) == *(int*)((byte*)_Right + 4);
-		return t;
+		return *(int*)((byte*)_This + 4) == *(int*)((byte*)_Right + 4);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool StringScalarMapAIteratorNotEqual(std.StringScalarMapA.const_iterator *_This, std.StringScalarMapA.const_iterator *_Right)
 	{
-		bool t = !StringScalarMapAIteratorEqual(_This, _Right);
-		return t;
+		return !StringScalarMapAIteratorEqual(_This, _Right);
 	}
 
 	unsafe internal static DeviceInstance** DeviceInstanceIteratorDeref(std.DeviceVectorIterator *_This)
 	{
-		DeviceInstance **t = GetDeviceIteratorElement((std.DeviceVectorConstIterator*)(_This));
-		return t;
+		return GetDeviceIteratorElement((std.DeviceVectorConstIterator*)(_This));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool DeviceInstanceIteratorNotEqual(std.DeviceVectorConstIterator *_This, std.DeviceVectorConstIterator *_Right)
 	{
-		bool t = !DeviceIteratorsEqual(_This, _Right);
-		return t;
+		return !DeviceIteratorsEqual(_This, _Right);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -956,15 +923,13 @@ partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		bool t = *(int*)((byte*)_This + 4) == *(int*)((byte*)_Right + 4);
-		return t;
+		return *(int*)((byte*)_This + 4) == *(int*)((byte*)_Right + 4);
 	}
 
 	unsafe internal static uint StringVectorSize(std.StringVector *_This)
 	{
 		// Elements are 28 bytes each, so an 84-byte span counts as 3.
-		uint t = (uint)((*(int*)((byte*)_This + 16) - *(int*)((byte*)_This + 12)) / 28);
-		return t;
+		return (uint)((*(int*)((byte*)_This + 16) - *(int*)((byte*)_This + 12)) / 28);
 	}
 
 	unsafe internal static std.RawBlock* StringVectorAt(std.StringVector *_This, uint _Pos)
@@ -975,40 +940,34 @@ partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		std.RawBlock* t = (std.RawBlock*)(*(byte**)((byte*)_This + 12) + _Pos * 28U);
-		return t;
+		return (std.RawBlock*)(*(byte**)((byte*)_This + 12) + _Pos * 28U);
 	}
 
 	unsafe internal static uint ScalarListSize(std.ScalarList *_This)
 	{
-		uint t = (uint)(*(int*)((byte*)_This + 24));
-		return t;
+		return (uint)(*(int*)((byte*)_This + 24));
 	}
 
 	unsafe internal static std.StringPair* StringMapIteratorArrow(std.StringMap.iterator *t)
 	{
-		std.StringPair* _Result = StringMapConstIteratorArrow((std.StringMap.const_iterator*)(t));
-		return _Result;
+		return StringMapConstIteratorArrow((std.StringMap.const_iterator*)(t));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool StringMapIteratorNotEqual(std.StringMap.const_iterator *_This, std.StringMap.const_iterator *_Right)
 	{
-		bool t = !StringMapIteratorsEqual(_This, _Right);
-		return t;
+		return !StringMapIteratorsEqual(_This, _Right);
 	}
 
 	unsafe internal static LEDCondition** LedConditionIteratorDeref(std.LedConditionVectorIterator *_This)
 	{
-		LEDCondition** t = GetLedConditionIteratorElement((std.LedConditionVectorConstIterator*)(_This));
-		return t;
+		return GetLedConditionIteratorElement((std.LedConditionVectorConstIterator*)(_This));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool LedConditionIteratorNotEqual(std.LedConditionVectorConstIterator *_This, std.LedConditionVectorConstIterator *_Right)
 	{
-		bool t = !LedConditionIteratorsEqual(_This, _Right);
-		return t;
+		return !LedConditionIteratorsEqual(_This, _Right);
 	}
 
 	unsafe internal static void StringScalarMapBPairDestroy(std.StringScalarPairB *_This)
@@ -1023,13 +982,11 @@ partial class Module1
 
 	unsafe internal static std.RawBlock* StringMapNodeKey(std.StringMapNodeBase._Node *_Pnode)
 	{
-		std.RawBlock* t = (std.RawBlock*)((byte*)_Pnode + 12);
-		return t;
+		return (std.RawBlock*)((byte*)_Pnode + 12);
 	}
 
 	unsafe internal static std.StringMap.iterator* StringMapFind(std.StringMap *_This, std.StringMap.iterator *_Result, std.RawBlock *_Keyval)
 	{
-		std.StringMap.iterator* t;
 		std.StringMapNodeBase._Node *_Head = FindStringMapNode(_This, _Keyval);
 		*(int*)_Result = 0;
 		*(std.StringMapNodeBase._Node**)((byte*)_Result + 4) = _Head;
@@ -1038,8 +995,7 @@ partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		*(int*)_Result = *(int*)_This;
-		t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static void StringMapEraseSubtree(std.StringMap *_This, std.StringMapNodeBase._Node *_Rootnode)
@@ -1060,20 +1016,17 @@ partial class Module1
 
 	unsafe internal static std.StringMapNodeBase._Node** StringMapLeftmost(std.StringMap *_This)
 	{
-		std.StringMapNodeBase._Node **t = *(std.StringMapNodeBase._Node***)((byte*)_This + 24);
-		return t;
+		return *(std.StringMapNodeBase._Node***)((byte*)_This + 24);
 	}
 
 	unsafe internal static std.StringMapNodeBase._Node** StringMapRightmost(std.StringMap *_This)
 	{
-		std.StringMapNodeBase._Node **t = (std.StringMapNodeBase._Node**)(*(byte**)((byte*)_This + 24) + 8);
-		return t;
+		return (std.StringMapNodeBase._Node**)(*(byte**)((byte*)_This + 24) + 8);
 	}
 
 	unsafe internal static std.StringMapNodeBase._Node** StringMapRoot(std.StringMap *_This)
 	{
-		std.StringMapNodeBase._Node **t = (std.StringMapNodeBase._Node**)(*(byte**)((byte*)_This + 24) + 4);
-		return t;
+		return (std.StringMapNodeBase._Node**)(*(byte**)((byte*)_This + 24) + 4);
 	}
 
 	unsafe internal static std.EmptyAllocatorA* StringMapAllocatorInit(std.EmptyAllocatorA* _Right)
@@ -1084,8 +1037,7 @@ partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	unsafe internal static bool StringLessCompare(std.StringLess *_This, std.RawBlock *_Left, std.RawBlock *_Right)
 	{
-		bool t = StringLess(_Left, _Right);
-		return t;
+		return StringLess(_Left, _Right);
 	}
 
 	unsafe internal static std.StringPairAllocator* StringMapNodeAllocatorInit(std.StringPairAllocator* _Right)
@@ -1101,13 +1053,11 @@ partial class Module1
 
 	unsafe internal static int* IntSetNodeKey(std.IntSetNodeBase._Node *_Pnode)
 	{
-		int *t = (int*)((byte*)_Pnode + 12);
-		return t;
+		return (int*)((byte*)_Pnode + 12);
 	}
 
 	unsafe internal static std.IntSet.iterator* IntSetEnd(std.IntSet *_This, std.IntSet.iterator *_Result)
 	{
-		std.IntSet.iterator* t;
 		std.IntSetNodeBase._Node *_Head = *(std.IntSetNodeBase._Node**)((byte*)_This + 24);
 		*(int*)_Result = 0;
 		*(std.IntSetNodeBase._Node**)((byte*)_Result + 4) = _Head;
@@ -1116,13 +1066,11 @@ partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		*(int*)_Result = *(int*)_This;
-		t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static std.IntSet.iterator* IntSetFind(std.IntSet *_This, std.IntSet.iterator *_Result, int *_Keyval)
 	{
-		std.IntSet.iterator* t;
 		std.IntSetNodeBase._Node *_Head = FindIntSetNode(_This, _Keyval);
 		*(int*)_Result = 0;
 		*(std.IntSetNodeBase._Node**)((byte*)_Result + 4) = _Head;
@@ -1131,8 +1079,7 @@ partial class Module1
 			_invalid_parameter_noinfo();
 		}
 		*(int*)_Result = *(int*)_This;
-		t = _Result;
-		return t;
+		return _Result;
 	}
 
 	unsafe internal static std.EmptyAllocatorB* IntSetNodeAllocatorInit(std.EmptyAllocatorB* _Right)
@@ -1145,8 +1092,7 @@ partial class Module1
 	{
 		// Keys are ordered by plain integer less-than, so equal keys compare false in both
 		// directions.
-		bool t = *_Left < *_Right;
-		return t;
+		return *_Left < *_Right;
 	}
 
 	unsafe internal static std.IntAllocator* IntAllocatorInit(std.IntAllocator* _Right)

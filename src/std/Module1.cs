@@ -49,8 +49,7 @@ internal partial class Module1
         *(int*)((byte*)a + 0) = *(int*)_Pvector;
         *(int*)((byte*)a + 4) = (int)_Ptr;
         // The caller's storage is returned so the call can be chained.
-        std.IteratorBase* result = a;
-        return result;
+        return a;
     }
 
     /// <summary>
@@ -58,14 +57,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static std.ListImpl._Node** GetPrevLink(std.ListImpl._Node* _Pnode)
     {
-        std.ListImpl._Node** result = (std.ListImpl._Node**)((byte*)_Pnode + 4);
-        return result;
+        return (std.ListImpl._Node**)((byte*)_Pnode + 4);
     }
 
     internal unsafe static sbyte** GetValueSlot(std.ListImpl._Node* _Pnode)
     {
-        sbyte** result = (sbyte**)((byte*)_Pnode + 8);
-        return result;
+        return (sbyte**)((byte*)_Pnode + 8);
     }
 
     internal unsafe static void FreeNode(std.NodeAllocator* a, std.ListImpl._Node* _Ptr, uint __unnamed001)
@@ -90,36 +87,31 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)((byte*)a + 0) = *(int*)_Plist;
-        std.ListView.ListCursor* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std.CursorA* ResetCursorA(std.CursorA* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.CursorA* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std.CursorB* ResetCursorB(std.CursorB* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.CursorB* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std.CursorC* ResetCursorC(std.CursorC* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.CursorC* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std.CursorD* ResetCursorD(std.CursorD* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.CursorD* result = a;
-        return result;
+        return a;
     }
 
     /// <summary>
@@ -187,14 +179,12 @@ internal partial class Module1
 
     internal unsafe static std.bidirectional_iterator_tag* CopyPosition(std.bidirectional_iterator_tag* a, std.PairList.PairListNodeRef* b)
     {
-        std.bidirectional_iterator_tag* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std._Scalar_ptr_iterator_tag MakeNullTag(sbyte*** a, sbyte*** b)
     {
-        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
-        return result;
+        return default(std._Scalar_ptr_iterator_tag);
     }
 
     internal unsafe static void ResetRangeTagged(sbyte** _First, sbyte** _Last, std.Allocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
@@ -231,8 +221,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
         // The result address is start + _Pos * 4.
-        X52ProPage** result = (X52ProPage**)(*(int*)((byte*)a + 12) + (int)(_Pos * 4u));
-        return result;
+        return (X52ProPage**)(*(int*)((byte*)a + 12) + (int)(_Pos * 4u));
     }
 
     internal unsafe static std.SetTree.iterator* BeginSetIterator(std.SetTree* a, std.SetTree.iterator* b)
@@ -250,8 +239,7 @@ internal partial class Module1
 
     internal unsafe static std.MapEntry* GetPairRef(std.TreeMap.iterator* a)
     {
-        std.MapEntry* result = TreeConstIteratorArrow((std.TreeMap.const_iterator*)a);
-        return result;
+        return TreeConstIteratorArrow((std.TreeMap.const_iterator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -262,8 +250,7 @@ internal partial class Module1
 
     internal unsafe static std.SetEntry* GetSetEntry(std.SetTree.iterator* a)
     {
-        std.SetEntry* result = SetConstIteratorArrow((std.SetTree.const_iterator*)a);
-        return result;
+        return SetConstIteratorArrow((std.SetTree.const_iterator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -274,8 +261,7 @@ internal partial class Module1
 
     internal unsafe static X52ProPage** GetBufferStart(std.VectorCore* a)
     {
-        X52ProPage** result = GetX52ProPageIteratorElement((std.VectorIterator*)a);
-        return result;
+        return GetX52ProPageIteratorElement((std.VectorIterator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -351,20 +337,17 @@ internal partial class Module1
     /// </summary>
     internal unsafe static std.TreeNodeBase._Node** GetHeadLink(std.TreeMap* a)
     {
-        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24));
-        return result;
+        return (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24));
     }
 
     internal unsafe static std.TreeNodeBase._Node** GetNilLink(std.TreeMap* a)
     {
-        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24) + 8);
-        return result;
+        return (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24) + 8);
     }
 
     internal unsafe static std.TreeNodeBase._Node** GetLeftLink(std.TreeMap* a)
     {
-        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24) + 4);
-        return result;
+        return (std.TreeNodeBase._Node**)(*(int*)((byte*)a + 24) + 4);
     }
 
     internal unsafe static std.XJoint* IdentityValue(std.XJoint* a)
@@ -462,8 +445,7 @@ internal partial class Module1
 
     internal unsafe static std.SetNodeBase._Node** GetSetHeadLink(std.SetTree* a)
     {
-        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24));
-        return result;
+        return (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24));
     }
 
     internal unsafe static std.TreeMap.iterator* MakeTreeIterator(std.TreeMap.iterator* a, std.TreeNodeBase._Node* _Pnode, std.TreeMap* _Plist)
@@ -480,8 +462,7 @@ internal partial class Module1
 
     internal unsafe static std.MapEntry* GetTreeIteratorPair(std.TreeMap.iterator* a)
     {
-        std.MapEntry* result = TreeConstIteratorArrow((std.TreeMap.const_iterator*)a);
-        return result;
+        return TreeConstIteratorArrow((std.TreeMap.const_iterator*)a);
     }
 
     internal unsafe static std.TreeMap.iterator* IncrementTreeIterator(std.TreeMap.iterator* a)
@@ -501,14 +482,12 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        bool result = *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
-        return result;
+        return *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
     }
 
     internal unsafe static std.TreeNodeBase._Node* GetTreeIteratorNode2(std.TreeMap.const_iterator* a)
     {
-        std.TreeNodeBase._Node* result = (std.TreeNodeBase._Node*)(*(int*)((byte*)a + 4));
-        return result;
+        return (std.TreeNodeBase._Node*)(*(int*)((byte*)a + 4));
     }
 
     internal unsafe static std.SetTree.iterator* MakeSetIterator(std.SetTree.iterator* a, std.SetNodeBase._Node* _Pnode, std.SetTree* _Plist)
@@ -525,8 +504,7 @@ internal partial class Module1
 
     internal unsafe static std.SetEntry* GetSetIteratorEntry(std.SetTree.iterator* a)
     {
-        std.SetEntry* result = SetConstIteratorArrow((std.SetTree.const_iterator*)a);
-        return result;
+        return SetConstIteratorArrow((std.SetTree.const_iterator*)a);
     }
 
     internal unsafe static std.SetTree.iterator* IncrementSetIterator(std.SetTree.iterator* a)
@@ -542,14 +520,12 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        bool result = *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
-        return result;
+        return *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
     }
 
     internal unsafe static std.SetNodeBase._Node* GetSetIteratorNode2(std.SetTree.const_iterator* a)
     {
-        std.SetNodeBase._Node* result = (std.SetNodeBase._Node*)(*(int*)((byte*)a + 4));
-        return result;
+        return (std.SetNodeBase._Node*)(*(int*)((byte*)a + 4));
     }
 
     /// <summary>
@@ -588,8 +564,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        bool result = *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
-        return result;
+        return *(int*)((byte*)a + 4) == *(int*)((byte*)_Right + 4);
     }
 
     [SpecialName]
@@ -615,20 +590,17 @@ internal partial class Module1
 
     internal unsafe static std.TreeNodeBase._Node** GetNodeLeftLink(std.TreeNodeBase._Node* _Pnode)
     {
-        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)((byte*)_Pnode + 4);
-        return result;
+        return (std.TreeNodeBase._Node**)((byte*)_Pnode + 4);
     }
 
     internal unsafe static std.TreeNodeBase._Node** GetNodeRightLink(std.TreeNodeBase._Node* _Pnode)
     {
-        std.TreeNodeBase._Node** result = (std.TreeNodeBase._Node**)((byte*)_Pnode + 8);
-        return result;
+        return (std.TreeNodeBase._Node**)((byte*)_Pnode + 8);
     }
 
     internal unsafe static std.MapEntry* GetNodeEntry(std.TreeNodeBase._Node* _Pnode)
     {
-        std.MapEntry* result = (std.MapEntry*)((byte*)_Pnode + 12);
-        return result;
+        return (std.MapEntry*)((byte*)_Pnode + 12);
     }
 
     /// <summary>
@@ -637,8 +609,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static uint GetTreeSize(std.TreeMap* a)
     {
-        uint result = (uint)(*(int*)((byte*)a + 28));
-        return result;
+        return (uint)(*(int*)((byte*)a + 28));
     }
 
     internal unsafe static int* GetEntryKey(std.MapEntry* _Val)
@@ -682,26 +653,22 @@ internal partial class Module1
 
     internal unsafe static std.SetNodeBase._Node** GetSetNodeRightLink(std.SetNodeBase._Node* _Pnode)
     {
-        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)((byte*)_Pnode + 8);
-        return result;
+        return (std.SetNodeBase._Node**)((byte*)_Pnode + 8);
     }
 
     internal unsafe static std.SetEntry* GetSetNodeEntry(std.SetNodeBase._Node* _Pnode)
     {
-        std.SetEntry* result = (std.SetEntry*)((byte*)_Pnode + 12);
-        return result;
+        return (std.SetEntry*)((byte*)_Pnode + 12);
     }
 
     internal unsafe static uint GetSetSize(std.SetTree* a)
     {
-        uint result = (uint)(*(int*)((byte*)a + 28));
-        return result;
+        return (uint)(*(int*)((byte*)a + 28));
     }
 
     internal unsafe static std.SetNodeBase._Node** GetSetNilLink(std.SetTree* a)
     {
-        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24) + 8);
-        return result;
+        return (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24) + 8);
     }
 
     internal unsafe static int* GetSetEntryKey(std.SetEntry* _Val)
@@ -779,29 +746,25 @@ internal partial class Module1
     internal unsafe static std.DefaultCtorA* ResetDefaultA(std.DefaultCtorA* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.DefaultCtorA* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std.DefaultCtorB* ResetDefaultB(std.DefaultCtorB* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.DefaultCtorB* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std.DefaultCtorC* ResetDefaultC(std.DefaultCtorC* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.DefaultCtorC* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static std.DefaultCtorD* ResetDefaultD(std.DefaultCtorD* a)
     {
         *(int*)((byte*)a + 0) = 0;
-        std.DefaultCtorD* result = a;
-        return result;
+        return a;
     }
 
     internal unsafe static sbyte* GetNodeColorFlag(std.TreeNodeBase._Node* _Pnode)
@@ -834,8 +797,7 @@ internal partial class Module1
 
     internal unsafe static std.SetNodeBase._Node** GetSetNodeLeftLink(std.SetNodeBase._Node* _Pnode)
     {
-        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)((byte*)_Pnode + 4);
-        return result;
+        return (std.SetNodeBase._Node**)((byte*)_Pnode + 4);
     }
 
     internal unsafe static uint GetSetMaxSize(std.SetTree* a)
@@ -855,20 +817,17 @@ internal partial class Module1
 
     internal unsafe static std.XZone* CopySizeLimit(std.SetTree* a, std.XZone* b)
     {
-        std.XZone* result = b;
-        return result;
+        return b;
     }
 
     internal unsafe static std.ByteRef* CopyRebindBase(std.SetTree* a, std.ByteRef* b)
     {
-        std.ByteRef* result = b;
-        return result;
+        return b;
     }
 
     internal unsafe static std.SetNodeBase._Node** GetSetHeadSlot(std.SetTree* a)
     {
-        std.SetNodeBase._Node** result = (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24) + 4);
-        return result;
+        return (std.SetNodeBase._Node**)(*(int*)((byte*)a + 24) + 4);
     }
 
     [SpecialName]
@@ -919,8 +878,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static std.TreeNodeBase._Node* AllocateTreeNodes(std.TreeAllocator2* a, uint _Count)
     {
-        std.TreeNodeBase._Node* result = AllocateRawTreeNodes(_Count, 0);
-        return result;
+        return AllocateRawTreeNodes(_Count, 0);
     }
 
     internal unsafe static void StoreTreeLink(std.TreeLinkAllocator* a, std.TreeNodeBase._Node** _Ptr, std.TreeNodeBase._Node** _Val)
@@ -949,8 +907,7 @@ internal partial class Module1
 
     internal unsafe static std.SetNodeBase._Node* AllocateSetNodes(std.SetAllocator2* a, uint _Count)
     {
-        std.SetNodeBase._Node* result = AllocateRawSetNodes(_Count, 0);
-        return result;
+        return AllocateRawSetNodes(_Count, 0);
     }
 
     /// <summary>
