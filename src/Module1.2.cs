@@ -24,18 +24,12 @@ internal partial class Module1
 
     internal static unsafe Dictionary<int, Font> FontsAutoRootArrow(msclr.FontsAutoRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (Dictionary<int, Font>)target3;
+        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     internal static unsafe Dictionary<int, Font> FontsAutoRootGet(msclr.FontsAutoRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (Dictionary<int, Font>)target3;
+        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     /// <summary>
@@ -56,8 +50,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void GraphicsRootFree(GraphicsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr1;
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val1.Free();
         *(int*)a = 0;
     }
@@ -68,18 +61,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe GraphicsRoot* GraphicsRootAssign(GraphicsRoot* a, System.Drawing.Graphics t)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val2.Target = t;
         return a;
     }
 
     internal static unsafe System.Drawing.Graphics GraphicsRootGet(GraphicsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (System.Drawing.Graphics)target3;
+        return (System.Drawing.Graphics)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     /// <summary>
@@ -95,8 +84,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void PointsRootFree(PointsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr1;
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val1.Free();
         *(int*)a = 0;
     }
@@ -104,18 +92,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PointsRoot* PointsRootAssign(PointsRoot* a, Point[] t)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val2.Target = t;
         return a;
     }
 
     internal static unsafe System.Drawing.Point[] PointsRootGet(PointsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (Point[])target3;
+        return (Point[])((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     /// <summary>
@@ -134,8 +118,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool BrushesAutoRootValid(msclr.BrushesAutoRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         int num;
         if (val2.Target != null)
         {
@@ -160,18 +143,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void BrushesRootFree(BrushesRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr1;
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val1.Free();
         *(int*)a = 0;
     }
 
     internal static unsafe Dictionary<Color, Brush> BrushesRootGet(BrushesRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (Dictionary<Color, Brush>)target3;
+        return (Dictionary<Color, Brush>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     /// <summary>
@@ -186,8 +165,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool PensAutoRootValid(msclr.PensAutoRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         int num;
         if (val2.Target != null)
         {
@@ -212,18 +190,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void PensRootFree(PensRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr1;
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val1.Free();
         *(int*)a = 0;
     }
 
     internal static unsafe Dictionary<Color, Pen> PensRootGet(PensRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (Dictionary<Color, Pen>)target3;
+        return (Dictionary<Color, Pen>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     /// <summary>
@@ -238,8 +212,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool FontsAutoRootValid(msclr.FontsAutoRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         int num;
         if (val2.Target != null)
         {
@@ -264,18 +237,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void FontsRootFree(FontsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr1;
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val1.Free();
         *(int*)a = 0;
     }
 
     internal static unsafe Dictionary<int, Font> FontsRootGet(FontsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (Dictionary<int, Font>)target3;
+        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     /// <summary>
@@ -286,24 +255,20 @@ internal partial class Module1
     internal static unsafe void BrushesAutoRootReset(msclr.BrushesAutoRoot* a, Dictionary<Color, Brush> _new_ptr)
     {
         IDisposable disposable;
-        IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr0;
         // Reference comparison: an equal but distinct dictionary still counts as a new object and
         // triggers disposal of the old one.
-        if (val1.Target != _new_ptr)
+        if (((GCHandle)new IntPtr((void*)(*(uint*)a))).Target != _new_ptr)
         {
             if (BrushesAutoRootValid(a))
             {
-                IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-                GCHandle val2 = (GCHandle)intPtr1;
+                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
                 disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            IntPtr intPtr2 = new IntPtr((void*)(*(uint*)a));
-            GCHandle val3 = (GCHandle)intPtr2;
+            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)a));
             val3.Target = _new_ptr;
         }
     }
@@ -315,22 +280,18 @@ internal partial class Module1
     internal static unsafe void PensAutoRootReset(msclr.PensAutoRoot* a, Dictionary<Color, Pen> _new_ptr)
     {
         IDisposable disposable;
-        IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr0;
-        if (val1.Target != _new_ptr)
+        if (((GCHandle)new IntPtr((void*)(*(uint*)a))).Target != _new_ptr)
         {
             if (PensAutoRootValid(a))
             {
-                IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-                GCHandle val2 = (GCHandle)intPtr1;
+                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
                 disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            IntPtr intPtr2 = new IntPtr((void*)(*(uint*)a));
-            GCHandle val3 = (GCHandle)intPtr2;
+            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)a));
             val3.Target = _new_ptr;
         }
     }
@@ -342,22 +303,18 @@ internal partial class Module1
     internal static unsafe void FontsAutoRootReset(msclr.FontsAutoRoot* a, Dictionary<int, Font> _new_ptr)
     {
         IDisposable disposable;
-        IntPtr intPtr0 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr0;
-        if (val1.Target != _new_ptr)
+        if (((GCHandle)new IntPtr((void*)(*(uint*)a))).Target != _new_ptr)
         {
             if (FontsAutoRootValid(a))
             {
-                IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-                GCHandle val2 = (GCHandle)intPtr1;
+                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
                 disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            IntPtr intPtr2 = new IntPtr((void*)(*(uint*)a));
-            GCHandle val3 = (GCHandle)intPtr2;
+            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)a));
             val3.Target = _new_ptr;
         }
     }
@@ -368,8 +325,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe BrushesRoot* BrushesRootAssign(BrushesRoot* a, Dictionary<Color, Brush> t)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val2.Target = t;
         return a;
     }
@@ -377,8 +333,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PensRoot* PensRootAssign(PensRoot* a, Dictionary<Color, Pen> t)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val2.Target = t;
         return a;
     }
@@ -386,8 +341,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe FontsRoot* FontsRootAssign(FontsRoot* a, Dictionary<int, Font> t)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val2.Target = t;
         return a;
     }
@@ -477,10 +431,7 @@ internal partial class Module1
 
     internal static unsafe Bitmap BitmapRootGet(BitmapRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (Bitmap)target3;
+        return (Bitmap)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     /// <summary>
@@ -496,8 +447,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void PointFsRootFree(PointFsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val1 = (GCHandle)intPtr1;
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val1.Free();
         *(int*)a = 0;
     }
@@ -505,26 +455,19 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe PointFsRoot* PointFsRootAssign(PointFsRoot* a, PointF[] t)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
         val2.Target = t;
         return a;
     }
 
     internal static unsafe PointF[] PointFsRootArrow(PointFsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (PointF[])target3;
+        return (PointF[])((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     internal static unsafe PointF[] PointFsRootGet(PointFsRoot* a)
     {
-        IntPtr intPtr1 = new IntPtr((void*)(*(uint*)a));
-        GCHandle val2 = (GCHandle)intPtr1;
-        object target3 = val2.Target;
-        return (PointF[])target3;
+        return (PointF[])((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
     }
 
     internal static unsafe std.StringScalarPairB* IteratorArrow(std.StringScalarMapB.iterator* a)

@@ -253,8 +253,7 @@ partial class Module1
 	[DebuggerStepThrough]
 	unsafe internal static void StringRootFree(StringRoot* pLS)
 	{
-		IntPtr ptr = new IntPtr(*(void**)pLS);
-		GCHandle gchandle = (GCHandle)(ptr);
+		GCHandle gchandle = (GCHandle)(new IntPtr(*(void**)pLS));
 		// The handle is freed, then the slot is cleared so a later StringRootFree or StringRootGet
 		// cannot reuse a dead handle.
 		gchandle.Free();
@@ -264,16 +263,14 @@ partial class Module1
 	[DebuggerStepThrough]
 	unsafe internal static StringRoot* StringRootAssign(StringRoot* pLS, String t)
 	{
-		IntPtr ptr = new IntPtr(*(void**)pLS);
-		GCHandle gchandle = (GCHandle)(ptr);
+		GCHandle gchandle = (GCHandle)(new IntPtr(*(void**)pLS));
 		gchandle.Target = t;
 		return pLS;
 	}
 
 	unsafe internal static String StringRootGet(StringRoot* pLS)
 	{
-		IntPtr ptr = new IntPtr(*(void**)pLS);
-		GCHandle gchandle = (GCHandle)(ptr);
+		GCHandle gchandle = (GCHandle)(new IntPtr(*(void**)pLS));
 		return (String)(gchandle.Target);
 	}
 
@@ -851,8 +848,7 @@ partial class Module1
 
 	unsafe internal static Mutex MutexAutoRootGet(msclr.MutexAutoRoot *_This)
 	{
-		IntPtr ptr = new IntPtr(*(int*)_This);
-		GCHandle gchandle = (GCHandle)(ptr);
+		GCHandle gchandle = (GCHandle)(new IntPtr(*(int*)_This));
 		return (Mutex)(gchandle.Target);
 	}
 
@@ -871,14 +867,12 @@ partial class Module1
 
 	unsafe internal static FalconThread FalconThreadAutoRootArrow(msclr.FalconThreadAutoRoot *_This)
 	{
-		IntPtr ptr = new IntPtr(*(int*)_This);
-		GCHandle gchandle = (GCHandle)(ptr);
+		GCHandle gchandle = (GCHandle)(new IntPtr(*(int*)_This));
 		return (FalconThread)(gchandle.Target);
 	}
 	unsafe internal static FalconThread FalconThreadAutoRootGet(msclr.FalconThreadAutoRoot* _This)
 	{
-		IntPtr ptr = new IntPtr(*(int*)_This);
-		GCHandle gchandle = (GCHandle)(ptr);
+		GCHandle gchandle = (GCHandle)(new IntPtr(*(int*)_This));
 		return (FalconThread)(gchandle.Target);
 	}
 
