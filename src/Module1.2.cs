@@ -22,6 +22,18 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern double atan2(double p0, double p1);
 
+    [DllImport("msvcrt.dll", EntryPoint = "strstr", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe sbyte* CrtStrstr(sbyte* str, sbyte* sub);
+
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe sbyte* strchr(sbyte* str, int c);
+
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int atoi(sbyte* str);
+
     internal static unsafe Dictionary<int, Font> FontsAutoRootArrow(msclr.FontsAutoRoot* a)
     {
         return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;

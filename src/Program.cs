@@ -194,19 +194,6 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// The string read as an integer, as atoi does: leading blanks, a sign, then digits.
-	/// </summary>
-	internal static int atoi(sbyte* str)
-	{
-		int value;
-		string text = new string(str).Trim();
-		int end = 0;
-		while (end < text.Length && (char.IsDigit(text[end]) || end == 0 && (text[0] == '-' || text[0] == '+')))
-			++end;
-		return int.TryParse(text.Substring(0, end), out value) ? value : 0;
-	}
-
-	/// <summary>
 	/// Copies a DrawingToolbox: each of its six slots gets its own handle to the same object.
 	/// </summary>
 	internal static DrawingToolbox* CopyDrawingToolbox(DrawingToolbox* a, DrawingToolbox* b)

@@ -224,43 +224,6 @@ internal unsafe partial class Module1
 		return (c >= 'A' && c <= 'Z') ? c + ('a' - 'A') : c;
 	}
 
-	// strstr: the first occurrence of sub in str, or null; an empty sub gives str.
-	internal static sbyte* CrtStrstr(sbyte* str, sbyte* sub)
-	{
-		for (sbyte* start = str; ; start++)
-		{
-			int i = 0;
-			while (sub[i] != 0 && start[i] == sub[i])
-			{
-				i++;
-			}
-			if (sub[i] == 0)
-			{
-				return start;
-			}
-			if (*start == 0)
-			{
-				return null;
-			}
-		}
-	}
-
-	// strchr: the first c in str (the terminator counts), or null.
-	internal static sbyte* strchr(sbyte* str, int c)
-	{
-		for (sbyte* p = str; ; p++)
-		{
-			if (*p == (sbyte)c)
-			{
-				return p;
-			}
-			if (*p == 0)
-			{
-				return null;
-			}
-		}
-	}
-
 	internal static double ceil(double x)
 	{
 		return Math.Ceiling(x);
