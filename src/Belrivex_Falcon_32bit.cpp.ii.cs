@@ -8,29 +8,29 @@ using System.Runtime.InteropServices;
     /// 16, end included; otherwise the invalid-parameter handler runs before the fields are
     /// written.
     /// </summary>
-    internal static std.X52ProPageVectorIterator* InitX52ProPageIterator(std.X52ProPageVectorIterator* a, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
+    internal static std.X52ProPageVectorIterator* InitX52ProPageIterator(std.X52ProPageVectorIterator* iterator, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
     {
-      *(int*)a = 0;
+      *(int*)iterator = 0;
       // A null container also fails this test, so a default iterator cannot be bound here.
       if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)_Pvector + 16)))
         _invalid_parameter_noinfo();
-      *(int*)a = *(int*)_Pvector;
-      *(int*)((nint)a + 4) = (int)_Ptr;
-      return a;
+      *(int*)iterator = *(int*)_Pvector;
+      *(int*)((nint)iterator + 4) = (int)_Ptr;
+      return iterator;
     }
 
-    internal static int X52ProPageIteratorDistance(std.X52ProPageVectorConstIterator* a, std.X52ProPageVectorConstIterator* _Right)
+    internal static int X52ProPageIteratorDistance(std.X52ProPageVectorConstIterator* iterator, std.X52ProPageVectorConstIterator* _Right)
     {
       // Both iterators must be bound, and bound to the same container; subtracting positions from
       // two different vectors has no meaning.
-      if (( ((byte)((*(uint*)a != 0) ? byte.MaxValue : 0)) == 0 || *(int*)a != *(int*)_Right ))
+      if (( ((byte)((*(uint*)iterator != 0) ? byte.MaxValue : 0)) == 0 || *(int*)iterator != *(int*)_Right ))
         _invalid_parameter_noinfo();
       // The difference in bytes is shifted right by 2 to count 4-byte elements, e.g. positions
       // 0x1010 and 0x1000 give 16 >> 2 = 4.
-      return *(int*)((nint)a + 4) - *(int*)((nint)_Right + 4) >> 2;
+      return *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
     }
 
-    internal static uint IntAllocatorMaxSize(std.IntAllocator* a)
+    internal static uint IntAllocatorMaxSize(std.IntAllocator* allocator)
     {
       // Largest element count for 4-byte elements in a 32-bit address space: 0x3FFFFFFF, about 4
       // GiB / 4. The guard keeps the result at least 1.
@@ -38,7 +38,7 @@ using System.Runtime.InteropServices;
       return 0u < num ? num : 1u;
     }
 
-    internal static uint DeviceAllocatorMaxSize(std.DeviceAllocator* a)
+    internal static uint DeviceAllocatorMaxSize(std.DeviceAllocator* allocator)
     {
       uint num = 1073741823u;
       return 0u < num ? num : 1u;
@@ -53,61 +53,61 @@ using System.Runtime.InteropServices;
       return (sbyte*)((nint)_Pnode + 44);
     }
 
-    internal static uint StringScalarMapCMaxSize(std.StringScalarMapC* a)
+    internal static uint StringScalarMapCMaxSize(std.StringScalarMapC* map)
     {
       // This limit is 0x07FFFFFF, the count bound for 32-byte nodes, i.e. 4 GiB / 32.
       uint num = 134217727u;
       return 0u < num ? num : 1u;
     }
 
-    internal static std.StringScalarMapCNodeBase._Node** StringScalarMapCLeftmost(std.StringScalarMapC* a)
+    internal static std.StringScalarMapCNodeBase._Node** StringScalarMapCLeftmost(std.StringScalarMapC* map)
     {
       // Word 24 of the tree object holds the head (sentinel) node pointer.
-      return (std.StringScalarMapCNodeBase._Node**)*(int*)((nint)a + 24);
+      return (std.StringScalarMapCNodeBase._Node**)*(int*)((nint)map + 24);
     }
 
-    internal static uint X52ProPageVectorMaxSize(std.X52ProPageVector* a)
+    internal static uint X52ProPageVectorMaxSize(std.X52ProPageVector* vector)
     {
       uint num = 1073741823u;
       return 0u < num ? num : 1u;
     }
 
-    internal static void DestroyX52ProPageVectorElements(std.X52ProPageVector* a, X52ProPage** _First, X52ProPage** _Last)
+    internal static void DestroyX52ProPageVectorElements(std.X52ProPageVector* vector, X52ProPage** _First, X52ProPage** _Last)
     {
     }
 
-    internal static void X52ProPageAllocatorDeallocate(std.X52ProPageAllocator* a, X52ProPage** _Ptr, uint __unnamed001)
+    internal static void X52ProPageAllocatorDeallocate(std.X52ProPageAllocator* allocator, X52ProPage** _Ptr, uint count)
     {
       // The count argument is not needed, because the block came from a single allocation and is
       // released whole.
       delete(_Ptr);
     }
 
-    internal static X52ProPage** X52ProPageAllocatorAllocate(std.X52ProPageAllocator* a, uint _Count)
+    internal static X52ProPage** X52ProPageAllocatorAllocate(std.X52ProPageAllocator* allocator, uint _Count)
     {
       return AllocateRawX52ProPagePointers(_Count, 0);
     }
 
-    internal static std.StringScalarMapC.iterator* StringScalarMapCIteratorIncrement(std.StringScalarMapC.iterator* a)
+    internal static std.StringScalarMapC.iterator* StringScalarMapCIteratorIncrement(std.StringScalarMapC.iterator* iterator)
     {
-      MoveStringScalarMapCConstIteratorNext((std.StringScalarMapC.const_iterator*)a);
-      return a;
+      MoveStringScalarMapCConstIteratorNext((std.StringScalarMapC.const_iterator*)iterator);
+      return iterator;
     }
 
-    internal static std.X52ProPageVectorIterator* AdvanceX52ProPageIterator(std.X52ProPageVectorIterator* a, int _Off)
+    internal static std.X52ProPageVectorIterator* AdvanceX52ProPageIterator(std.X52ProPageVectorIterator* iterator, int _Off)
     {
-      AdvancePointerVectorIterator((std.X52ProPageVectorConstIterator*)a, _Off);
-      return a;
+      AdvancePointerVectorIterator((std.X52ProPageVectorConstIterator*)iterator, _Off);
+      return iterator;
     }
 
-    internal static std.X52ProPageVectorConstIterator* InitX52ProPageConstIterator(std.X52ProPageVectorConstIterator* a, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
+    internal static std.X52ProPageVectorConstIterator* InitX52ProPageConstIterator(std.X52ProPageVectorConstIterator* iterator, X52ProPage** _Ptr, std._Container_base_aux* _Pvector)
     {
-      *(int*)a = 0;
+      *(int*)iterator = 0;
       if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)_Pvector + 16)))
         _invalid_parameter_noinfo();
-      *(int*)a = *(int*)_Pvector;
-      *(int*)((nint)a + 4) = (int)_Ptr;
-      return a;
+      *(int*)iterator = *(int*)_Pvector;
+      *(int*)((nint)iterator + 4) = (int)_Ptr;
+      return iterator;
     }
 
     /// <summary>
@@ -116,32 +116,32 @@ using System.Runtime.InteropServices;
     /// node rather than the sentinel.
     /// </summary>
     internal static std.IntTreeNodeBase._Node* InitIntTreeNode(
-      std.IntTreeNodeBase._Node* a,
+      std.IntTreeNodeBase._Node* node,
       std.IntTreeNodeBase._Node* _Larg,
       std.IntTreeNodeBase._Node* _Parg,
       std.IntTreeNodeBase._Node* _Rarg,
       int* _Val,
       sbyte _Carg)
     {
-      *(int*)a = (int)_Larg;
-      *(int*)((nint)a + 4) = (int)_Parg;
-      *(int*)((nint)a + 8) = (int)_Rarg;
-      *(int*)((nint)a + 12) = *_Val;
-      *(sbyte*)((nint)a + 16) = _Carg;
-      *(sbyte*)((nint)a + 17) = 0;
-      return a;
+      *(int*)node = (int)_Larg;
+      *(int*)((nint)node + 4) = (int)_Parg;
+      *(int*)((nint)node + 8) = (int)_Rarg;
+      *(int*)((nint)node + 12) = *_Val;
+      *(sbyte*)((nint)node + 16) = _Carg;
+      *(sbyte*)((nint)node + 17) = 0;
+      return node;
     }
 
-    internal static std.X52ProPageIteratorBaseA* ClearOwner(std.X52ProPageIteratorBaseA* a)
+    internal static std.X52ProPageIteratorBaseA* ClearOwner(std.X52ProPageIteratorBaseA* iterator)
     {
-      *(int*)a = 0;
-      return a;
+      *(int*)iterator = 0;
+      return iterator;
     }
 
-    internal static std.X52ProPageIteratorBaseB* ClearOwner(std.X52ProPageIteratorBaseB* a)
+    internal static std.X52ProPageIteratorBaseB* ClearOwner(std.X52ProPageIteratorBaseB* iterator)
     {
-      *(int*)a = 0;
-      return a;
+      *(int*)iterator = 0;
+      return iterator;
     }
 
     /// <summary>
@@ -149,22 +149,22 @@ using System.Runtime.InteropServices;
     /// (word 0), so the stack depth follows only right-branch depth. The loop ends at the sentinel,
     /// whose byte at 45 is nonzero.
     /// </summary>
-    internal static void StringScalarMapAEraseSubtree(std.StringScalarMapA* a, std.StringScalarMapANodeBase._Node* _Rootnode)
+    internal static void StringScalarMapAEraseSubtree(std.StringScalarMapA* map, std.StringScalarMapANodeBase._Node* _Rootnode)
     {
       for (std.StringScalarMapANodeBase._Node* next = _Rootnode; *(sbyte*)((nint)next + 45) == 0; _Rootnode = next)
       {
-        StringScalarMapAEraseSubtree(a, (std.StringScalarMapANodeBase._Node*)*(int*)((nint)next + 8));
+        StringScalarMapAEraseSubtree(map, (std.StringScalarMapANodeBase._Node*)*(int*)((nint)next + 8));
         // The left link is read before the node is freed below; reading it after the delete would
         // touch released memory.
         next = (std.StringScalarMapANodeBase._Node*)*(int*)next;
         std.StringScalarPairA* value = (std.StringScalarPairA*)((nint)_Rootnode + 12);
         // The stored value at offset 12 is destroyed before its node memory is released.
-        TidyString((std.RawBlock*)value);
+        TidyString((std.basic_string*)value);
         delete(_Rootnode);
       }
     }
 
-    internal static void StringScalarMapALinkAllocatorConstruct(std.StringScalarMapANodePtrAllocator* a, std.StringScalarMapANodeBase._Node** _Ptr, std.StringScalarMapANodeBase._Node** _Val)
+    internal static void StringScalarMapALinkAllocatorConstruct(std.StringScalarMapANodePtrAllocator* allocator, std.StringScalarMapANodeBase._Node** _Ptr, std.StringScalarMapANodeBase._Node** _Val)
     {
       std.StringScalarMapANodeBase._Node** _Ptr1 = _Ptr;
       if (_Ptr1 != null)
@@ -175,43 +175,43 @@ using System.Runtime.InteropServices;
     /// The same erase walk as above, for the other tree type, whose stored value is also at offset
     /// 12.
     /// </summary>
-    internal static void StringScalarMapCEraseSubtree(std.StringScalarMapC* a, std.StringScalarMapCNodeBase._Node* _Rootnode)
+    internal static void StringScalarMapCEraseSubtree(std.StringScalarMapC* map, std.StringScalarMapCNodeBase._Node* _Rootnode)
     {
       for (std.StringScalarMapCNodeBase._Node* next = _Rootnode; *(sbyte*)((nint)next + 45) == 0; _Rootnode = next)
       {
-        StringScalarMapCEraseSubtree(a, (std.StringScalarMapCNodeBase._Node*)*(int*)((nint)next + 8));
+        StringScalarMapCEraseSubtree(map, (std.StringScalarMapCNodeBase._Node*)*(int*)((nint)next + 8));
         next = (std.StringScalarMapCNodeBase._Node*)*(int*)next;
         std.StringScalarPairC* value = (std.StringScalarPairC*)((nint)_Rootnode + 12);
-        TidyString((std.RawBlock*)value);
+        TidyString((std.basic_string*)value);
         delete(_Rootnode);
       }
     }
 
-    internal static uint StringScalarMapCValueAllocatorMaxSize(std.StringScalarPairCAllocator* a)
+    internal static uint StringScalarMapCValueAllocatorMaxSize(std.StringScalarPairCAllocator* allocator)
     {
       uint num = 134217727u;
       return 0u < num ? num : 1u;
     }
 
-    internal static std.StringScalarMapCNodeBase._Node* StringScalarMapCNodeAllocatorAllocate(std.StringScalarMapCNodeAllocator* a, uint _Count)
+    internal static std.StringScalarMapCNodeBase._Node* StringScalarMapCNodeAllocatorAllocate(std.StringScalarMapCNodeAllocator* allocator, uint _Count)
     {
       return AllocateRawStringScalarMapNodes(_Count, 0);
     }
 
-    internal static void StringScalarMapCNodeAllocatorDestroy(std.StringScalarMapCNodeAllocator* a, std.StringScalarMapCNodeBase._Node* _Ptr)
+    internal static void StringScalarMapCNodeAllocatorDestroy(std.StringScalarMapCNodeAllocator* allocator, std.StringScalarMapCNodeBase._Node* _Ptr)
     {
       std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)_Ptr + 12);
-      TidyString((std.RawBlock*)a1);
+      TidyString((std.basic_string*)a1);
     }
 
-    internal static void StringScalarMapCLinkAllocatorConstruct(std.StringScalarMapCNodePtrAllocator* a, std.StringScalarMapCNodeBase._Node** _Ptr, std.StringScalarMapCNodeBase._Node** _Val)
+    internal static void StringScalarMapCLinkAllocatorConstruct(std.StringScalarMapCNodePtrAllocator* allocator, std.StringScalarMapCNodeBase._Node** _Ptr, std.StringScalarMapCNodeBase._Node** _Val)
     {
       std.StringScalarMapCNodeBase._Node** _Ptr1 = _Ptr;
       if (_Ptr1 != null)
         *(int*)_Ptr1 = *(int*)_Val;
     }
 
-    internal static uint X52ProPageAllocatorMaxSize(std.X52ProPageAllocator* a)
+    internal static uint X52ProPageAllocatorMaxSize(std.X52ProPageAllocator* allocator)
     {
       uint num = 1073741823u;
       return 0u < num ? num : 1u;
@@ -233,9 +233,9 @@ using System.Runtime.InteropServices;
         *(int*)_First++ = *(int*)_Val;
     }
 
-    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* a, std.DeviceAllocator* b)
+    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* allocator, std.DeviceAllocator* other)
     {
-      return a;
+      return allocator;
     }
 
     internal static void DestroyStringScalarMapALink(std.StringScalarMapANodeBase._Node** _Ptr)
@@ -252,14 +252,14 @@ using System.Runtime.InteropServices;
         *(int*)_First++ = *(int*)_Val;
     }
 
-    internal static std.StringScalarMapANodePtrAllocator* ToStringScalarMapALinkAllocator(std.StringScalarMapANodePtrAllocator* a, std.StringScalarPairAAllocator* b)
+    internal static std.StringScalarMapANodePtrAllocator* ToStringScalarMapALinkAllocator(std.StringScalarMapANodePtrAllocator* allocator, std.StringScalarPairAAllocator* other)
     {
-      return a;
+      return allocator;
     }
 
-    internal static std.StringScalarMapCNodePtrAllocator* ToStringScalarMapCLinkAllocator(std.StringScalarMapCNodePtrAllocator* a, std.StringScalarPairCAllocator* b)
+    internal static std.StringScalarMapCNodePtrAllocator* ToStringScalarMapCLinkAllocator(std.StringScalarMapCNodePtrAllocator* allocator, std.StringScalarPairCAllocator* other)
     {
-      return a;
+      return allocator;
     }
 
     internal static void DestroyX52ProPageRange(
@@ -269,9 +269,9 @@ using System.Runtime.InteropServices;
     {
     }
 
-    internal static std.StringScalarMapANodeAllocator* ToStringScalarMapANodeAllocator(std.StringScalarMapANodeAllocator* a, std.StringScalarPairAAllocator* b)
+    internal static std.StringScalarMapANodeAllocator* ToStringScalarMapANodeAllocator(std.StringScalarMapANodeAllocator* allocator, std.StringScalarPairAAllocator* other)
     {
-      return a;
+      return allocator;
     }
 
     internal static void ConstructStringScalarMapALink(std.StringScalarMapANodeBase._Node** _Ptr, std.StringScalarMapANodeBase._Node** _Val)
@@ -282,15 +282,15 @@ using System.Runtime.InteropServices;
       *(int*)_Ptr1 = *(int*)_Val;
     }
 
-    internal static std.StringScalarMapCNodeAllocator* ToStringScalarMapCNodeAllocator(std.StringScalarMapCNodeAllocator* a, std.StringScalarPairCAllocator* b)
+    internal static std.StringScalarMapCNodeAllocator* ToStringScalarMapCNodeAllocator(std.StringScalarMapCNodeAllocator* allocator, std.StringScalarPairCAllocator* other)
     {
-      return a;
+      return allocator;
     }
 
     internal static void DestroyStringScalarMapCNode(std.StringScalarMapCNodeBase._Node* _Ptr)
     {
       std.StringScalarPairC* a = (std.StringScalarPairC*)((nint)_Ptr + 12);
-      TidyString((std.RawBlock*)a);
+      TidyString((std.basic_string*)a);
     }
 
     internal static void ConstructStringScalarMapCLink(std.StringScalarMapCNodeBase._Node** _Ptr, std.StringScalarMapCNodeBase._Node** _Val)
@@ -301,31 +301,31 @@ using System.Runtime.InteropServices;
       *(int*)_Ptr1 = *(int*)_Val;
     }
 
-    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* a, std.StringScalarPairAAllocator* b)
+    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* allocator, std.StringScalarPairAAllocator* other)
     {
-      return a;
+      return allocator;
     }
 
-    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* a, std.StringScalarPairCAllocator* b)
+    internal static std.AuxContAllocator* RebindAllocator(std.AuxContAllocator* allocator, std.StringScalarPairCAllocator* other)
     {
-      return a;
+      return allocator;
     }
 
-    internal static void* StringScalarMapCNodeScalarDelete(std.StringScalarMapCNodeBase._Node* a, uint b)
+    internal static void* StringScalarMapCNodeScalarDelete(std.StringScalarMapCNodeBase._Node* node, uint flags)
     {
-      std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)a + 12);
-      TidyString((std.RawBlock*)a1);
+      std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)node + 12);
+      TidyString((std.basic_string*)a1);
       // Bit 0 of the flag chooses between destroying the value only and also freeing the node. The
       // pointer is returned either way and must not be used after a free.
-      if ((b & 1u) != 0u)
-        delete(a);
-      return a;
+      if ((flags & 1u) != 0u)
+        delete(node);
+      return node;
     }
 
-    internal static void StringScalarMapCNodeDestruct(std.StringScalarMapCNodeBase._Node* a)
+    internal static void StringScalarMapCNodeDestruct(std.StringScalarMapCNodeBase._Node* node)
     {
-      std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)a + 12);
-      TidyString((std.RawBlock*)a1);
+      std.StringScalarPairC* a1 = (std.StringScalarPairC*)((nint)node + 12);
+      TidyString((std.basic_string*)a1);
     }
 
     internal static DeviceInstance** DeviceCheckedBase(DeviceInstance*** _It)
@@ -334,16 +334,16 @@ using System.Runtime.InteropServices;
     }
 
     internal static std.random_access_iterator_tag* DeviceIteratorPairCategory(
-      std.random_access_iterator_tag* a,
-      DeviceInstance*** b,
+      std.random_access_iterator_tag* categoryTag,
+      DeviceInstance*** instance,
       DeviceInstance*** c)
     {
-      return a;
+      return categoryTag;
     }
 
     internal static std._Scalar_ptr_iterator_tag DevicePointerCategory(
-      DeviceInstance*** a,
-      DeviceInstance*** b)
+      DeviceInstance*** instance,
+      DeviceInstance*** other)
     {
       return default(std._Scalar_ptr_iterator_tag);
     }
@@ -356,9 +356,9 @@ using System.Runtime.InteropServices;
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
-      std.random_access_iterator_tag __unnamed003,
-      std._Scalar_ptr_iterator_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std.random_access_iterator_tag categoryTag,
+      std._Scalar_ptr_iterator_tag ptrTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       // The element count is the byte distance divided by 4, e.g. 12 bytes gives 3 pointers. A
       // zero count skips the call.
@@ -373,7 +373,7 @@ using System.Runtime.InteropServices;
       DeviceInstance** _First,
       DeviceInstance** _Last,
       std.DeviceAllocator* _Al,
-      std._Scalar_ptr_iterator_tag __unnamed003)
+      std._Scalar_ptr_iterator_tag ptrTag)
     {
     }
 
@@ -381,16 +381,16 @@ using System.Runtime.InteropServices;
       DeviceInstance** _First,
       uint _Count,
       DeviceInstance** _Val,
-      std.DeviceAllocator* __unnamed003,
-      std._Scalar_ptr_iterator_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std.DeviceAllocator* allocator,
+      std._Scalar_ptr_iterator_tag ptrTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       UncheckedFillDevices(_First, _Count, _Val);
     }
 
     internal static std._Scalar_ptr_iterator_tag X52ProPagePointerCategory(
-      X52ProPage*** a,
-      X52ProPage*** b)
+      X52ProPage*** first,
+      X52ProPage*** last)
     {
       return default(std._Scalar_ptr_iterator_tag);
     }
@@ -399,9 +399,9 @@ using System.Runtime.InteropServices;
       X52ProPage** _First,
       uint _Count,
       X52ProPage** _Val,
-      std.X52ProPageAllocator* __unnamed003,
-      std._Scalar_ptr_iterator_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std.X52ProPageAllocator* allocator,
+      std._Scalar_ptr_iterator_tag ptrTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       UncheckedFillX52ProPages(_First, _Count, _Val);
     }
@@ -415,7 +415,7 @@ using System.Runtime.InteropServices;
         *(int*)_First++ = *(int*)_Val;
     }
 
-    internal static std._Undefined_move_tag DeviceMoveCategory(DeviceInstance*** a)
+    internal static std._Undefined_move_tag DeviceMoveCategory(DeviceInstance*** instance)
     {
       return default(std._Undefined_move_tag);
     }
@@ -435,14 +435,14 @@ using System.Runtime.InteropServices;
     }
 
     internal static std.random_access_iterator_tag* X52ProPageIteratorPairCategory(
-      std.random_access_iterator_tag* a,
+      std.random_access_iterator_tag* categoryTag,
       X52ProPage*** b,
       X52ProPage*** c)
     {
-      return a;
+      return categoryTag;
     }
 
-    internal static std._Undefined_move_tag X52ProPageMoveCategory(X52ProPage*** a)
+    internal static std._Undefined_move_tag X52ProPageMoveCategory(X52ProPage*** iterator)
     {
       return default(std._Undefined_move_tag);
     }
@@ -451,13 +451,13 @@ using System.Runtime.InteropServices;
       X52ProPage** _First,
       X52ProPage** _Last,
       std.X52ProPageAllocator* _Al,
-      std._Scalar_ptr_iterator_tag __unnamed003)
+      std._Scalar_ptr_iterator_tag ptrTag)
     {
     }
 
     internal static DeviceInstance** DeviceCheckedBase(
       DeviceInstance*** _It,
-      std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+      std._Unchanged_checked_iterator_base_type_tag baseTag)
     {
       return *_It;
     }
@@ -467,8 +467,8 @@ using System.Runtime.InteropServices;
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
       std.DeviceAllocator* _Al,
-      std._Undefined_move_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std._Undefined_move_tag moveTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       return UncheckedUninitializedCopyDevices(_First, _Last, _Dest, _Al);
     }
@@ -482,9 +482,9 @@ using System.Runtime.InteropServices;
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
-      std.random_access_iterator_tag __unnamed003,
-      std._Scalar_ptr_iterator_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std.random_access_iterator_tag categoryTag,
+      std._Scalar_ptr_iterator_tag ptrTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       int count = (int)((nint)_Last - (nint)_First >> 2);
       DeviceInstance** start = (DeviceInstance**)((nint)_Dest - count * 4);
@@ -498,15 +498,15 @@ using System.Runtime.InteropServices;
       X52ProPage** _Last,
       X52ProPage** _Dest,
       std.X52ProPageAllocator* _Al,
-      std._Undefined_move_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std._Undefined_move_tag moveTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       return UncheckedUninitializedCopyX52ProPages(_First, _Last, _Dest, _Al);
     }
 
     internal static X52ProPage** X52ProPageCheckedBase(
       X52ProPage*** _It,
-      std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+      std._Unchanged_checked_iterator_base_type_tag baseTag)
     {
       return *_It;
     }
@@ -515,9 +515,9 @@ using System.Runtime.InteropServices;
       X52ProPage** _First,
       X52ProPage** _Last,
       X52ProPage** _Dest,
-      std.random_access_iterator_tag __unnamed003,
-      std._Scalar_ptr_iterator_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std.random_access_iterator_tag categoryTag,
+      std._Scalar_ptr_iterator_tag ptrTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       int count = (int)((nint)_Last - (nint)_First >> 2);
       X52ProPage** start = (X52ProPage**)((nint)_Dest - count * 4);
@@ -527,23 +527,23 @@ using System.Runtime.InteropServices;
     }
 
     internal static std.random_access_iterator_tag* DeviceIteratorCategory(
-      std.random_access_iterator_tag* a,
-      DeviceInstance*** b)
+      std.random_access_iterator_tag* categoryTag,
+      DeviceInstance*** instance)
     {
-      return a;
+      return categoryTag;
     }
 
     internal static std.random_access_iterator_tag* X52ProPageIteratorCategory(
-      std.random_access_iterator_tag* a,
+      std.random_access_iterator_tag* categoryTag,
       X52ProPage*** b)
     {
-      return a;
+      return categoryTag;
     }
 
     /// <summary>
     /// Writes _Val into _Count consecutive slots. The caller must provide room for _Count pointers.
     /// </summary>
-    internal static void FillDevices(DeviceInstance** _First, uint _Count, DeviceInstance** _Val, std._Range_checked_iterator_tag __unnamed003)
+    internal static void FillDevices(DeviceInstance** _First, uint _Count, DeviceInstance** _Val, std._Range_checked_iterator_tag checkedTag)
     {
       while (_Count > 0U)
       {
@@ -556,7 +556,7 @@ using System.Runtime.InteropServices;
       X52ProPage** _First,
       uint _Count,
       X52ProPage** _Val,
-      std._Range_checked_iterator_tag __unnamed003)
+      std._Range_checked_iterator_tag checkedTag)
     {
       while (_Count > 0U)
       {
@@ -569,9 +569,9 @@ using System.Runtime.InteropServices;
       DeviceInstance** _First,
       DeviceInstance** _Last,
       DeviceInstance** _Dest,
-      std.DeviceAllocator* __unnamed003,
-      std._Scalar_ptr_iterator_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std.DeviceAllocator* allocator,
+      std._Scalar_ptr_iterator_tag ptrTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
       DeviceInstance** end = (DeviceInstance**)((nint)_Dest + (int)(count * 4U));
@@ -584,9 +584,9 @@ using System.Runtime.InteropServices;
       X52ProPage** _First,
       X52ProPage** _Last,
       X52ProPage** _Dest,
-      std.X52ProPageAllocator* __unnamed003,
-      std._Scalar_ptr_iterator_tag __unnamed004,
-      std._Range_checked_iterator_tag __unnamed005)
+      std.X52ProPageAllocator* allocator,
+      std._Scalar_ptr_iterator_tag ptrTag,
+      std._Range_checked_iterator_tag checkedTag)
     {
       uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
       X52ProPage** end = (X52ProPage**)((nint)_Dest + (int)(count * 4U));
@@ -752,122 +752,122 @@ using System.Runtime.InteropServices;
     /// Returns an iterator at the list head. Word 20 is read before 'a' is null-checked, so a null
     /// list faults before the handler runs.
     /// </summary>
-    internal static std.ScalarList.iterator* ScalarListEnd(std.ScalarList* a, std.ScalarList.iterator* b)
+    internal static std.ScalarList.iterator* ScalarListEnd(std.ScalarList* list, std.ScalarList.iterator* result)
     {
-      std.ScalarListNodeBase._Node* head = (std.ScalarListNodeBase._Node*)*(int*)((nint)a + 20);
-      *(int*)b = 0;
-      *(int*)((nint)b + 4) = (int)head;
-      if (a == null)
+      std.ScalarListNodeBase._Node* head = (std.ScalarListNodeBase._Node*)*(int*)((nint)list + 20);
+      *(int*)result = 0;
+      *(int*)((nint)result + 4) = (int)head;
+      if (list == null)
         _invalid_parameter_noinfo();
-      *(int*)b = *(int*)a;
-      return b;
+      *(int*)result = *(int*)list;
+      return result;
     }
 
     /// <summary>
     /// begin(): word 12 is the first element.
     /// </summary>
-    internal static std.CStringVectorIterator* CStringVectorBegin(std.CStringVector* a, std.CStringVectorIterator* b)
+    internal static std.CStringVectorIterator* CStringVectorBegin(std.CStringVector* vector, std.CStringVectorIterator* result)
     {
-      sbyte** _Ptr = (sbyte**)*(int*)((nint)a + 12);
-      *(int*)b = 0;
-      if (a == null || (uint)*(int*)((nint)a + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)a + 16)))
+      sbyte** _Ptr = (sbyte**)*(int*)((nint)vector + 12);
+      *(int*)result = 0;
+      if (vector == null || (uint)*(int*)((nint)vector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)vector + 16)))
         _invalid_parameter_noinfo();
-      *(int*)b = *(int*)a;
-      *(int*)((nint)b + 4) = (int)_Ptr;
-      return b;
+      *(int*)result = *(int*)vector;
+      *(int*)((nint)result + 4) = (int)_Ptr;
+      return result;
     }
 
     /// <summary>
     /// end(): word 16 is one past the last element.
     /// </summary>
-    internal static std.CStringVectorIterator* CStringVectorEnd(std.CStringVector* a, std.CStringVectorIterator* b)
+    internal static std.CStringVectorIterator* CStringVectorEnd(std.CStringVector* vector, std.CStringVectorIterator* result)
     {
-      sbyte** _Ptr = (sbyte**)*(int*)((nint)a + 16);
-      *(int*)b = 0;
-      if (a == null || (uint)*(int*)((nint)a + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)a + 16)))
+      sbyte** _Ptr = (sbyte**)*(int*)((nint)vector + 16);
+      *(int*)result = 0;
+      if (vector == null || (uint)*(int*)((nint)vector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)vector + 16)))
         _invalid_parameter_noinfo();
-      *(int*)b = *(int*)a;
-      *(int*)((nint)b + 4) = (int)_Ptr;
-      return b;
+      *(int*)result = *(int*)vector;
+      *(int*)((nint)result + 4) = (int)_Ptr;
+      return result;
     }
 
-    internal static sbyte** CStringVectorIteratorValue(std.CStringVectorIterator* a)
+    internal static sbyte** CStringVectorIteratorValue(std.CStringVectorIterator* iterator)
     {
-      return CStringVectorConstIteratorValue((std.CStringVectorConstIterator*)a);
+      return CStringVectorConstIteratorValue((std.CStringVectorConstIterator*)iterator);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CStringVectorIteratorNotEqual(std.CStringVectorConstIterator* a, std.CStringVectorConstIterator* _Right)
+    internal static bool CStringVectorIteratorNotEqual(std.CStringVectorConstIterator* iterator, std.CStringVectorConstIterator* _Right)
     {
-      return !CStringVectorIteratorEqual(a, _Right);
+      return !CStringVectorIteratorEqual(iterator, _Right);
     }
 
-    internal static std.CStringList.iterator* CStringListEnd(std.CStringList* a, std.CStringList.iterator* b)
+    internal static std.CStringList.iterator* CStringListEnd(std.CStringList* list, std.CStringList.iterator* result)
     {
-      std.CStringListNodeBase._Node* head = (std.CStringListNodeBase._Node*)*(int*)((nint)a + 20);
-      *(int*)b = 0;
-      *(int*)((nint)b + 4) = (int)head;
-      if (a == null)
+      std.CStringListNodeBase._Node* head = (std.CStringListNodeBase._Node*)*(int*)((nint)list + 20);
+      *(int*)result = 0;
+      *(int*)((nint)result + 4) = (int)head;
+      if (list == null)
         _invalid_parameter_noinfo();
-      *(int*)b = *(int*)a;
-      return b;
+      *(int*)result = *(int*)list;
+      return result;
     }
 
-    internal static sbyte** CStringListIteratorValue(std.CStringList.iterator* a)
+    internal static sbyte** CStringListIteratorValue(std.CStringList.iterator* iterator)
     {
-      return CStringListConstIteratorValue((std.CStringList.const_iterator*)a);
+      return CStringListConstIteratorValue((std.CStringList.const_iterator*)iterator);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CStringListIteratorNotEqual(std.CStringList.const_iterator* a, std.CStringList.const_iterator* _Right)
+    internal static bool CStringListIteratorNotEqual(std.CStringList.const_iterator* iterator, std.CStringList.const_iterator* _Right)
     {
-      return !CStringListIteratorEqual(a, _Right);
+      return !CStringListIteratorEqual(iterator, _Right);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ScalarListIteratorNotEqual(std.ScalarList.const_iterator* a, std.ScalarList.const_iterator* _Right)
+    internal static bool ScalarListIteratorNotEqual(std.ScalarList.const_iterator* iterator, std.ScalarList.const_iterator* _Right)
     {
-      return !ScalarListIteratorEqual(a, _Right);
+      return !ScalarListIteratorEqual(iterator, _Right);
     }
 
-    internal static std.ScalarList.const_iterator* ScalarListEnd(std.ScalarList* a, std.ScalarList.const_iterator* b)
+    internal static std.ScalarList.const_iterator* ScalarListEnd(std.ScalarList* list, std.ScalarList.const_iterator* result)
     {
-      std.ScalarListNodeBase._Node* head = (std.ScalarListNodeBase._Node*)*(int*)((nint)a + 20);
-      *(int*)b = 0;
-      *(int*)((nint)b + 4) = (int)head;
-      if (a == null)
+      std.ScalarListNodeBase._Node* head = (std.ScalarListNodeBase._Node*)*(int*)((nint)list + 20);
+      *(int*)result = 0;
+      *(int*)((nint)result + 4) = (int)head;
+      if (list == null)
         _invalid_parameter_noinfo();
-      *(int*)b = *(int*)a;
-      return b;
+      *(int*)result = *(int*)list;
+      return result;
     }
 
     /// <summary>
     /// Releases the storage and zeroes the first, last and capacity-end words, so the vector is
     /// empty and can be destroyed or reused.
     /// </summary>
-    internal static void CStringVectorTidy(std.CStringVector* a)
+    internal static void CStringVectorTidy(std.CStringVector* vector)
     {
-      if (*(int*)((nint)a + 12) != 0)
-        delete((void*)*(int*)((nint)a + 12));
-      *(int*)((nint)a + 12) = 0;
-      *(int*)((nint)a + 16) = 0;
-      *(int*)((nint)a + 20) = 0;
+      if (*(int*)((nint)vector + 12) != 0)
+        delete((void*)*(int*)((nint)vector + 12));
+      *(int*)((nint)vector + 12) = 0;
+      *(int*)((nint)vector + 16) = 0;
+      *(int*)((nint)vector + 20) = 0;
     }
 
-    internal static std.CStringVectorIterator* InitCStringVectorIterator(std.CStringVectorIterator* a, sbyte** _Ptr, std._Container_base_aux* _Pvector)
+    internal static std.CStringVectorIterator* InitCStringVectorIterator(std.CStringVectorIterator* iterator, sbyte** _Ptr, std._Container_base_aux* _Pvector)
     {
-      *(int*)a = 0;
+      *(int*)iterator = 0;
       if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((nint)_Pvector + 16)))
         _invalid_parameter_noinfo();
-      *(int*)a = *(int*)_Pvector;
-      *(int*)((nint)a + 4) = (int)_Ptr;
-      return a;
+      *(int*)iterator = *(int*)_Pvector;
+      *(int*)((nint)iterator + 4) = (int)_Ptr;
+      return iterator;
     }
 
-    internal static std.CStringVectorIterator* CStringVectorIteratorIncrement(std.CStringVectorIterator* a)
+    internal static std.CStringVectorIterator* CStringVectorIteratorIncrement(std.CStringVectorIterator* iterator)
     {
-      MoveCStringVectorConstIteratorNext((std.CStringVectorConstIterator*)a);
-      return a;
+      MoveCStringVectorConstIteratorNext((std.CStringVectorConstIterator*)iterator);
+      return iterator;
     }
 
     /// <summary>
@@ -875,11 +875,11 @@ using System.Runtime.InteropServices;
     /// goes to the invalid-parameter handler.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CStringVectorIteratorEqual(std.CStringVectorConstIterator* a, std.CStringVectorConstIterator* _Right)
+    internal static bool CStringVectorIteratorEqual(std.CStringVectorConstIterator* iterator, std.CStringVectorConstIterator* _Right)
     {
-      if (( ((byte)((*(uint*)a != 0) ? byte.MaxValue : 0)) == 0 || *(int*)a != *(int*)_Right ))
+      if (( ((byte)((*(uint*)iterator != 0) ? byte.MaxValue : 0)) == 0 || *(int*)iterator != *(int*)_Right ))
         _invalid_parameter_noinfo();
-      return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
+      return *(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4);
     }
 
     internal static std.CStringListNodeBase._Node** CStringListNextNode(std.CStringListNodeBase._Node* _Pnode)
@@ -891,52 +891,52 @@ using System.Runtime.InteropServices;
     /// Clears all nodes first, then frees the head sentinel at word 20 and nulls it. After this the
     /// list must not be used until it is rebuilt.
     /// </summary>
-    internal static void CStringListTidy(std.CStringList* a)
+    internal static void CStringListTidy(std.CStringList* list)
     {
-      ClearCStringList(a);
-      delete((void*)*(int*)((nint)a + 20));
-      *(int*)((nint)a + 20) = 0;
+      ClearCStringList(list);
+      delete((void*)*(int*)((nint)list + 20));
+      *(int*)((nint)list + 20) = 0;
     }
 
-    internal static std.CStringList.iterator* InitCStringListIterator(std.CStringList.iterator* a, std.CStringListNodeBase._Node* _Pnode, std.CStringList* _Plist)
+    internal static std.CStringList.iterator* InitCStringListIterator(std.CStringList.iterator* iterator, std.CStringListNodeBase._Node* _Pnode, std.CStringList* _Plist)
     {
-      *(int*)a = 0;
-      *(int*)((nint)a + 4) = (int)_Pnode;
+      *(int*)iterator = 0;
+      *(int*)((nint)iterator + 4) = (int)_Pnode;
       if (_Plist == null)
         _invalid_parameter_noinfo();
-      *(int*)a = *(int*)_Plist;
-      return a;
+      *(int*)iterator = *(int*)_Plist;
+      return iterator;
     }
 
-    internal static std.CStringList.iterator* CStringListIteratorIncrement(std.CStringList.iterator* a)
+    internal static std.CStringList.iterator* CStringListIteratorIncrement(std.CStringList.iterator* iterator)
     {
-      MoveCStringListConstIteratorNext((std.CStringList.const_iterator*)a);
-      return a;
+      MoveCStringListConstIteratorNext((std.CStringList.const_iterator*)iterator);
+      return iterator;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CStringListIteratorEqual(std.CStringList.const_iterator* a, std.CStringList.const_iterator* _Right)
+    internal static bool CStringListIteratorEqual(std.CStringList.const_iterator* iterator, std.CStringList.const_iterator* _Right)
     {
-      if (( ((byte)((*(uint*)a != 0) ? byte.MaxValue : 0)) == 0 || *(int*)a != *(int*)_Right ))
+      if (( ((byte)((*(uint*)iterator != 0) ? byte.MaxValue : 0)) == 0 || *(int*)iterator != *(int*)_Right ))
         _invalid_parameter_noinfo();
-      return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
+      return *(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal static std.ScalarList.iterator* ScalarListIteratorIncrement(std.ScalarList.iterator* a)
+    internal static std.ScalarList.iterator* ScalarListIteratorIncrement(std.ScalarList.iterator* iterator)
     {
-      MoveScalarListConstIteratorNext((std.ScalarList.const_iterator*)a);
-      return a;
+      MoveScalarListConstIteratorNext((std.ScalarList.const_iterator*)iterator);
+      return iterator;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ScalarListIteratorEqual(std.ScalarList.const_iterator* a, std.ScalarList.const_iterator* _Right)
+    internal static bool ScalarListIteratorEqual(std.ScalarList.const_iterator* iterator, std.ScalarList.const_iterator* _Right)
     {
-      if (( ((byte)((*(uint*)a != 0) ? byte.MaxValue : 0)) == 0 || *(int*)a != *(int*)_Right ))
+      if (( ((byte)((*(uint*)iterator != 0) ? byte.MaxValue : 0)) == 0 || *(int*)iterator != *(int*)_Right ))
         _invalid_parameter_noinfo();
-      return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
+      return *(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal static std.ScalarListNodeBase._Node* ScalarListNodeAllocatorAllocate(std.ScalarListNodeAllocator* a, uint _Count)
+    internal static std.ScalarListNodeBase._Node* ScalarListNodeAllocatorAllocate(std.ScalarListNodeAllocator* allocator, uint _Count)
     {
       return AllocateRawListNodes(_Count, 0);
     }

@@ -34,14 +34,14 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int atoi(sbyte* str);
 
-    internal static unsafe Dictionary<int, Font> FontsAutoRootArrow(msclr.FontsAutoRoot* a)
+    internal static unsafe Dictionary<int, Font> FontsAutoRootArrow(msclr.FontsAutoRoot* root)
     {
-        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
-    internal static unsafe Dictionary<int, Font> FontsAutoRootGet(msclr.FontsAutoRoot* a)
+    internal static unsafe Dictionary<int, Font> FontsAutoRootGet(msclr.FontsAutoRoot* root)
     {
-        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
     /// <summary>
@@ -49,10 +49,10 @@ internal partial class Module1
     /// process. Every Init must be paired with a Free, or the handle leaks.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe GraphicsRoot* GraphicsRootInit(GraphicsRoot* a)
+    internal static unsafe GraphicsRoot* GraphicsRootInit(GraphicsRoot* root)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
-        return a;
+        *(int*)root = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
+        return root;
     }
 
     /// <summary>
@@ -60,67 +60,67 @@ internal partial class Module1
     /// would read a freed handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe void GraphicsRootFree(GraphicsRoot* a)
+    internal static unsafe void GraphicsRootFree(GraphicsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         val1.Free();
-        *(int*)a = 0;
+        *(int*)root = 0;
     }
 
     /// <summary>
     /// Plain assign with no disposal; the previous Graphics is only dropped from the handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe GraphicsRoot* GraphicsRootAssign(GraphicsRoot* a, System.Drawing.Graphics t)
+    internal static unsafe GraphicsRoot* GraphicsRootAssign(GraphicsRoot* root, System.Drawing.Graphics value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
-        val2.Target = t;
-        return a;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        val2.Target = value;
+        return root;
     }
 
-    internal static unsafe System.Drawing.Graphics GraphicsRootGet(GraphicsRoot* a)
+    internal static unsafe System.Drawing.Graphics GraphicsRootGet(GraphicsRoot* root)
     {
-        return (System.Drawing.Graphics)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (System.Drawing.Graphics)((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
     /// <summary>
     /// Same pattern as GraphicsRootInit, for a Point array.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe PointsRoot* PointsRootInit(PointsRoot* a)
+    internal static unsafe PointsRoot* PointsRootInit(PointsRoot* root)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
-        return a;
+        *(int*)root = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
+        return root;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void PointsRootFree(PointsRoot* a)
+    internal static unsafe void PointsRootFree(PointsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         val1.Free();
-        *(int*)a = 0;
+        *(int*)root = 0;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe PointsRoot* PointsRootAssign(PointsRoot* a, Point[] t)
+    internal static unsafe PointsRoot* PointsRootAssign(PointsRoot* root, Point[] value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
-        val2.Target = t;
-        return a;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        val2.Target = value;
+        return root;
     }
 
-    internal static unsafe System.Drawing.Point[] PointsRootGet(PointsRoot* a)
+    internal static unsafe System.Drawing.Point[] PointsRootGet(PointsRoot* root)
     {
-        return (Point[])((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (Point[])((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
     /// <summary>
     /// Assigning goes through Reset, so the previous dictionary is disposed when it is replaced.
     /// </summary>
-    internal static unsafe msclr.BrushesAutoRoot* BrushesAutoRootAssign(msclr.BrushesAutoRoot* a, Dictionary<Color, Brush> _right)
+    internal static unsafe msclr.BrushesAutoRoot* BrushesAutoRootAssign(msclr.BrushesAutoRoot* root, Dictionary<Color, Brush> _right)
     {
-        BrushesAutoRootReset(a, _right);
-        return a;
+        BrushesAutoRootReset(root, _right);
+        return root;
     }
 
     /// <summary>
@@ -128,9 +128,9 @@ internal partial class Module1
     /// handle, since a zeroed slot cannot be cast to a GCHandle.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool BrushesAutoRootValid(msclr.BrushesAutoRoot* a)
+    internal static unsafe bool BrushesAutoRootValid(msclr.BrushesAutoRoot* root)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         int num;
         if (val2.Target != null)
         {
@@ -146,38 +146,38 @@ internal partial class Module1
     /// <summary>
     /// Unlike the empty Init helpers, this one roots the given dictionary right away.
     /// </summary>
-    internal static unsafe BrushesRoot* BrushesRootInit(BrushesRoot* a, Dictionary<Color, Brush> t)
+    internal static unsafe BrushesRoot* BrushesRootInit(BrushesRoot* root, Dictionary<Color, Brush> value)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc(t)).ToPointer();
-        return a;
+        *(int*)root = (int)((IntPtr)GCHandle.Alloc(value)).ToPointer();
+        return root;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void BrushesRootFree(BrushesRoot* a)
+    internal static unsafe void BrushesRootFree(BrushesRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         val1.Free();
-        *(int*)a = 0;
+        *(int*)root = 0;
     }
 
-    internal static unsafe Dictionary<Color, Brush> BrushesRootGet(BrushesRoot* a)
+    internal static unsafe Dictionary<Color, Brush> BrushesRootGet(BrushesRoot* root)
     {
-        return (Dictionary<Color, Brush>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (Dictionary<Color, Brush>)((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
     /// <summary>
     /// Assigning goes through Reset, so the previous dictionary is disposed when it is replaced.
     /// </summary>
-    internal static unsafe msclr.PensAutoRoot* PensAutoRootAssign(msclr.PensAutoRoot* a, Dictionary<Color, Pen> _right)
+    internal static unsafe msclr.PensAutoRoot* PensAutoRootAssign(msclr.PensAutoRoot* root, Dictionary<Color, Pen> _right)
     {
-        PensAutoRootReset(a, _right);
-        return a;
+        PensAutoRootReset(root, _right);
+        return root;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool PensAutoRootValid(msclr.PensAutoRoot* a)
+    internal static unsafe bool PensAutoRootValid(msclr.PensAutoRoot* root)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         int num;
         if (val2.Target != null)
         {
@@ -193,38 +193,38 @@ internal partial class Module1
     /// <summary>
     /// Roots the given pen dictionary right away.
     /// </summary>
-    internal static unsafe PensRoot* PensRootInit(PensRoot* a, Dictionary<Color, Pen> t)
+    internal static unsafe PensRoot* PensRootInit(PensRoot* root, Dictionary<Color, Pen> value)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc(t)).ToPointer();
-        return a;
+        *(int*)root = (int)((IntPtr)GCHandle.Alloc(value)).ToPointer();
+        return root;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void PensRootFree(PensRoot* a)
+    internal static unsafe void PensRootFree(PensRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         val1.Free();
-        *(int*)a = 0;
+        *(int*)root = 0;
     }
 
-    internal static unsafe Dictionary<Color, Pen> PensRootGet(PensRoot* a)
+    internal static unsafe Dictionary<Color, Pen> PensRootGet(PensRoot* root)
     {
-        return (Dictionary<Color, Pen>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (Dictionary<Color, Pen>)((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
     /// <summary>
     /// Assigning goes through Reset, so the previous dictionary is disposed when it is replaced.
     /// </summary>
-    internal static unsafe msclr.FontsAutoRoot* FontsAutoRootAssign(msclr.FontsAutoRoot* a, Dictionary<int, Font> _right)
+    internal static unsafe msclr.FontsAutoRoot* FontsAutoRootAssign(msclr.FontsAutoRoot* root, Dictionary<int, Font> _right)
     {
-        FontsAutoRootReset(a, _right);
-        return a;
+        FontsAutoRootReset(root, _right);
+        return root;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool FontsAutoRootValid(msclr.FontsAutoRoot* a)
+    internal static unsafe bool FontsAutoRootValid(msclr.FontsAutoRoot* root)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         int num;
         if (val2.Target != null)
         {
@@ -240,23 +240,23 @@ internal partial class Module1
     /// <summary>
     /// Roots the given font dictionary right away.
     /// </summary>
-    internal static unsafe FontsRoot* FontsRootInit(FontsRoot* a, Dictionary<int, Font> t)
+    internal static unsafe FontsRoot* FontsRootInit(FontsRoot* root, Dictionary<int, Font> value)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc(t)).ToPointer();
-        return a;
+        *(int*)root = (int)((IntPtr)GCHandle.Alloc(value)).ToPointer();
+        return root;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void FontsRootFree(FontsRoot* a)
+    internal static unsafe void FontsRootFree(FontsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         val1.Free();
-        *(int*)a = 0;
+        *(int*)root = 0;
     }
 
-    internal static unsafe Dictionary<int, Font> FontsRootGet(FontsRoot* a)
+    internal static unsafe Dictionary<int, Font> FontsRootGet(FontsRoot* root)
     {
-        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (Dictionary<int, Font>)((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
     /// <summary>
@@ -264,23 +264,23 @@ internal partial class Module1
     /// IDisposable. Assigning the object already held does nothing, so it is not disposed while
     /// still in use. The handle slot itself is kept; only its Target changes.
     /// </summary>
-    internal static unsafe void BrushesAutoRootReset(msclr.BrushesAutoRoot* a, Dictionary<Color, Brush> _new_ptr)
+    internal static unsafe void BrushesAutoRootReset(msclr.BrushesAutoRoot* root, Dictionary<Color, Brush> _new_ptr)
     {
         IDisposable disposable;
         // Reference comparison: an equal but distinct dictionary still counts as a new object and
         // triggers disposal of the old one.
-        if (((GCHandle)new IntPtr((void*)(*(uint*)a))).Target != _new_ptr)
+        if (((GCHandle)new IntPtr((void*)(*(uint*)root))).Target != _new_ptr)
         {
-            if (BrushesAutoRootValid(a))
+            if (BrushesAutoRootValid(root))
             {
-                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
                 disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)root));
             val3.Target = _new_ptr;
         }
     }
@@ -289,21 +289,21 @@ internal partial class Module1
     /// Same rule as BrushesAutoRootReset: dispose the old target only when it changes, then store
     /// the new one.
     /// </summary>
-    internal static unsafe void PensAutoRootReset(msclr.PensAutoRoot* a, Dictionary<Color, Pen> _new_ptr)
+    internal static unsafe void PensAutoRootReset(msclr.PensAutoRoot* root, Dictionary<Color, Pen> _new_ptr)
     {
         IDisposable disposable;
-        if (((GCHandle)new IntPtr((void*)(*(uint*)a))).Target != _new_ptr)
+        if (((GCHandle)new IntPtr((void*)(*(uint*)root))).Target != _new_ptr)
         {
-            if (PensAutoRootValid(a))
+            if (PensAutoRootValid(root))
             {
-                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
                 disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)root));
             val3.Target = _new_ptr;
         }
     }
@@ -312,21 +312,21 @@ internal partial class Module1
     /// Same rule as BrushesAutoRootReset: dispose the old target only when it changes, then store
     /// the new one.
     /// </summary>
-    internal static unsafe void FontsAutoRootReset(msclr.FontsAutoRoot* a, Dictionary<int, Font> _new_ptr)
+    internal static unsafe void FontsAutoRootReset(msclr.FontsAutoRoot* root, Dictionary<int, Font> _new_ptr)
     {
         IDisposable disposable;
-        if (((GCHandle)new IntPtr((void*)(*(uint*)a))).Target != _new_ptr)
+        if (((GCHandle)new IntPtr((void*)(*(uint*)root))).Target != _new_ptr)
         {
-            if (FontsAutoRootValid(a))
+            if (FontsAutoRootValid(root))
             {
-                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
                 disposable = val2.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)root));
             val3.Target = _new_ptr;
         }
     }
@@ -335,27 +335,27 @@ internal partial class Module1
     /// Plain assign with no disposal; the previous target is only dropped from the handle.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe BrushesRoot* BrushesRootAssign(BrushesRoot* a, Dictionary<Color, Brush> t)
+    internal static unsafe BrushesRoot* BrushesRootAssign(BrushesRoot* root, Dictionary<Color, Brush> value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
-        val2.Target = t;
-        return a;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        val2.Target = value;
+        return root;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe PensRoot* PensRootAssign(PensRoot* a, Dictionary<Color, Pen> t)
+    internal static unsafe PensRoot* PensRootAssign(PensRoot* root, Dictionary<Color, Pen> value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
-        val2.Target = t;
-        return a;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        val2.Target = value;
+        return root;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe FontsRoot* FontsRootAssign(FontsRoot* a, Dictionary<int, Font> t)
+    internal static unsafe FontsRoot* FontsRootAssign(FontsRoot* root, Dictionary<int, Font> value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
-        val2.Target = t;
-        return a;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        val2.Target = value;
+        return root;
     }
 
     /// <summary>
@@ -386,7 +386,7 @@ internal partial class Module1
     /// Example: (0.5, 0.25) with x=10, y=20, w=100, h=40 becomes (60, 30). The array is changed in
     /// place, and parameter a is never read.
     /// </summary>
-    internal static unsafe void ScalePoints(FalconOutput* a, PointF[] points, float x, float y, float w, float h)
+    internal static unsafe void ScalePoints(FalconOutput* output, PointF[] points, float x, float y, float w, float h)
     {
         for (int num = 0; num < points.Length; num++)
         {
@@ -402,7 +402,7 @@ internal partial class Module1
     /// mirrored. Example: (60, 30) with the same rectangle returns to (0.5, 0.25). A zero w or h
     /// gives infinity or NaN, not an exception.
     /// </summary>
-    internal static unsafe void UnscalePoints(FalconOutput* a, PointF[] points, float x, float y, float w, float h)
+    internal static unsafe void UnscalePoints(FalconOutput* output, PointF[] points, float x, float y, float w, float h)
     {
         for (int num = 0; num < points.Length; num++)
         {
@@ -418,7 +418,7 @@ internal partial class Module1
     /// by roll and divided by cos(gamma). Example: yaw 1.0, beta 0, alpha 0.1, roll 0 and gamma 0
     /// leave the heading at 1.0, because the alpha term is scaled by sin(roll), which is 0.
     /// </summary>
-    internal static unsafe float GetFlightPathHeading(FalconOutput* a, FlightData fd)
+    internal static unsafe float GetFlightPathHeading(FalconOutput* output, FlightData fd)
     {
         float result1;
         // The correction divides by cos(gamma), so an exactly zero cosine falls back to plain yaw
@@ -441,58 +441,58 @@ internal partial class Module1
         return result1;
     }
 
-    internal static unsafe Bitmap BitmapRootGet(BitmapRoot* a)
+    internal static unsafe Bitmap BitmapRootGet(BitmapRoot* root)
     {
-        return (Bitmap)((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (Bitmap)((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
     /// <summary>
     /// Same pattern as GraphicsRootInit, for a PointF array.
     /// </summary>
     [DebuggerStepThrough]
-    internal static unsafe PointFsRoot* PointFsRootInit(PointFsRoot* a)
+    internal static unsafe PointFsRoot* PointFsRootInit(PointFsRoot* root)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
-        return a;
+        *(int*)root = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
+        return root;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void PointFsRootFree(PointFsRoot* a)
+    internal static unsafe void PointFsRootFree(PointFsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)a));
+        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
         val1.Free();
-        *(int*)a = 0;
+        *(int*)root = 0;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe PointFsRoot* PointFsRootAssign(PointFsRoot* a, PointF[] t)
+    internal static unsafe PointFsRoot* PointFsRootAssign(PointFsRoot* root, PointF[] value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)a));
-        val2.Target = t;
-        return a;
+        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        val2.Target = value;
+        return root;
     }
 
-    internal static unsafe PointF[] PointFsRootArrow(PointFsRoot* a)
+    internal static unsafe PointF[] PointFsRootArrow(PointFsRoot* root)
     {
-        return (PointF[])((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (PointF[])((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
-    internal static unsafe PointF[] PointFsRootGet(PointFsRoot* a)
+    internal static unsafe PointF[] PointFsRootGet(PointFsRoot* root)
     {
-        return (PointF[])((GCHandle)new IntPtr((void*)(*(uint*)a))).Target;
+        return (PointF[])((GCHandle)new IntPtr((void*)(*(uint*)root))).Target;
     }
 
-    internal static unsafe std.StringScalarPairB* IteratorArrow(std.StringScalarMapB.iterator* a)
+    internal static unsafe std.StringScalarPairB* IteratorArrow(std.StringScalarMapB.iterator* iterator)
     {
-        return StringScalarMapBConstIteratorArrow((std.StringScalarMapB.const_iterator*)a);
+        return StringScalarMapBConstIteratorArrow((std.StringScalarMapB.const_iterator*)iterator);
     }
 
     /// <summary>
     /// Tears down only the toolbox half of the pair; the key word needs no cleanup.
     /// </summary>
-    internal static unsafe void ToolboxPairDestroy(std.ToolboxPair* a)
+    internal static unsafe void ToolboxPairDestroy(std.ToolboxPair* pair)
     {
-        DestroyDrawingToolbox((DrawingToolbox*)((uint)a + 4));
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)pair + 4));
     }
 
     /// <summary>
@@ -508,39 +508,39 @@ internal partial class Module1
     /// Returns an iterator at the head node (offset 24), which serves as end. The owner word is
     /// copied only after the null check, so a null map is reported rather than silently skipped.
     /// </summary>
-    internal static unsafe std.ToolboxMap.iterator* ToolboxMapEnd(std.ToolboxMap* a, std.ToolboxMap.iterator* b)
+    internal static unsafe std.ToolboxMap.iterator* ToolboxMapEnd(std.ToolboxMap* map, std.ToolboxMap.iterator* result)
     {
-        std.ToolboxMapNodeBase._Node* node = *(std.ToolboxMapNodeBase._Node**)((uint)a + 24);
-        *(int*)b = 0;
-        *(std.ToolboxMapNodeBase._Node**)((uint)b + 4) = node;
-        if (a == null)
+        std.ToolboxMapNodeBase._Node* node = *(std.ToolboxMapNodeBase._Node**)((uint)map + 24);
+        *(int*)result = 0;
+        *(std.ToolboxMapNodeBase._Node**)((uint)result + 4) = node;
+        if (map == null)
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)b = *(int*)a;
-        return b;
+        *(int*)result = *(int*)map;
+        return result;
     }
 
     /// <summary>
     /// Iterator to the first node whose key is not less than _Keyval, as found by
     /// ToolboxMapLowerBoundNode. Its owner word is set the same way as in ToolboxMapEnd.
     /// </summary>
-    internal static unsafe std.ToolboxMap.iterator* ToolboxMapLowerBound(std.ToolboxMap* a, std.ToolboxMap.iterator* b, void** _Keyval)
+    internal static unsafe std.ToolboxMap.iterator* ToolboxMapLowerBound(std.ToolboxMap* map, std.ToolboxMap.iterator* result, void** _Keyval)
     {
-        std.ToolboxMapNodeBase._Node* node = ToolboxMapLowerBoundNode(a, _Keyval);
-        *(int*)b = 0;
-        *(std.ToolboxMapNodeBase._Node**)((uint)b + 4) = node;
-        if (a == null)
+        std.ToolboxMapNodeBase._Node* node = ToolboxMapLowerBoundNode(map, _Keyval);
+        *(int*)result = 0;
+        *(std.ToolboxMapNodeBase._Node**)((uint)result + 4) = node;
+        if (map == null)
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)b = *(int*)a;
-        return b;
+        *(int*)result = *(int*)map;
+        return result;
     }
 
-    internal static unsafe std.ToolboxPairAllocator* AllocatorInit(std.ToolboxPairAllocator* a)
+    internal static unsafe std.ToolboxPairAllocator* AllocatorInit(std.ToolboxPairAllocator* allocator)
     {
-        return a;
+        return allocator;
     }
 
     /// <summary>
@@ -548,20 +548,20 @@ internal partial class Module1
     /// as pointer values.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool KeyLess(std.PointerLess* a, void** _Left, void** _Right)
+    internal static unsafe bool KeyLess(std.PointerLess* comparer, void** _Left, void** _Right)
     {
         return (uint)(*(int*)_Left) < *(uint*)_Right;
     }
 
-    internal static unsafe std.StringScalarMapB.iterator* IteratorIncrement(std.StringScalarMapB.iterator* a)
+    internal static unsafe std.StringScalarMapB.iterator* IteratorIncrement(std.StringScalarMapB.iterator* iterator)
     {
-        MoveStringScalarMapBConstIteratorNext((std.StringScalarMapB.const_iterator*)a);
-        return a;
+        MoveStringScalarMapBConstIteratorNext((std.StringScalarMapB.const_iterator*)iterator);
+        return iterator;
     }
 
-    internal static unsafe std.ToolboxPair* ToolboxMapIteratorArrow(std.ToolboxMap.iterator* a)
+    internal static unsafe std.ToolboxPair* ToolboxMapIteratorArrow(std.ToolboxMap.iterator* iterator)
     {
-        return ToolboxMapConstIteratorArrow((std.ToolboxMap.const_iterator*)a);
+        return ToolboxMapConstIteratorArrow((std.ToolboxMap.const_iterator*)iterator);
     }
 
     /// <summary>
@@ -569,11 +569,11 @@ internal partial class Module1
     /// _invalid_parameter_noinfo is raised before the node pointers at offset 4 are compared.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorEquals(std.ToolboxMap.const_iterator* a, std.ToolboxMap.const_iterator* _Right)
+    internal static unsafe bool ConstIteratorEquals(std.ToolboxMap.const_iterator* iterator, std.ToolboxMap.const_iterator* _Right)
     {
         int num;
         int num2 = 0;
-        if (*(int*)a != 0)
+        if (*(int*)iterator != 0)
         {
             num = 1;
         }
@@ -583,7 +583,7 @@ internal partial class Module1
         }
         if ((byte)num != 0)
         {
-            if (*(int*)a == *(int*)_Right)
+            if (*(int*)iterator == *(int*)_Right)
             {
                 num2 = 1;
             }
@@ -596,23 +596,23 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        return *(int*)((uint)a + 4) == *(int*)((uint)_Right + 4);
+        return *(int*)((uint)iterator + 4) == *(int*)((uint)_Right + 4);
     }
 
-    internal static unsafe std.ToolboxMapNodeBase._Node* ConstIteratorNode(std.ToolboxMap.const_iterator* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node* ConstIteratorNode(std.ToolboxMap.const_iterator* iterator)
     {
-        return *(std.ToolboxMapNodeBase._Node**)((uint)a + 4);
+        return *(std.ToolboxMapNodeBase._Node**)((uint)iterator + 4);
     }
 
     /// <summary>
     /// A pair holds the key word at offset 0 and a DrawingToolbox at offset 4, which is built by
     /// CopyDrawingToolbox from _Val2.
     /// </summary>
-    internal static unsafe std.ToolboxPair* ToolboxPairInit(std.ToolboxPair* a, void** _Val1, DrawingToolbox* _Val2)
+    internal static unsafe std.ToolboxPair* ToolboxPairInit(std.ToolboxPair* pair, void** _Val1, DrawingToolbox* _Val2)
     {
-        *(int*)a = *(int*)_Val1;
-        CopyDrawingToolbox((DrawingToolbox*)((uint)a + 4), _Val2);
-        return a;
+        *(int*)pair = *(int*)_Val1;
+        CopyDrawingToolbox((DrawingToolbox*)((uint)pair + 4), _Val2);
+        return pair;
     }
 
     internal static unsafe sbyte* NodeIsNil(std.ToolboxMapNodeBase._Node* _Pnode)
@@ -643,17 +643,17 @@ internal partial class Module1
     /// <summary>
     /// The element count is kept at offset 28, next to the head pointer at 24.
     /// </summary>
-    internal static unsafe uint ToolboxMapSize(std.ToolboxMap* a)
+    internal static unsafe uint ToolboxMapSize(std.ToolboxMap* map)
     {
-        return *(uint*)((uint)a + 28);
+        return *(uint*)((uint)map + 28);
     }
 
     /// <summary>
     /// The head node's right link points to the rightmost node, which is the largest key.
     /// </summary>
-    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRightmost(std.ToolboxMap* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRightmost(std.ToolboxMap* map)
     {
-        return (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 8);
+        return (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)map + 24) + 8);
     }
 
     internal static unsafe void** PairKey(std.ToolboxPair* _Val)
@@ -662,17 +662,17 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe std.ToolboxPairAllocator* AllocatorAssign(std.ToolboxPairAllocator* a, std.ToolboxPairAllocator* b)
+    internal static unsafe std.ToolboxPairAllocator* AllocatorAssign(std.ToolboxPairAllocator* allocator, std.ToolboxPairAllocator* other)
     {
-        return a;
+        return allocator;
     }
 
-    internal static unsafe void NodeAllocatorDeallocate(std.ToolboxNodeAllocator* a, std.ToolboxMapNodeBase._Node* _Ptr, uint __unnamed001)
+    internal static unsafe void NodeAllocatorDeallocate(std.ToolboxNodeAllocator* allocator, std.ToolboxMapNodeBase._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe void NodePtrAllocatorDestroy(std.ToolboxNodePtrAllocator* a, std.ToolboxMapNodeBase._Node** _Ptr)
+    internal static unsafe void NodePtrAllocatorDestroy(std.ToolboxNodePtrAllocator* allocator, std.ToolboxMapNodeBase._Node** _Ptr)
     {
     }
 
@@ -680,47 +680,47 @@ internal partial class Module1
     /// Stores the node at offset 4 and the owner at offset 0. A null owner is reported through
     /// _invalid_parameter_noinfo before it is dereferenced.
     /// </summary>
-    internal static unsafe std.ToolboxMap.iterator* IteratorInit(std.ToolboxMap.iterator* a, std.ToolboxMapNodeBase._Node* _Pnode, std.ToolboxMap* _Plist)
+    internal static unsafe std.ToolboxMap.iterator* IteratorInit(std.ToolboxMap.iterator* iterator, std.ToolboxMapNodeBase._Node* _Pnode, std.ToolboxMap* _Plist)
     {
-        *(int*)a = 0;
-        *(std.ToolboxMapNodeBase._Node**)((uint)a + 4) = _Pnode;
+        *(int*)iterator = 0;
+        *(std.ToolboxMapNodeBase._Node**)((uint)iterator + 4) = _Pnode;
         if (_Plist == null)
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)a = *(int*)_Plist;
-        return a;
+        *(int*)iterator = *(int*)_Plist;
+        return iterator;
     }
 
-    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorInit(std.ToolboxMap.const_iterator* a)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorInit(std.ToolboxMap.const_iterator* iterator)
     {
-        *(int*)a = 0;
-        *(int*)((uint)a + 4) = 0;
-        return a;
+        *(int*)iterator = 0;
+        *(int*)((uint)iterator + 4) = 0;
+        return iterator;
     }
 
-    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorDecrement(std.ToolboxMap.const_iterator* a)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorDecrement(std.ToolboxMap.const_iterator* iterator)
     {
-        MoveToolboxMapConstIteratorPrev(a);
-        return a;
+        MoveToolboxMapConstIteratorPrev(iterator);
+        return iterator;
     }
 
-    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorIncrement(std.ToolboxMap.const_iterator* a)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorIncrement(std.ToolboxMap.const_iterator* iterator)
     {
-        MoveToolboxMapConstIteratorNext(a);
-        return a;
+        MoveToolboxMapConstIteratorNext(iterator);
+        return iterator;
     }
 
-    internal static unsafe std.ToolboxMapIteratorBaseA* InitTreeHolder(std.ToolboxMapIteratorBaseA* a)
+    internal static unsafe std.ToolboxMapIteratorBaseA* InitTreeHolder(std.ToolboxMapIteratorBaseA* iterator)
     {
-        *(int*)a = 0;
-        return a;
+        *(int*)iterator = 0;
+        return iterator;
     }
 
-    internal static unsafe std.ToolboxMapIteratorBaseB* InitNodeHolder(std.ToolboxMapIteratorBaseB* a)
+    internal static unsafe std.ToolboxMapIteratorBaseB* InitNodeHolder(std.ToolboxMapIteratorBaseB* iterator)
     {
-        *(int*)a = 0;
-        return a;
+        *(int*)iterator = 0;
+        return iterator;
     }
 
     internal static unsafe sbyte* NodeColor(std.ToolboxMapNodeBase._Node* _Pnode)
@@ -728,7 +728,7 @@ internal partial class Module1
         return (sbyte*)((uint)_Pnode + 40);
     }
 
-    internal static unsafe uint ToolboxMapMaxSize(std.ToolboxMap* a)
+    internal static unsafe uint ToolboxMapMaxSize(std.ToolboxMap* map)
     {
         uint num = 153391689;
         uint num2;
@@ -743,45 +743,45 @@ internal partial class Module1
         return num2;
     }
 
-    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapHead(std.ToolboxMap* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapHead(std.ToolboxMap* map)
     {
-        return *(std.ToolboxMapNodeBase._Node***)((uint)a + 24);
+        return *(std.ToolboxMapNodeBase._Node***)((uint)map + 24);
     }
 
     /// <summary>
     /// The head node's parent link points to the root.
     /// </summary>
-    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRoot(std.ToolboxMap* a)
+    internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapRoot(std.ToolboxMap* map)
     {
-        return (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)a + 24) + 4);
+        return (std.ToolboxMapNodeBase._Node**)(*(uint*)((uint)map + 24) + 4);
     }
 
-    internal static unsafe std.ToolboxMap.iterator* ToolboxMapIteratorIncrement(std.ToolboxMap.iterator* a)
+    internal static unsafe std.ToolboxMap.iterator* ToolboxMapIteratorIncrement(std.ToolboxMap.iterator* iterator)
     {
-        MoveToolboxMapConstIteratorNext((std.ToolboxMap.const_iterator*)a);
-        return a;
+        MoveToolboxMapConstIteratorNext((std.ToolboxMap.const_iterator*)iterator);
+        return iterator;
     }
 
     /// <summary>
     /// Const form of IteratorInit with the same layout and the same null check.
     /// </summary>
-    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorInit(std.ToolboxMap.const_iterator* a, std.ToolboxMapNodeBase._Node* _Pnode, std.ToolboxMap* _Plist)
+    internal static unsafe std.ToolboxMap.const_iterator* ConstIteratorInit(std.ToolboxMap.const_iterator* iterator, std.ToolboxMapNodeBase._Node* _Pnode, std.ToolboxMap* _Plist)
     {
-        *(int*)a = 0;
-        *(std.ToolboxMapNodeBase._Node**)((uint)a + 4) = _Pnode;
+        *(int*)iterator = 0;
+        *(std.ToolboxMapNodeBase._Node**)((uint)iterator + 4) = _Pnode;
         if (_Plist == null)
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)a = *(int*)_Plist;
-        return a;
+        *(int*)iterator = *(int*)_Plist;
+        return iterator;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorNotEquals(std.ToolboxMap.const_iterator* a, std.ToolboxMap.const_iterator* _Right)
+    internal static unsafe bool ConstIteratorNotEquals(std.ToolboxMap.const_iterator* iterator, std.ToolboxMap.const_iterator* _Right)
     {
         bool result1;
-        if (ConstIteratorEquals(a, _Right) == false)
+        if (ConstIteratorEquals(iterator, _Right) == false)
         {
             result1 = true;
         }
@@ -798,12 +798,12 @@ internal partial class Module1
     /// (pair at 12, value 4 past it) is torn down before the node memory is deleted. The walk stops
     /// at a node whose nil flag (byte 41) is set.
     /// </summary>
-    internal static unsafe void ToolboxMapEraseSubtree(std.ToolboxMap* a, std.ToolboxMapNodeBase._Node* _Rootnode)
+    internal static unsafe void ToolboxMapEraseSubtree(std.ToolboxMap* map, std.ToolboxMapNodeBase._Node* _Rootnode)
     {
         std.ToolboxMapNodeBase._Node* node = _Rootnode;
         while (*(sbyte*)((uint)node + 41) == 0)
         {
-            ToolboxMapEraseSubtree(a, *(std.ToolboxMapNodeBase._Node**)((uint)node + 8));
+            ToolboxMapEraseSubtree(map, *(std.ToolboxMapNodeBase._Node**)((uint)node + 8));
             // The left child must be read before the node is deleted, because the loop continues
             // from it.
             node = *(std.ToolboxMapNodeBase._Node**)node;
@@ -814,7 +814,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe uint AllocatorMaxSize(std.ToolboxPairAllocator* a)
+    internal static unsafe uint AllocatorMaxSize(std.ToolboxPairAllocator* allocator)
     {
         uint num = 153391689;
         uint num2;
@@ -829,7 +829,7 @@ internal partial class Module1
         return num2;
     }
 
-    internal static unsafe std.ToolboxMapNodeBase._Node* NodeAllocatorAllocate(std.ToolboxNodeAllocator* a, uint _Count)
+    internal static unsafe std.ToolboxMapNodeBase._Node* NodeAllocatorAllocate(std.ToolboxNodeAllocator* allocator, uint _Count)
     {
         return AllocateRawToolboxMapNodes(_Count, 0);
     }
@@ -838,7 +838,7 @@ internal partial class Module1
     /// Runs the value teardown only; the memory is released separately through
     /// NodeAllocatorDeallocate.
     /// </summary>
-    internal static unsafe void NodeAllocatorDestroy(std.ToolboxNodeAllocator* a, std.ToolboxMapNodeBase._Node* _Ptr)
+    internal static unsafe void NodeAllocatorDestroy(std.ToolboxNodeAllocator* allocator, std.ToolboxMapNodeBase._Node* _Ptr)
     {
         std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)_Ptr + 12);
         DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
@@ -847,7 +847,7 @@ internal partial class Module1
     /// <summary>
     /// A null target is skipped, and the pointer value is copied into it.
     /// </summary>
-    internal static unsafe void NodePtrAllocatorConstruct(std.ToolboxNodePtrAllocator* a, std.ToolboxMapNodeBase._Node** _Ptr, std.ToolboxMapNodeBase._Node** _Val)
+    internal static unsafe void NodePtrAllocatorConstruct(std.ToolboxNodePtrAllocator* allocator, std.ToolboxMapNodeBase._Node** _Ptr, std.ToolboxMapNodeBase._Node** _Val)
     {
         std.ToolboxMapNodeBase._Node** val2 = (std.ToolboxMapNodeBase._Node**)(void*)_Ptr;
         if (val2 != null)
@@ -857,28 +857,28 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies the key word, then copy-builds the toolbox at offset 4 from b's toolbox.
+    /// Copies the key word, then copy-builds the toolbox at offset 4 from other's toolbox.
     /// </summary>
     [SpecialName]
-    internal static unsafe std.ToolboxPair* ToolboxPairCopy(std.ToolboxPair* a, std.ToolboxPair* b)
+    internal static unsafe std.ToolboxPair* ToolboxPairCopy(std.ToolboxPair* pair, std.ToolboxPair* other)
     {
-        *(int*)a = *(int*)b;
-        CopyDrawingToolbox((DrawingToolbox*)((uint)a + 4), (DrawingToolbox*)((uint)b + 4));
-        return a;
+        *(int*)pair = *(int*)other;
+        CopyDrawingToolbox((DrawingToolbox*)((uint)pair + 4), (DrawingToolbox*)((uint)other + 4));
+        return pair;
     }
 
     internal static unsafe void DestroyNodePtr(std.ToolboxMapNodeBase._Node** _Ptr)
     {
     }
 
-    internal static unsafe std.ToolboxNodePtrAllocator* NodePtrAllocatorInit(std.ToolboxNodePtrAllocator* a, std.ToolboxPairAllocator* b)
+    internal static unsafe std.ToolboxNodePtrAllocator* NodePtrAllocatorInit(std.ToolboxNodePtrAllocator* allocator, std.ToolboxPairAllocator* other)
     {
-        return a;
+        return allocator;
     }
 
-    internal static unsafe std.ToolboxNodeAllocator* NodeAllocatorInit(std.ToolboxNodeAllocator* a, std.ToolboxPairAllocator* b)
+    internal static unsafe std.ToolboxNodeAllocator* NodeAllocatorInit(std.ToolboxNodeAllocator* allocator, std.ToolboxPairAllocator* other)
     {
-        return a;
+        return allocator;
     }
 
     internal static unsafe void DestroyNode(std.ToolboxMapNodeBase._Node* _Ptr)
@@ -896,29 +896,29 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.AuxContAllocator* ValueAllocatorInit(std.AuxContAllocator* a, std.ToolboxPairAllocator* b)
+    internal static unsafe std.AuxContAllocator* ValueAllocatorInit(std.AuxContAllocator* allocator, std.ToolboxPairAllocator* other)
     {
-        return a;
+        return allocator;
     }
 
     /// <summary>
-    /// Always runs the pair's value teardown. Bit 0 of b decides whether the node memory is also
-    /// freed. The pointer is returned in either case.
+    /// Always runs the pair's value teardown. Bit 0 of flags decides whether the node memory is
+    /// also freed. The pointer is returned in either case.
     /// </summary>
-    internal static unsafe void* NodeScalarDelete(std.ToolboxMapNodeBase._Node* a, uint b)
+    internal static unsafe void* NodeScalarDelete(std.ToolboxMapNodeBase._Node* node, uint flags)
     {
-        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)a + 12);
+        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)node + 12);
         DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
-        if ((b & 1) != 0)
+        if ((flags & 1) != 0)
         {
-            delete(a);
+            delete(node);
         }
-        return a;
+        return node;
     }
 
-    internal static unsafe void NodeDestruct(std.ToolboxMapNodeBase._Node* a)
+    internal static unsafe void NodeDestruct(std.ToolboxMapNodeBase._Node* node)
     {
-        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)a + 12);
+        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)node + 12);
         DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
     }
 
@@ -928,16 +928,16 @@ internal partial class Module1
     /// right by 2, which gives entries of 4-byte pointers. Example: begin 0x1000 and end 0x100C
     /// give 3 pages. A negative page is not rejected, and an out-of-range page is ignored silently.
     /// </summary>
-    internal static unsafe void SetPage(FIPInstance* a, int page)
+    internal static unsafe void SetPage(FIPInstance* instance, int page)
     {
-        if (*(uint*)((uint)a + 24) != 0 && page < *(int*)(*(int*)((uint)a + 24) + 100) - *(int*)(*(int*)((uint)a + 24) + 96) >> 2)
+        if (*(uint*)((uint)instance + 24) != 0 && page < *(int*)(*(int*)((uint)instance + 24) + 100) - *(int*)(*(int*)((uint)instance + 24) + 96) >> 2)
         {
-            *(int*)((uint)a + 28) = page;
+            *(int*)((uint)instance + 28) = page;
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConfigIsValid(FIPConfig* a)
+    internal static unsafe bool ConfigIsValid(FIPConfig* config)
     {
         return true;
     }
@@ -947,94 +947,94 @@ internal partial class Module1
     /// _invalid_parameter_noinfo when the container is null or the pointer lies outside [begin,
     /// end]. Word 0 of the iterator is set to the container's first word.
     /// </summary>
-    internal static unsafe std.PageVectorIterator* PagesBegin(std.PageVector* a, std.PageVectorIterator* b)
+    internal static unsafe std.PageVectorIterator* PagesBegin(std.PageVector* vector, std.PageVectorIterator* result)
     {
-        FIPPage** _First = *(FIPPage***)((uint)a + 12);
-        *(int*)b = 0;
-        if (a == null || *(uint*)((uint)a + 12) > (uint)_First || !((uint)_First <= *(uint*)((uint)a + 16)))
+        FIPPage** _First = *(FIPPage***)((uint)vector + 12);
+        *(int*)result = 0;
+        if (vector == null || *(uint*)((uint)vector + 12) > (uint)_First || !((uint)_First <= *(uint*)((uint)vector + 16)))
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)b = *(int*)a;
-        *(FIPPage***)((uint)b + 4) = _First;
-        return b;
+        *(int*)result = *(int*)vector;
+        *(FIPPage***)((uint)result + 4) = _First;
+        return result;
     }
 
     /// <summary>
     /// Same as PagesBegin, but positions the iterator at end, one past the last element.
     /// </summary>
-    internal static unsafe std.PageVectorIterator* PagesEnd(std.PageVector* a, std.PageVectorIterator* b)
+    internal static unsafe std.PageVectorIterator* PagesEnd(std.PageVector* vector, std.PageVectorIterator* result)
     {
-        FIPPage** _Last = *(FIPPage***)((uint)a + 16);
-        *(int*)b = 0;
-        if (a == null || *(uint*)((uint)a + 12) > (uint)_Last || !((uint)_Last <= *(uint*)((uint)a + 16)))
+        FIPPage** _Last = *(FIPPage***)((uint)vector + 16);
+        *(int*)result = 0;
+        if (vector == null || *(uint*)((uint)vector + 12) > (uint)_Last || !((uint)_Last <= *(uint*)((uint)vector + 16)))
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)b = *(int*)a;
-        *(FIPPage***)((uint)b + 4) = _Last;
-        return b;
+        *(int*)result = *(int*)vector;
+        *(FIPPage***)((uint)result + 4) = _Last;
+        return result;
     }
 
-    internal static unsafe uint PagesSize(std.PageVector* a)
+    internal static unsafe uint PagesSize(std.PageVector* vector)
     {
-        return (uint)(*(int*)((uint)a + 16) - *(int*)((uint)a + 12) >> 2);
+        return (uint)(*(int*)((uint)vector + 16) - *(int*)((uint)vector + 12) >> 2);
     }
 
     /// <summary>
     /// Bounds-checked element access on the page pointer vector. Begin is at offset 12 and end at
     /// 16, and each entry is 4 bytes. Example: _Pos 2 reads begin + 8.
     /// </summary>
-    internal static unsafe FIPPage** PagesAt(std.PageVector* a, uint _Pos)
+    internal static unsafe FIPPage** PagesAt(std.PageVector* vector, uint _Pos)
     {
         // Because _Pos is unsigned, the same check also catches negative indexes that were cast in
         // from int.
-        if (_Pos >= (uint)(*(int*)((uint)a + 16) - *(int*)((uint)a + 12) >> 2))
+        if (_Pos >= (uint)(*(int*)((uint)vector + 16) - *(int*)((uint)vector + 12) >> 2))
         {
             _invalid_parameter_noinfo();
         }
-        return (FIPPage**)(*(uint*)((uint)a + 12) + _Pos * 4);
+        return (FIPPage**)(*(uint*)((uint)vector + 12) + _Pos * 4);
     }
 
     /// <summary>
     /// Layer-vector counterpart of PagesBegin, with the same offsets 12 and 16 and the same range
     /// check.
     /// </summary>
-    internal static unsafe std.LayerVectorIterator* LayersBegin(std.LayerVector* a, std.LayerVectorIterator* b)
+    internal static unsafe std.LayerVectorIterator* LayersBegin(std.LayerVector* vector, std.LayerVectorIterator* result)
     {
-        FIPLayer** _First = (FIPLayer**)*(int*)((uint)a + 12);
-        *(int*)b = 0;
-        if (a == null || *(uint*)((uint)a + 12) > (uint)_First || !((uint)_First <= *(uint*)((uint)a + 16)))
+        FIPLayer** _First = (FIPLayer**)*(int*)((uint)vector + 12);
+        *(int*)result = 0;
+        if (vector == null || *(uint*)((uint)vector + 12) > (uint)_First || !((uint)_First <= *(uint*)((uint)vector + 16)))
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)b = *(int*)a;
-        *(int*)((uint)b + 4) = (int)_First;
-        return b;
+        *(int*)result = *(int*)vector;
+        *(int*)((uint)result + 4) = (int)_First;
+        return result;
     }
 
     /// <summary>
     /// Layer-vector counterpart of PagesEnd.
     /// </summary>
-    internal static unsafe std.LayerVectorIterator* LayersEnd(std.LayerVector* a, std.LayerVectorIterator* b)
+    internal static unsafe std.LayerVectorIterator* LayersEnd(std.LayerVector* vector, std.LayerVectorIterator* result)
     {
-        FIPLayer** _Last = (FIPLayer**)*(int*)((uint)a + 16);
-        *(int*)b = 0;
-        if (a == null || *(uint*)((uint)a + 12) > (uint)_Last || !((uint)_Last <= *(uint*)((uint)a + 16)))
+        FIPLayer** _Last = (FIPLayer**)*(int*)((uint)vector + 16);
+        *(int*)result = 0;
+        if (vector == null || *(uint*)((uint)vector + 12) > (uint)_Last || !((uint)_Last <= *(uint*)((uint)vector + 16)))
         {
             _invalid_parameter_noinfo();
         }
-        *(int*)b = *(int*)a;
-        *(int*)((uint)b + 4) = (int)_Last;
-        return b;
+        *(int*)result = *(int*)vector;
+        *(int*)((uint)result + 4) = (int)_Last;
+        return result;
     }
 
     /// <summary>
     /// Roots the font right away. This slot has no matching Free among these helpers.
     /// </summary>
-    internal static unsafe msclr.FontAutoRoot* FontRootInit(msclr.FontAutoRoot* a, Font _ptr)
+    internal static unsafe msclr.FontAutoRoot* FontRootInit(msclr.FontAutoRoot* root, Font _ptr)
     {
-        *(int*)a = (int)((IntPtr)GCHandle.Alloc(_ptr)).ToPointer();
-        return a;
+        *(int*)root = (int)((IntPtr)GCHandle.Alloc(_ptr)).ToPointer();
+        return root;
     }
 }

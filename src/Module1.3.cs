@@ -64,19 +64,19 @@ internal partial class Module1
         return ptr;
     }
 
-    internal unsafe static std.random_access_iterator_tag* LedConditionIteratorCategory(std.random_access_iterator_tag* a, LEDCondition*** b)
+    internal unsafe static std.random_access_iterator_tag* LedConditionIteratorCategory(std.random_access_iterator_tag* categoryTag, LEDCondition*** iterator)
     {
-        return a;
+        return categoryTag;
     }
 
-    internal unsafe static std.random_access_iterator_tag* PageIteratorCategory(std.random_access_iterator_tag* a, FIPPage*** b)
+    internal unsafe static std.random_access_iterator_tag* PageIteratorCategory(std.random_access_iterator_tag* categoryTag, FIPPage*** iterator)
     {
-        return a;
+        return categoryTag;
     }
 
-    internal unsafe static std.random_access_iterator_tag* LayerIteratorCategory(std.random_access_iterator_tag* a, FIPLayer*** b)
+    internal unsafe static std.random_access_iterator_tag* LayerIteratorCategory(std.random_access_iterator_tag* categoryTag, FIPLayer*** iterator)
     {
-        return a;
+        return categoryTag;
     }
 
     internal unsafe static void FillLedConditions(LEDCondition** _First, uint _Count, LEDCondition** _Val, std._Range_checked_iterator_tag checkedTag)
@@ -210,9 +210,9 @@ internal partial class Module1
         return _left;
     }
 
-    internal unsafe static BitmapRoot* InitBitmapHandle(BitmapRoot* _ptr, Bitmap t)
+    internal unsafe static BitmapRoot* InitBitmapHandle(BitmapRoot* _ptr, Bitmap value)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc(t);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(value);
         *(int*)_ptr = handle.ToInt32();
         return _ptr;
     }
@@ -223,9 +223,9 @@ internal partial class Module1
         return _left;
     }
 
-    internal unsafe static GraphicsRoot* InitGraphicsHandle(GraphicsRoot* _ptr, Graphics t)
+    internal unsafe static GraphicsRoot* InitGraphicsHandle(GraphicsRoot* _ptr, Graphics value)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc(t);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(value);
         *(int*)_ptr = handle.ToInt32();
         return _ptr;
     }

@@ -261,10 +261,10 @@ partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	unsafe internal static StringRoot* StringRootAssign(StringRoot* pLS, String t)
+	unsafe internal static StringRoot* StringRootAssign(StringRoot* pLS, String value)
 	{
 		GCHandle gchandle = (GCHandle)(new IntPtr(*(void**)pLS));
-		gchandle.Target = t;
+		gchandle.Target = value;
 		return pLS;
 	}
 
@@ -286,12 +286,12 @@ partial class Module1
 	{
 		// The message text is kept in the string member 12 bytes into the error object;
 		// RuntimeErrorWhat reads the same offset.
-		return GetStringCStr((std.RawBlock*)((byte*)error + 12));
+		return GetStringCStr((std.basic_string*)((byte*)error + 12));
 	}
 
 	unsafe internal static sbyte* RuntimeErrorWhat(std.runtime_error* error)
 	{
-		return GetStringCStr((std.RawBlock*)((byte*)error + 12));
+		return GetStringCStr((std.basic_string*)((byte*)error + 12));
 	}
 
 	unsafe internal static void _AtModuleExit_m(delegate*<void> pf)
@@ -349,16 +349,16 @@ partial class Module1
 		}
 	}
 
-	unsafe internal static void* FacNodeDeletingDestroy(std._Fac_node* a, uint b)
+	unsafe internal static void* FacNodeDeletingDestroy(std._Fac_node* node, uint flags)
 	{
-		FacNodeDestroy(a);
-		// Bit 0 of b selects freeing the memory; without it the node is only torn down and stays
-		// allocated.
-		if ((b & 1) != 0)
+		FacNodeDestroy(node);
+		// Bit 0 of flags selects freeing the memory; without it the node is only torn down and
+		// stays allocated.
+		if ((flags & 1) != 0)
 		{
-			delete(a);
+			delete(node);
 		}
-		return a;
+		return node;
 	}
 
 	unsafe internal static void _Facet_Register_m(std.locale.facet* _Facptr)
@@ -926,7 +926,7 @@ partial class Module1
 		return (uint)((*(int*)((byte*)_This + 16) - *(int*)((byte*)_This + 12)) / 28);
 	}
 
-	unsafe internal static std.RawBlock* StringVectorAt(std.StringVector *_This, uint _Pos)
+	unsafe internal static std.basic_string* StringVectorAt(std.StringVector *_This, uint _Pos)
 	{
 		// Valid positions run from 0 to count minus 1; any position at or past the count is
 		// reported as an invalid parameter.
@@ -934,7 +934,7 @@ partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		return (std.RawBlock*)(*(byte**)((byte*)_This + 12) + _Pos * 28U);
+		return (std.basic_string*)(*(byte**)((byte*)_This + 12) + _Pos * 28U);
 	}
 
 	unsafe internal static uint ScalarListSize(std.ScalarList *_This)
@@ -942,9 +942,9 @@ partial class Module1
 		return (uint)(*(int*)((byte*)_This + 24));
 	}
 
-	unsafe internal static std.StringPair* StringMapIteratorArrow(std.StringMap.iterator *t)
+	unsafe internal static std.StringPair* StringMapIteratorArrow(std.StringMap.iterator *value)
 	{
-		return StringMapConstIteratorArrow((std.StringMap.const_iterator*)(t));
+		return StringMapConstIteratorArrow((std.StringMap.const_iterator*)(value));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -966,20 +966,20 @@ partial class Module1
 
 	unsafe internal static void StringScalarMapBPairDestroy(std.StringScalarPairB *_This)
 	{
-		TidyString((std.RawBlock*)_This);
+		TidyString((std.basic_string*)_This);
 	}
 
 	unsafe internal static void StringScalarMapAPairDestroy(std.StringScalarPairA *_This)
 	{
-		TidyString((std.RawBlock*)_This);
+		TidyString((std.basic_string*)_This);
 	}
 
-	unsafe internal static std.RawBlock* StringMapNodeKey(std.StringMapNodeBase._Node *_Pnode)
+	unsafe internal static std.basic_string* StringMapNodeKey(std.StringMapNodeBase._Node *_Pnode)
 	{
-		return (std.RawBlock*)((byte*)_Pnode + 12);
+		return (std.basic_string*)((byte*)_Pnode + 12);
 	}
 
-	unsafe internal static std.StringMap.iterator* StringMapFind(std.StringMap *_This, std.StringMap.iterator *_Result, std.RawBlock *_Keyval)
+	unsafe internal static std.StringMap.iterator* StringMapFind(std.StringMap *_This, std.StringMap.iterator *_Result, std.basic_string *_Keyval)
 	{
 		std.StringMapNodeBase._Node *_Head = FindStringMapNode(_This, _Keyval);
 		*(int*)_Result = 0;
@@ -1029,7 +1029,7 @@ partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	unsafe internal static bool StringLessCompare(std.StringLess *_This, std.RawBlock *_Left, std.RawBlock *_Right)
+	unsafe internal static bool StringLessCompare(std.StringLess *_This, std.basic_string *_Left, std.basic_string *_Right)
 	{
 		return StringLess(_Left, _Right);
 	}

@@ -196,27 +196,27 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Copies a DrawingToolbox: each of its six slots gets its own handle to the same object.
 	/// </summary>
-	internal static DrawingToolbox* CopyDrawingToolbox(DrawingToolbox* a, DrawingToolbox* b)
+	internal static DrawingToolbox* CopyDrawingToolbox(DrawingToolbox* toolbox, DrawingToolbox* other)
 	{
-		BrushesRootInit(&a->Brushes, BrushesRootGet(&b->Brushes));
-		PensRootInit(&a->Pens, PensRootGet(&b->Pens));
-		FontsRootInit(&a->Fonts, FontsRootGet(&b->Fonts));
-		GraphicsRootAssign(GraphicsRootInit(&a->Graphics), GraphicsRootGet(&b->Graphics));
-		PointsRootAssign(PointsRootInit(&a->Points), PointsRootGet(&b->Points));
-		PointFsRootAssign(PointFsRootInit(&a->PointFs), PointFsRootGet(&b->PointFs));
-		return a;
+		BrushesRootInit(&toolbox->Brushes, BrushesRootGet(&other->Brushes));
+		PensRootInit(&toolbox->Pens, PensRootGet(&other->Pens));
+		FontsRootInit(&toolbox->Fonts, FontsRootGet(&other->Fonts));
+		GraphicsRootAssign(GraphicsRootInit(&toolbox->Graphics), GraphicsRootGet(&other->Graphics));
+		PointsRootAssign(PointsRootInit(&toolbox->Points), PointsRootGet(&other->Points));
+		PointFsRootAssign(PointFsRootInit(&toolbox->PointFs), PointFsRootGet(&other->PointFs));
+		return toolbox;
 	}
 
 	/// <summary>
 	/// Tears a DrawingToolbox down: frees the handles of its six slots.
 	/// </summary>
-	internal static void DestroyDrawingToolbox(DrawingToolbox* a)
+	internal static void DestroyDrawingToolbox(DrawingToolbox* toolbox)
 	{
-		BrushesRootFree(&a->Brushes);
-		PensRootFree(&a->Pens);
-		FontsRootFree(&a->Fonts);
-		GraphicsRootFree(&a->Graphics);
-		PointsRootFree(&a->Points);
-		PointFsRootFree(&a->PointFs);
+		BrushesRootFree(&toolbox->Brushes);
+		PensRootFree(&toolbox->Pens);
+		FontsRootFree(&toolbox->Fonts);
+		GraphicsRootFree(&toolbox->Graphics);
+		PointsRootFree(&toolbox->Points);
+		PointFsRootFree(&toolbox->PointFs);
 	}
 }

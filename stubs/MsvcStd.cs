@@ -13,72 +13,72 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-	// ---- std::string (std.RawBlock, 28 bytes): +4 inline buffer or char*, +20 size, +24 capacity ----
+	// ---- std::string (std.basic_string, 28 bytes): +4 inline buffer or char*, +20 size, +24 capacity ----
 
 	// Frees a heap buffer and leaves the empty inline string.
-	internal static void TidyString(std.RawBlock* a)
+	internal static void TidyString(std.basic_string* str)
 	{
-		if (*(int*)((byte*)a + 24) >= 16)
+		if (*(int*)((byte*)str + 24) >= 16)
 		{
-			delete((void*)*(int*)((byte*)a + 4));
+			delete((void*)*(int*)((byte*)str + 4));
 		}
-		*(int*)((byte*)a + 24) = 15;
-		*(int*)((byte*)a + 20) = 0;
-		*((byte*)a + 4) = 0;
+		*(int*)((byte*)str + 24) = 15;
+		*(int*)((byte*)str + 20) = 0;
+		*((byte*)str + 4) = 0;
 	}
 
-	// Assigns b's characters to a, growing a's buffer when they do not fit.
-	internal static std.RawBlock* AssignString(std.RawBlock* a, std.RawBlock* b)
+	// Assigns other's characters to str, growing str's buffer when they do not fit.
+	internal static std.basic_string* AssignString(std.basic_string* str, std.basic_string* other)
 	{
-		if (a == b)
+		if (str == other)
 		{
-			return a;
+			return str;
 		}
-		int size = *(int*)((byte*)b + 20);
-		if (*(int*)((byte*)a + 24) < 15)
+		int size = *(int*)((byte*)other + 20);
+		if (*(int*)((byte*)str + 24) < 15)
 		{
 			// Never built (zeroed memory): the inline buffer is there to use.
-			*(int*)((byte*)a + 24) = 15;
+			*(int*)((byte*)str + 24) = 15;
 		}
-		if (size > *(int*)((byte*)a + 24))
+		if (size > *(int*)((byte*)str + 24))
 		{
 			int capacity = size | 15;
 			int buffer = (int)@new((uint)capacity + 1);
-			if (*(int*)((byte*)a + 24) >= 16)
+			if (*(int*)((byte*)str + 24) >= 16)
 			{
-				delete((void*)*(int*)((byte*)a + 4));
+				delete((void*)*(int*)((byte*)str + 4));
 			}
-			*(int*)((byte*)a + 4) = buffer;
-			*(int*)((byte*)a + 24) = capacity;
+			*(int*)((byte*)str + 4) = buffer;
+			*(int*)((byte*)str + 24) = capacity;
 		}
-		sbyte* src = GetStringCStr(b);
-		sbyte* dst = GetStringCStr(a);
+		sbyte* src = GetStringCStr(other);
+		sbyte* dst = GetStringCStr(str);
 		for (int i = 0; i < size; i++)
 		{
 			dst[i] = src[i];
 		}
 		dst[size] = 0;
-		*(int*)((byte*)a + 20) = size;
-		return a;
+		*(int*)((byte*)str + 20) = size;
+		return str;
 	}
 
 	// c_str: the heap buffer when the capacity is 16 or more, else the inline one.
-	internal static sbyte* GetStringCStr(std.RawBlock* a)
+	internal static sbyte* GetStringCStr(std.basic_string* str)
 	{
-		if (*(int*)((byte*)a + 24) >= 16)
+		if (*(int*)((byte*)str + 24) >= 16)
 		{
-			return (sbyte*)*(int*)((byte*)a + 4);
+			return (sbyte*)*(int*)((byte*)str + 4);
 		}
-		return (sbyte*)((byte*)a + 4);
+		return (sbyte*)((byte*)str + 4);
 	}
 
-	// a < b, comparing unsigned bytes; a proper prefix is less.
-	internal static bool StringLess(std.RawBlock* a, std.RawBlock* b)
+	// str < other, comparing unsigned bytes; a proper prefix is less.
+	internal static bool StringLess(std.basic_string* str, std.basic_string* other)
 	{
-		int sizeA = *(int*)((byte*)a + 20);
-		int sizeB = *(int*)((byte*)b + 20);
-		byte* pa = (byte*)GetStringCStr(a);
-		byte* pb = (byte*)GetStringCStr(b);
+		int sizeA = *(int*)((byte*)str + 20);
+		int sizeB = *(int*)((byte*)other + 20);
+		byte* pa = (byte*)GetStringCStr(str);
+		byte* pb = (byte*)GetStringCStr(other);
 		for (int i = 0; i < sizeA && i < sizeB; i++)
 		{
 			if (pa[i] != pb[i])
@@ -92,16 +92,17 @@ internal unsafe partial class Module1
 	// ---- value teardown ----
 
 	// map<string,string> node: key at +12, mapped string at +40.
-	internal static void DestroyStringMapNodeValue(std.StringMapNodeBase._Node* a)
+	internal static void DestroyStringMapNodeValue(std.StringMapNodeBase._Node* node)
 	{
-		TidyString((std.RawBlock*)((byte*)a + 40));
-		TidyString((std.RawBlock*)((byte*)a + 12));
+		TidyString((std.basic_string*)((byte*)node + 40));
+		TidyString((std.basic_string*)((byte*)node + 12));
 	}
 
-	// TreeMap node: the MapEntry at +12 holds a set (SetTree) at +4; bit 0 of b also frees the node.
-	internal static void* TreeNodeScalarDelete(std.TreeNodeBase._Node* a, uint b)
+	// TreeMap node: the MapEntry at +12 holds a set (SetTree) at +4; bit 0 of flags also frees the
+	// node.
+	internal static void* TreeNodeScalarDelete(std.TreeNodeBase._Node* node, uint flags)
 	{
-		std.SetTree* set = (std.SetTree*)((byte*)a + 16);
+		std.SetTree* set = (std.SetTree*)((byte*)node + 16);
 		int head = *(int*)((byte*)set + 24);
 		if (head != 0)
 		{
@@ -110,44 +111,44 @@ internal unsafe partial class Module1
 			*(int*)((byte*)set + 24) = 0;
 			*(int*)((byte*)set + 28) = 0;
 		}
-		if ((b & 1u) != 0)
+		if ((flags & 1u) != 0)
 		{
-			delete(a);
+			delete(node);
 		}
-		return a;
+		return node;
 	}
 
-	// Set assignment: a gets copies of b's entries (SetEntry: int key, char*). A tree never built
-	// (head 0) gets its head and owner word first.
-	internal static std.SetTree* AssignSetTree(std.SetTree* a, std.SetTree* b)
+	// Set assignment: map gets copies of other's entries (SetEntry: int key, char*). A tree never
+	// built (head 0) gets its head and owner word first.
+	internal static std.SetTree* AssignSetTree(std.SetTree* map, std.SetTree* other)
 	{
-		if (a == b)
+		if (map == other)
 		{
-			return a;
+			return map;
 		}
-		int head = *(int*)((byte*)a + 24);
+		int head = *(int*)((byte*)map + 24);
 		if (head == 0)
 		{
 			head = (int)AllocateRawSetNodes(1, 0);
 			*((byte*)head + 20) = 1;
 			*((byte*)head + 21) = 1;
-			*(int*)((byte*)a + 24) = head;
-			if (*(int*)a == 0)
+			*(int*)((byte*)map + 24) = head;
+			if (*(int*)map == 0)
 			{
-				*(int*)a = (int)a;
+				*(int*)map = (int)map;
 			}
 		}
 		else
 		{
-			DestroySetTree(a, (std.SetNodeBase._Node*)*(int*)((byte*)head + 4));
+			DestroySetTree(map, (std.SetNodeBase._Node*)*(int*)((byte*)head + 4));
 		}
-		int bHead = *(int*)((byte*)b + 24);
+		int bHead = *(int*)((byte*)other + 24);
 		int root = bHead == 0 ? head : CopySetNodes(*(int*)((byte*)bHead + 4), head, head);
 		*(int*)((byte*)head + 4) = root;
 		*(int*)head = root == head ? head : TreeMin(root, 21);
 		*(int*)((byte*)head + 8) = root == head ? head : TreeMax(root, 21);
-		*(int*)((byte*)a + 28) = bHead == 0 ? 0 : *(int*)((byte*)b + 28);
-		return a;
+		*(int*)((byte*)map + 28) = bHead == 0 ? 0 : *(int*)((byte*)other + 28);
+		return map;
 	}
 
 	// Copies the subtree at src (set nodes, is-nil at +21) under parent; nil links become head.
@@ -281,31 +282,31 @@ internal unsafe partial class Module1
 		return found != head && key < *(int*)((byte*)found + 12) ? head : found;
 	}
 
-	internal static std.SetTree.const_iterator* MoveSetConstIteratorNext(std.SetTree.const_iterator* a) { TreeIncrement(a, 21); return a; }
-	internal static std.SetTree.const_iterator* MoveSetConstIteratorPrev(std.SetTree.const_iterator* a) { TreeDecrement(a, 21); return a; }
-	internal static std.TreeMap.const_iterator* MoveTreeConstIteratorNext(std.TreeMap.const_iterator* a) { TreeIncrement(a, 49); return a; }
-	internal static std.TreeMap.const_iterator* MoveTreeConstIteratorPrev(std.TreeMap.const_iterator* a) { TreeDecrement(a, 49); return a; }
-	internal static std.ToolboxMap.const_iterator* MoveToolboxMapConstIteratorNext(std.ToolboxMap.const_iterator* a) { TreeIncrement(a, 41); return a; }
-	internal static std.ToolboxMap.const_iterator* MoveToolboxMapConstIteratorPrev(std.ToolboxMap.const_iterator* a) { TreeDecrement(a, 41); return a; }
+	internal static std.SetTree.const_iterator* MoveSetConstIteratorNext(std.SetTree.const_iterator* iterator) { TreeIncrement(iterator, 21); return iterator; }
+	internal static std.SetTree.const_iterator* MoveSetConstIteratorPrev(std.SetTree.const_iterator* iterator) { TreeDecrement(iterator, 21); return iterator; }
+	internal static std.TreeMap.const_iterator* MoveTreeConstIteratorNext(std.TreeMap.const_iterator* iterator) { TreeIncrement(iterator, 49); return iterator; }
+	internal static std.TreeMap.const_iterator* MoveTreeConstIteratorPrev(std.TreeMap.const_iterator* iterator) { TreeDecrement(iterator, 49); return iterator; }
+	internal static std.ToolboxMap.const_iterator* MoveToolboxMapConstIteratorNext(std.ToolboxMap.const_iterator* iterator) { TreeIncrement(iterator, 41); return iterator; }
+	internal static std.ToolboxMap.const_iterator* MoveToolboxMapConstIteratorPrev(std.ToolboxMap.const_iterator* iterator) { TreeDecrement(iterator, 41); return iterator; }
 	// StringScalarMapB's value (StringScalarPairB) is torn down as a string alone, like
 	// StringScalarMapA's and StringScalarMapC's 32-byte values: is-nil at +45.
-	internal static std.StringScalarMapB.const_iterator* MoveStringScalarMapBConstIteratorNext(std.StringScalarMapB.const_iterator* a) { TreeIncrement(a, 45); return a; }
-	internal static std.StringScalarMapC.const_iterator* MoveStringScalarMapCConstIteratorNext(std.StringScalarMapC.const_iterator* a) { TreeIncrement(a, 45); return a; }
+	internal static std.StringScalarMapB.const_iterator* MoveStringScalarMapBConstIteratorNext(std.StringScalarMapB.const_iterator* iterator) { TreeIncrement(iterator, 45); return iterator; }
+	internal static std.StringScalarMapC.const_iterator* MoveStringScalarMapCConstIteratorNext(std.StringScalarMapC.const_iterator* iterator) { TreeIncrement(iterator, 45); return iterator; }
 
-	internal static std.SetEntry* SetConstIteratorArrow(std.SetTree.const_iterator* a) { return (std.SetEntry*)TreeValue(a, 21); }
-	internal static std.MapEntry* TreeConstIteratorArrow(std.TreeMap.const_iterator* a) { return (std.MapEntry*)TreeValue(a, 49); }
-	internal static std.ToolboxPair* ToolboxMapConstIteratorArrow(std.ToolboxMap.const_iterator* a) { return (std.ToolboxPair*)TreeValue(a, 41); }
-	internal static std.StringPair* StringMapConstIteratorArrow(std.StringMap.const_iterator* a) { return (std.StringPair*)TreeValue(a, 69); }
-	internal static std.StringScalarPairB* StringScalarMapBConstIteratorArrow(std.StringScalarMapB.const_iterator* a) { return (std.StringScalarPairB*)TreeValue(a, 45); }
-	internal static std.StringScalarPairA* StringScalarMapAConstIteratorArrow(std.StringScalarMapA.const_iterator* a) { return (std.StringScalarPairA*)TreeValue(a, 45); }
+	internal static std.SetEntry* SetConstIteratorArrow(std.SetTree.const_iterator* iterator) { return (std.SetEntry*)TreeValue(iterator, 21); }
+	internal static std.MapEntry* TreeConstIteratorArrow(std.TreeMap.const_iterator* iterator) { return (std.MapEntry*)TreeValue(iterator, 49); }
+	internal static std.ToolboxPair* ToolboxMapConstIteratorArrow(std.ToolboxMap.const_iterator* iterator) { return (std.ToolboxPair*)TreeValue(iterator, 41); }
+	internal static std.StringPair* StringMapConstIteratorArrow(std.StringMap.const_iterator* iterator) { return (std.StringPair*)TreeValue(iterator, 69); }
+	internal static std.StringScalarPairB* StringScalarMapBConstIteratorArrow(std.StringScalarMapB.const_iterator* iterator) { return (std.StringScalarPairB*)TreeValue(iterator, 45); }
+	internal static std.StringScalarPairA* StringScalarMapAConstIteratorArrow(std.StringScalarMapA.const_iterator* iterator) { return (std.StringScalarPairA*)TreeValue(iterator, 45); }
 
 	// ---- tree look-ups ----
 
 	// Lower bound of map<void*, DrawingToolbox>: the first node whose key word (unsigned) is not
 	// less than *key, else the head.
-	internal static std.ToolboxMapNodeBase._Node* ToolboxMapLowerBoundNode(std.ToolboxMap* a, void** key)
+	internal static std.ToolboxMapNodeBase._Node* ToolboxMapLowerBoundNode(std.ToolboxMap* map, void** key)
 	{
-		int head = *(int*)((byte*)a + 24);
+		int head = *(int*)((byte*)map + 24);
 		int found = head;
 		for (int node = *(int*)((byte*)head + 4); *((byte*)node + 41) == 0; )
 		{
@@ -323,13 +324,13 @@ internal unsafe partial class Module1
 	}
 
 	// map<string,string>: the node whose key string (+12) equals key, else the head.
-	internal static std.StringMapNodeBase._Node* FindStringMapNode(std.StringMap* a, std.RawBlock* key)
+	internal static std.StringMapNodeBase._Node* FindStringMapNode(std.StringMap* map, std.basic_string* key)
 	{
-		int head = *(int*)((byte*)a + 24);
+		int head = *(int*)((byte*)map + 24);
 		int found = head;
 		for (int node = *(int*)((byte*)head + 4); *((byte*)node + 69) == 0; )
 		{
-			if (StringLess((std.RawBlock*)((byte*)node + 12), key))
+			if (StringLess((std.basic_string*)((byte*)node + 12), key))
 			{
 				node = *(int*)((byte*)node + 8);
 			}
@@ -339,7 +340,7 @@ internal unsafe partial class Module1
 				node = *(int*)node;
 			}
 		}
-		if (found != head && StringLess(key, (std.RawBlock*)((byte*)found + 12)))
+		if (found != head && StringLess(key, (std.basic_string*)((byte*)found + 12)))
 		{
 			found = head;
 		}
@@ -348,14 +349,14 @@ internal unsafe partial class Module1
 
 	// IntSet is a set<int> (its value allocator, IntAllocator, holds 4-byte elements): 20-byte
 	// nodes, is-nil at +17.
-	internal static std.IntSetNodeBase._Node* FindIntSetNode(std.IntSet* a, int* key) { return (std.IntSetNodeBase._Node*)TreeFindInt(a, *key, 17); }
-	internal static std.TreeNodeBase._Node* FindTreeNode(std.TreeMap* a, int* key) { return (std.TreeNodeBase._Node*)TreeFindInt(a, *key, 49); }
-	internal static std.SetNodeBase._Node* FindSetNode(std.SetTree* a, int* key) { return (std.SetNodeBase._Node*)TreeFindInt(a, *key, 21); }
+	internal static std.IntSetNodeBase._Node* FindIntSetNode(std.IntSet* set, int* key) { return (std.IntSetNodeBase._Node*)TreeFindInt(set, *key, 17); }
+	internal static std.TreeNodeBase._Node* FindTreeNode(std.TreeMap* map, int* key) { return (std.TreeNodeBase._Node*)TreeFindInt(map, *key, 49); }
+	internal static std.SetNodeBase._Node* FindSetNode(std.SetTree* map, int* key) { return (std.SetNodeBase._Node*)TreeFindInt(map, *key, 21); }
 
-	// GoContainer (no caller fixes more): its entries on a list (head +20), int key at node +8.
-	internal static std.HashNode._Node* FindHashNode(std.GoContainer* a, int* key)
+	// IntHashMap (no caller fixes more): its entries on a list (head +20), int key at node +8.
+	internal static std.HashNode._Node* FindHashNode(std.IntHashMap* map, int* key)
 	{
-		int head = *(int*)((byte*)a + 20);
+		int head = *(int*)((byte*)map + 20);
 		for (int node = *(int*)head; node != head; node = *(int*)node)
 		{
 			if (*(int*)((byte*)node + 8) == *key)
@@ -367,14 +368,14 @@ internal unsafe partial class Module1
 	}
 
 	// map<string,string> clear: free every node, leave the head alone and the size 0.
-	internal static void ClearStringMap(std.StringMap* a)
+	internal static void ClearStringMap(std.StringMap* map)
 	{
-		int head = *(int*)((byte*)a + 24);
-		StringMapEraseSubtree(a, (std.StringMapNodeBase._Node*)*(int*)((byte*)head + 4));
+		int head = *(int*)((byte*)map + 24);
+		StringMapEraseSubtree(map, (std.StringMapNodeBase._Node*)*(int*)((byte*)head + 4));
 		*(int*)head = head;
 		*(int*)((byte*)head + 4) = head;
 		*(int*)((byte*)head + 8) = head;
-		*(int*)((byte*)a + 28) = 0;
+		*(int*)((byte*)map + 28) = 0;
 	}
 
 	// ---- lists ----
@@ -388,23 +389,23 @@ internal unsafe partial class Module1
 		*(int*)((byte*)it + 4) = *(int*)*(int*)((byte*)it + 4);
 	}
 
-	internal static std.CStringList.const_iterator* MoveCStringListConstIteratorNext(std.CStringList.const_iterator* a) { ListIncrement(a); return a; }
-	internal static std.ScalarList.const_iterator* MoveScalarListConstIteratorNext(std.ScalarList.const_iterator* a) { ListIncrement(a); return a; }
+	internal static std.CStringList.const_iterator* MoveCStringListConstIteratorNext(std.CStringList.const_iterator* iterator) { ListIncrement(iterator); return iterator; }
+	internal static std.ScalarList.const_iterator* MoveScalarListConstIteratorNext(std.ScalarList.const_iterator* iterator) { ListIncrement(iterator); return iterator; }
 
 	// list<char*>: the value slot at node +8.
-	internal static sbyte** CStringListConstIteratorValue(std.CStringList.const_iterator* a)
+	internal static sbyte** CStringListConstIteratorValue(std.CStringList.const_iterator* iterator)
 	{
-		if (*(int*)a == 0 || *(int*)((byte*)a + 4) == 0)
+		if (*(int*)iterator == 0 || *(int*)((byte*)iterator + 4) == 0)
 		{
 			_invalid_parameter_noinfo();
 		}
-		return (sbyte**)(*(int*)((byte*)a + 4) + 8);
+		return (sbyte**)(*(int*)((byte*)iterator + 4) + 8);
 	}
 
 	// list<char*> clear: free all nodes but the head (the strings are not the list's).
-	internal static void ClearCStringList(std.CStringList* a)
+	internal static void ClearCStringList(std.CStringList* list)
 	{
-		int head = *(int*)((byte*)a + 20);
+		int head = *(int*)((byte*)list + 20);
 		int node = *(int*)head;
 		while (node != head)
 		{
@@ -414,13 +415,13 @@ internal unsafe partial class Module1
 		}
 		*(int*)head = head;
 		*(int*)((byte*)head + 4) = head;
-		*(int*)((byte*)a + 24) = 0;
+		*(int*)((byte*)list + 24) = 0;
 	}
 
 	// Inserts copies of the char* values of [first, last) before where.
-	internal static void InsertForwardRange(std.PairList* a, std.PairList.PairListNodeRef _Where, std.PairList.PairListNodeRef _First, std.PairList.PairListNodeRef _Last, std.forward_iterator_tag tag)
+	internal static void InsertForwardRange(std.PairList* list, std.PairList.PairListNodeRef _Where, std.PairList.PairListNodeRef _First, std.PairList.PairListNodeRef _Last, std.forward_iterator_tag tag)
 	{
-		if (*(int*)&_Where != *(int*)a)
+		if (*(int*)&_Where != *(int*)list)
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -428,7 +429,7 @@ internal unsafe partial class Module1
 		int last = *(int*)((byte*)&_Last + 4);
 		for (int src = *(int*)((byte*)&_First + 4); src != last; src = *(int*)src)
 		{
-			if ((uint)*(int*)((byte*)a + 24) >= GetMaxCount(a))
+			if ((uint)*(int*)((byte*)list + 24) >= GetMaxCount(list))
 			{
 				throw new InvalidOperationException("list<T> too long");
 			}
@@ -439,7 +440,7 @@ internal unsafe partial class Module1
 			*(int*)((byte*)node + 8) = *(int*)((byte*)src + 8);
 			*(int*)prev = node;
 			*(int*)((byte*)where + 4) = node;
-			*(int*)((byte*)a + 24) += 1;
+			*(int*)((byte*)list + 24) += 1;
 		}
 	}
 
@@ -463,20 +464,20 @@ internal unsafe partial class Module1
 		return *(int*)((byte*)it + 4);
 	}
 
-	internal static std.CStringVectorConstIterator* MoveCStringVectorConstIteratorNext(std.CStringVectorConstIterator* a) { VectorAdvance(a, 4); return a; }
-	internal static std.DoubleVectorConstIterator* AdvanceDoubleVectorIterator(std.DoubleVectorConstIterator* a, int _Off) { VectorAdvance(a, _Off * 8); return a; }
-	internal static std.X52ProPageVectorConstIterator* AdvancePointerVectorIterator(std.X52ProPageVectorConstIterator* a, int _Off) { VectorAdvance(a, _Off * 4); return a; }
+	internal static std.CStringVectorConstIterator* MoveCStringVectorConstIteratorNext(std.CStringVectorConstIterator* iterator) { VectorAdvance(iterator, 4); return iterator; }
+	internal static std.DoubleVectorConstIterator* AdvanceDoubleVectorIterator(std.DoubleVectorConstIterator* iterator, int _Off) { VectorAdvance(iterator, _Off * 8); return iterator; }
+	internal static std.X52ProPageVectorConstIterator* AdvancePointerVectorIterator(std.X52ProPageVectorConstIterator* iterator, int _Off) { VectorAdvance(iterator, _Off * 4); return iterator; }
 
-	internal static DeviceInstance** GetDeviceIteratorElement(std.DeviceVectorConstIterator* a) { return (DeviceInstance**)VectorElement(a); }
-	internal static LEDCondition** GetLedConditionIteratorElement(std.LedConditionVectorConstIterator* a) { return (LEDCondition**)VectorElement(a); }
-	internal static X52ProPage** GetX52ProPageIteratorElement(std.VectorIterator* a) { return (X52ProPage**)VectorElement(a); }
-	internal static sbyte** CStringVectorConstIteratorValue(std.CStringVectorConstIterator* a) { return (sbyte**)VectorElement(a); }
+	internal static DeviceInstance** GetDeviceIteratorElement(std.DeviceVectorConstIterator* iterator) { return (DeviceInstance**)VectorElement(iterator); }
+	internal static LEDCondition** GetLedConditionIteratorElement(std.LedConditionVectorConstIterator* iterator) { return (LEDCondition**)VectorElement(iterator); }
+	internal static X52ProPage** GetX52ProPageIteratorElement(std.VectorIterator* iterator) { return (X52ProPage**)VectorElement(iterator); }
+	internal static sbyte** CStringVectorConstIteratorValue(std.CStringVectorConstIterator* iterator) { return (sbyte**)VectorElement(iterator); }
 
-	internal static std.VectorIterator* ResetVectorIterator(std.VectorIterator* a)
+	internal static std.VectorIterator* ResetVectorIterator(std.VectorIterator* iterator)
 	{
-		*(int*)a = 0;
-		*(int*)((byte*)a + 4) = 0;
-		return a;
+		*(int*)iterator = 0;
+		*(int*)((byte*)iterator + 4) = 0;
+		return iterator;
 	}
 
 	// ---- iterator equality: same nonzero owner, then the same position ----
@@ -490,9 +491,9 @@ internal unsafe partial class Module1
 		return *(int*)((byte*)a + 4) == *(int*)((byte*)b + 4);
 	}
 
-	internal static bool DeviceIteratorsEqual(std.DeviceVectorConstIterator* a, std.DeviceVectorConstIterator* b) { return IteratorsEqual(a, b); }
-	internal static bool LedConditionIteratorsEqual(std.LedConditionVectorConstIterator* a, std.LedConditionVectorConstIterator* b) { return IteratorsEqual(a, b); }
-	internal static bool StringMapIteratorsEqual(std.StringMap.const_iterator* a, std.StringMap.const_iterator* b) { return IteratorsEqual(a, b); }
+	internal static bool DeviceIteratorsEqual(std.DeviceVectorConstIterator* iterator, std.DeviceVectorConstIterator* other) { return IteratorsEqual(iterator, other); }
+	internal static bool LedConditionIteratorsEqual(std.LedConditionVectorConstIterator* iterator, std.LedConditionVectorConstIterator* other) { return IteratorsEqual(iterator, other); }
+	internal static bool StringMapIteratorsEqual(std.StringMap.const_iterator* iterator, std.StringMap.const_iterator* other) { return IteratorsEqual(iterator, other); }
 
 	// ---- allocation of count elements through @new ----
 
@@ -565,13 +566,13 @@ internal unsafe partial class Module1
 
 	// ---- msclr::auto_gcroot: whether the handle in the slot holds an object ----
 
-	internal static bool RootedBitmapValid(msclr.BitmapAutoRoot* a)
+	internal static bool RootedBitmapValid(msclr.BitmapAutoRoot* root)
 	{
-		return *(int*)a != 0 && ((GCHandle)new IntPtr(*(int*)a)).Target != null;
+		return *(int*)root != 0 && ((GCHandle)new IntPtr(*(int*)root)).Target != null;
 	}
 
-	internal static bool RootedGraphicsValid(msclr.GraphicsAutoRoot* a)
+	internal static bool RootedGraphicsValid(msclr.GraphicsAutoRoot* root)
 	{
-		return *(int*)a != 0 && ((GCHandle)new IntPtr(*(int*)a)).Target != null;
+		return *(int*)root != 0 && ((GCHandle)new IntPtr(*(int*)root)).Target != null;
 	}
 }

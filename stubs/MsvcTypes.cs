@@ -28,7 +28,7 @@ namespace std
     internal struct DefaultCtorB { }
     internal struct DefaultCtorC { }
     internal struct DefaultCtorD { }
-    internal struct GoContainer
+    internal struct IntHashMap
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct iterator { }
     }
@@ -88,8 +88,8 @@ namespace std
     internal struct VectorCore { }
     internal struct VectorItem { }
     internal struct VectorIterator { }
-    internal struct XJoint { }
-    internal struct XZone { }
+    internal struct MapEntryAllocator { }
+    internal struct SetEntryAllocator { }
     internal struct _Aux_cont { }
     internal struct _Container_base_aux { }
     internal struct _Fac_node { }
