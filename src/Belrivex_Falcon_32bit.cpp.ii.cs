@@ -34,14 +34,14 @@ using System.Runtime.InteropServices;
     {
       // Largest element count for 4-byte elements in a 32-bit address space: 0x3FFFFFFF, about 4
       // GiB / 4. The guard keeps the result at least 1.
-      uint num = 1073741823u;
-      return 0u < num ? num : 1u;
+      uint limit = 1073741823u;
+      return 0u < limit ? limit : 1u;
     }
 
     internal static uint DeviceAllocatorMaxSize(std.DeviceAllocator* allocator)
     {
-      uint num = 1073741823u;
-      return 0u < num ? num : 1u;
+      uint limit = 1073741823u;
+      return 0u < limit ? limit : 1u;
     }
 
     /// <summary>
@@ -56,8 +56,8 @@ using System.Runtime.InteropServices;
     internal static uint StringScalarMapCMaxSize(std.StringScalarMapC* map)
     {
       // This limit is 0x07FFFFFF, the count bound for 32-byte nodes, i.e. 4 GiB / 32.
-      uint num = 134217727u;
-      return 0u < num ? num : 1u;
+      uint limit = 134217727u;
+      return 0u < limit ? limit : 1u;
     }
 
     internal static std.StringScalarMapCNodeBase._Node** StringScalarMapCLeftmost(std.StringScalarMapC* map)
@@ -68,8 +68,8 @@ using System.Runtime.InteropServices;
 
     internal static uint X52ProPageVectorMaxSize(std.X52ProPageVector* vector)
     {
-      uint num = 1073741823u;
-      return 0u < num ? num : 1u;
+      uint limit = 1073741823u;
+      return 0u < limit ? limit : 1u;
     }
 
     internal static void DestroyX52ProPageVectorElements(std.X52ProPageVector* vector, X52ProPage** _First, X52ProPage** _Last)
@@ -189,8 +189,8 @@ using System.Runtime.InteropServices;
 
     internal static uint StringScalarMapCValueAllocatorMaxSize(std.StringScalarPairCAllocator* allocator)
     {
-      uint num = 134217727u;
-      return 0u < num ? num : 1u;
+      uint limit = 134217727u;
+      return 0u < limit ? limit : 1u;
     }
 
     internal static std.StringScalarMapCNodeBase._Node* StringScalarMapCNodeAllocatorAllocate(std.StringScalarMapCNodeAllocator* allocator, uint _Count)
@@ -213,8 +213,8 @@ using System.Runtime.InteropServices;
 
     internal static uint X52ProPageAllocatorMaxSize(std.X52ProPageAllocator* allocator)
     {
-      uint num = 1073741823u;
-      return 0u < num ? num : 1u;
+      uint limit = 1073741823u;
+      return 0u < limit ? limit : 1u;
     }
 
     internal static void DestroyDeviceRange(
@@ -622,19 +622,19 @@ using System.Runtime.InteropServices;
     /// </summary>
     internal static int CountSubstrings(sbyte* str, sbyte* sub)
     {
-      int num = 0;
+      int count = 0;
       while (true)
       {
         str = CrtStrstr(str, sub);
         if (str != null)
         {
-          ++num;
+          ++count;
           ++str;
         }
         else
           break;
       }
-      return num;
+      return count;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

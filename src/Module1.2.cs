@@ -62,8 +62,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void GraphicsRootFree(GraphicsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val1.Free();
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Free();
         *(int*)root = 0;
     }
 
@@ -73,8 +73,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe GraphicsRoot* GraphicsRootAssign(GraphicsRoot* root, System.Drawing.Graphics value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val2.Target = value;
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Target = value;
         return root;
     }
 
@@ -96,16 +96,16 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void PointsRootFree(PointsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val1.Free();
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Free();
         *(int*)root = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe PointsRoot* PointsRootAssign(PointsRoot* root, Point[] value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val2.Target = value;
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Target = value;
         return root;
     }
 
@@ -130,17 +130,17 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool BrushesAutoRootValid(msclr.BrushesAutoRoot* root)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        int num;
-        if (val2.Target != null)
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        int valid;
+        if (handle.Target != null)
         {
-            num = 1;
+            valid = 1;
         }
         else
         {
-            num = 0;
+            valid = 0;
         }
-        return num != 0;
+        return valid != 0;
     }
 
     /// <summary>
@@ -155,8 +155,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void BrushesRootFree(BrushesRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val1.Free();
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Free();
         *(int*)root = 0;
     }
 
@@ -177,17 +177,17 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool PensAutoRootValid(msclr.PensAutoRoot* root)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        int num;
-        if (val2.Target != null)
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        int valid;
+        if (handle.Target != null)
         {
-            num = 1;
+            valid = 1;
         }
         else
         {
-            num = 0;
+            valid = 0;
         }
-        return num != 0;
+        return valid != 0;
     }
 
     /// <summary>
@@ -202,8 +202,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void PensRootFree(PensRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val1.Free();
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Free();
         *(int*)root = 0;
     }
 
@@ -224,17 +224,17 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool FontsAutoRootValid(msclr.FontsAutoRoot* root)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        int num;
-        if (val2.Target != null)
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        int valid;
+        if (handle.Target != null)
         {
-            num = 1;
+            valid = 1;
         }
         else
         {
-            num = 0;
+            valid = 0;
         }
-        return num != 0;
+        return valid != 0;
     }
 
     /// <summary>
@@ -249,8 +249,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void FontsRootFree(FontsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val1.Free();
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Free();
         *(int*)root = 0;
     }
 
@@ -273,15 +273,15 @@ internal partial class Module1
         {
             if (BrushesAutoRootValid(root))
             {
-                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-                disposable = val2.Target as IDisposable;
+                GCHandle oldHandle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+                disposable = oldHandle.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-            val3.Target = _new_ptr;
+            GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+            handle.Target = _new_ptr;
         }
     }
 
@@ -296,15 +296,15 @@ internal partial class Module1
         {
             if (PensAutoRootValid(root))
             {
-                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-                disposable = val2.Target as IDisposable;
+                GCHandle oldHandle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+                disposable = oldHandle.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-            val3.Target = _new_ptr;
+            GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+            handle.Target = _new_ptr;
         }
     }
 
@@ -319,15 +319,15 @@ internal partial class Module1
         {
             if (FontsAutoRootValid(root))
             {
-                GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-                disposable = val2.Target as IDisposable;
+                GCHandle oldHandle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+                disposable = oldHandle.Target as IDisposable;
                 if (disposable != null)
                 {
                     disposable.Dispose();
                 }
             }
-            GCHandle val3 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-            val3.Target = _new_ptr;
+            GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+            handle.Target = _new_ptr;
         }
     }
 
@@ -337,24 +337,24 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe BrushesRoot* BrushesRootAssign(BrushesRoot* root, Dictionary<Color, Brush> value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val2.Target = value;
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Target = value;
         return root;
     }
 
     [DebuggerStepThrough]
     internal static unsafe PensRoot* PensRootAssign(PensRoot* root, Dictionary<Color, Pen> value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val2.Target = value;
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Target = value;
         return root;
     }
 
     [DebuggerStepThrough]
     internal static unsafe FontsRoot* FontsRootAssign(FontsRoot* root, Dictionary<int, Font> value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val2.Target = value;
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Target = value;
         return root;
     }
 
@@ -388,12 +388,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ScalePoints(FalconOutput* output, PointF[] points, float x, float y, float w, float h)
     {
-        for (int num = 0; num < points.Length; num++)
+        for (int i = 0; i < points.Length; i++)
         {
-            points[num].X = (float)(points[num].X * (double)w);
-            points[num].Y = (float)(points[num].Y * (double)h);
-            points[num].X = (float)(points[num].X + (double)x);
-            points[num].Y = (float)(points[num].Y + (double)y);
+            points[i].X = (float)(points[i].X * (double)w);
+            points[i].Y = (float)(points[i].Y * (double)h);
+            points[i].X = (float)(points[i].X + (double)x);
+            points[i].Y = (float)(points[i].Y + (double)y);
         }
     }
 
@@ -404,12 +404,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void UnscalePoints(FalconOutput* output, PointF[] points, float x, float y, float w, float h)
     {
-        for (int num = 0; num < points.Length; num++)
+        for (int i = 0; i < points.Length; i++)
         {
-            points[num].X = (float)(points[num].X - (double)x);
-            points[num].Y = (float)(points[num].Y - (double)y);
-            points[num].X = (float)(points[num].X / (double)w);
-            points[num].Y = (float)(points[num].Y / (double)h);
+            points[i].X = (float)(points[i].X - (double)x);
+            points[i].Y = (float)(points[i].Y - (double)y);
+            points[i].X = (float)(points[i].X / (double)w);
+            points[i].Y = (float)(points[i].Y / (double)h);
         }
     }
 
@@ -420,7 +420,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe float GetFlightPathHeading(FalconOutput* output, FlightData fd)
     {
-        float result1;
+        float heading;
         // The correction divides by cos(gamma), so an exactly zero cosine falls back to plain yaw
         // instead of dividing by zero. Values close to zero still pass this check and can give
         // very large results.
@@ -432,13 +432,13 @@ internal partial class Module1
             // beta and alpha go through ToRadians before they are combined, while yaw is added
             // unchanged, so the result is in the units of fd.yaw only if ToRadians converts into
             // those units.
-            result1 = (float)(fd.yaw + (ToRadians(fd.beta) * cosRoll - ToRadians(fd.alpha) * sinRoll) / cosGamma);
+            heading = (float)(fd.yaw + (ToRadians(fd.beta) * cosRoll - ToRadians(fd.alpha) * sinRoll) / cosGamma);
         }
         else
         {
-            result1 = fd.yaw;
+            heading = fd.yaw;
         }
-        return result1;
+        return heading;
     }
 
     internal static unsafe Bitmap BitmapRootGet(BitmapRoot* root)
@@ -459,16 +459,16 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void PointFsRootFree(PointFsRoot* root)
     {
-        GCHandle val1 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val1.Free();
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Free();
         *(int*)root = 0;
     }
 
     [DebuggerStepThrough]
     internal static unsafe PointFsRoot* PointFsRootAssign(PointFsRoot* root, PointF[] value)
     {
-        GCHandle val2 = (GCHandle)new IntPtr((void*)(*(uint*)root));
-        val2.Target = value;
+        GCHandle handle = (GCHandle)new IntPtr((void*)(*(uint*)root));
+        handle.Target = value;
         return root;
     }
 
@@ -571,28 +571,28 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ConstIteratorEquals(std.ToolboxMap.const_iterator* iterator, std.ToolboxMap.const_iterator* _Right)
     {
-        int num;
-        int num2 = 0;
+        int hasContainer;
+        int sameContainer = 0;
         if (*(int*)iterator != 0)
         {
-            num = 1;
+            hasContainer = 1;
         }
         else
         {
-            num = 0;
+            hasContainer = 0;
         }
-        if ((byte)num != 0)
+        if ((byte)hasContainer != 0)
         {
             if (*(int*)iterator == *(int*)_Right)
             {
-                num2 = 1;
+                sameContainer = 1;
             }
             else
             {
-                num2 = 0;
+                sameContainer = 0;
             }
         }
-        if ((byte)num == 0 || (byte)num2 == 0)
+        if ((byte)hasContainer == 0 || (byte)sameContainer == 0)
         {
             _invalid_parameter_noinfo();
         }
@@ -730,17 +730,17 @@ internal partial class Module1
 
     internal static unsafe uint ToolboxMapMaxSize(std.ToolboxMap* map)
     {
-        uint num = 153391689;
-        uint num2;
-        if (0 < num)
+        uint limit = 153391689;
+        uint maxSize;
+        if (0 < limit)
         {
-            num2 = num;
+            maxSize = limit;
         }
         else
         {
-            num2 = 1;
+            maxSize = 1;
         }
-        return num2;
+        return maxSize;
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node** ToolboxMapHead(std.ToolboxMap* map)
@@ -780,16 +780,16 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ConstIteratorNotEquals(std.ToolboxMap.const_iterator* iterator, std.ToolboxMap.const_iterator* _Right)
     {
-        bool result1;
+        bool result;
         if (ConstIteratorEquals(iterator, _Right) == false)
         {
-            result1 = true;
+            result = true;
         }
         else
         {
-            result1 = false;
+            result = false;
         }
-        return result1;
+        return result;
     }
 
     /// <summary>
@@ -807,8 +807,8 @@ internal partial class Module1
             // The left child must be read before the node is deleted, because the loop continues
             // from it.
             node = *(std.ToolboxMapNodeBase._Node**)node;
-            std.ToolboxPair* val3 = (std.ToolboxPair*)((uint)_Rootnode + 12);
-            DestroyDrawingToolbox((DrawingToolbox*)((uint)val3 + 4));
+            std.ToolboxPair* pair = (std.ToolboxPair*)((uint)_Rootnode + 12);
+            DestroyDrawingToolbox((DrawingToolbox*)((uint)pair + 4));
             delete(_Rootnode);
             _Rootnode = node;
         }
@@ -816,17 +816,17 @@ internal partial class Module1
 
     internal static unsafe uint AllocatorMaxSize(std.ToolboxPairAllocator* allocator)
     {
-        uint num = 153391689;
-        uint num2;
-        if (0 < num)
+        uint limit = 153391689;
+        uint maxSize;
+        if (0 < limit)
         {
-            num2 = num;
+            maxSize = limit;
         }
         else
         {
-            num2 = 1;
+            maxSize = 1;
         }
-        return num2;
+        return maxSize;
     }
 
     internal static unsafe std.ToolboxMapNodeBase._Node* NodeAllocatorAllocate(std.ToolboxNodeAllocator* allocator, uint _Count)
@@ -840,8 +840,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void NodeAllocatorDestroy(std.ToolboxNodeAllocator* allocator, std.ToolboxMapNodeBase._Node* _Ptr)
     {
-        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)_Ptr + 12);
-        DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
+        std.ToolboxPair* pair = (std.ToolboxPair*)((uint)_Ptr + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)pair + 4));
     }
 
     /// <summary>
@@ -849,10 +849,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void NodePtrAllocatorConstruct(std.ToolboxNodePtrAllocator* allocator, std.ToolboxMapNodeBase._Node** _Ptr, std.ToolboxMapNodeBase._Node** _Val)
     {
-        std.ToolboxMapNodeBase._Node** val2 = (std.ToolboxMapNodeBase._Node**)(void*)_Ptr;
-        if (val2 != null)
+        std.ToolboxMapNodeBase._Node** slot = (std.ToolboxMapNodeBase._Node**)(void*)_Ptr;
+        if (slot != null)
         {
-            *(int*)val2 = *(int*)_Val;
+            *(int*)slot = *(int*)_Val;
         }
     }
 
@@ -883,16 +883,16 @@ internal partial class Module1
 
     internal static unsafe void DestroyNode(std.ToolboxMapNodeBase._Node* _Ptr)
     {
-        std.ToolboxPair* val1 = (std.ToolboxPair*)((uint)_Ptr + 12);
-        DestroyDrawingToolbox((DrawingToolbox*)((uint)val1 + 4));
+        std.ToolboxPair* pair = (std.ToolboxPair*)((uint)_Ptr + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)pair + 4));
     }
 
     internal static unsafe void ConstructNodePtr(std.ToolboxMapNodeBase._Node** _Ptr, std.ToolboxMapNodeBase._Node** _Val)
     {
-        std.ToolboxMapNodeBase._Node** val13 = (std.ToolboxMapNodeBase._Node**)(void*)_Ptr;
-        if (val13 != null)
+        std.ToolboxMapNodeBase._Node** slot = (std.ToolboxMapNodeBase._Node**)(void*)_Ptr;
+        if (slot != null)
         {
-            *(int*)val13 = *(int*)_Val;
+            *(int*)slot = *(int*)_Val;
         }
     }
 
@@ -907,8 +907,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* NodeScalarDelete(std.ToolboxMapNodeBase._Node* node, uint flags)
     {
-        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)node + 12);
-        DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
+        std.ToolboxPair* pair = (std.ToolboxPair*)((uint)node + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)pair + 4));
         if ((flags & 1) != 0)
         {
             delete(node);
@@ -918,8 +918,8 @@ internal partial class Module1
 
     internal static unsafe void NodeDestruct(std.ToolboxMapNodeBase._Node* node)
     {
-        std.ToolboxPair* val2 = (std.ToolboxPair*)((uint)node + 12);
-        DestroyDrawingToolbox((DrawingToolbox*)((uint)val2 + 4));
+        std.ToolboxPair* pair = (std.ToolboxPair*)((uint)node + 12);
+        DestroyDrawingToolbox((DrawingToolbox*)((uint)pair + 4));
     }
 
     /// <summary>

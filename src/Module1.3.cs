@@ -113,34 +113,34 @@ internal partial class Module1
     {
         // Count of 4-byte pointer slots; the returned pointer is one past the last written slot,
         // so for 5 slots from byte 200 it is byte 220.
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-        LEDCondition** ptr = (LEDCondition**)((nint)_Dest + (int)(num * 4u));
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        LEDCondition** ptr = (LEDCondition**)((nint)_Dest + (int)(count * 4u));
         // An empty range writes nothing and returns the destination unchanged.
-        if (num > 0u)
+        if (count > 0u)
         {
-            memmove_s(_Dest, num * 4u, _First, num * 4u);
+            memmove_s(_Dest, count * 4u, _First, count * 4u);
         }
         return ptr;
     }
 
     internal unsafe static FIPPage** UninitializedCopyPages(FIPPage** _First, FIPPage** _Last, FIPPage** _Dest, std.PageAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-        FIPPage** ptr = (FIPPage**)((nint)_Dest + (int)(num * 4u));
-        if (num > 0u)
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        FIPPage** ptr = (FIPPage**)((nint)_Dest + (int)(count * 4u));
+        if (count > 0u)
         {
-            memmove_s(_Dest, num * 4u, _First, num * 4u);
+            memmove_s(_Dest, count * 4u, _First, count * 4u);
         }
         return ptr;
     }
 
     internal unsafe static FIPLayer** UninitializedCopyLayers(FIPLayer** _First, FIPLayer** _Last, FIPLayer** _Dest, std.LayerAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-        FIPLayer** ptr = (FIPLayer**)((nint)_Dest + (int)(num * 4u));
-        if (num > 0u)
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        FIPLayer** ptr = (FIPLayer**)((nint)_Dest + (int)(count * 4u));
+        if (count > 0u)
         {
-            memmove_s(_Dest, num * 4u, _First, num * 4u);
+            memmove_s(_Dest, count * 4u, _First, count * 4u);
         }
         return ptr;
     }
@@ -282,21 +282,21 @@ internal partial class Module1
     {
         // Arguments are passed as (x, -y), so zero points up along negative y and angles grow
         // clockwise in screen coordinates; (1, 0) gives pi/2.
-        double num = Math.Atan2(x, -y);
+        double angle = Math.Atan2(x, -y);
         // Only finite, moderate results are wrapped into the range -pi to pi; a NaN fails this
         // test and is returned as is rather than looping forever.
-        if (Math.Abs(num) < 1000.0)
+        if (Math.Abs(angle) < 1000.0)
         {
-            while (num > 3.1415926535897931)
+            while (angle > Math.PI)
             {
-                num -= 6.283185307179586;
+                angle -= 2 * Math.PI;
             }
-            while (num < -3.1415926535897931)
+            while (angle < -Math.PI)
             {
-                num += 6.283185307179586;
+                angle += 2 * Math.PI;
             }
         }
-        return num;
+        return angle;
     }
 
     internal static double AngleX(double angle)
@@ -323,26 +323,26 @@ internal partial class Module1
 
     internal static double PointSegmentDistance(double px, double py, double a1x, double a1y, double a2x, double a2y)
     {
-        double num = px - a1x;
-        double num2 = py - a1y;
-        double num3 = a2x - a1x;
-        double num4 = a2y - a1y;
+        double dx = px - a1x;
+        double dy = py - a1y;
+        double segmentDx = a2x - a1x;
+        double segmentDy = a2y - a1y;
         double result;
         // A dot product that is not positive means the point lies behind or beside the first
         // endpoint (or the segment has no length), so the nearest point is that endpoint.
-        if (num * num3 + num2 * num4 <= 0.0)
+        if (dx * segmentDx + dy * segmentDy <= 0.0)
         {
             result = Math.Sqrt((px - a1x) * (px - a1x) + (py - a1y) * (py - a1y));
         }
         else
         {
-            num = px - a2x;
-            num2 = py - a2y;
+            dx = px - a2x;
+            dy = py - a2y;
             // Reversing the direction lets the same dot-product test check whether the point lies
             // past the second endpoint.
-            num3 *= -1.0;
-            num4 *= -1.0;
-            if (num * num3 + num2 * num4 < 0.0)
+            segmentDx *= -1.0;
+            segmentDy *= -1.0;
+            if (dx * segmentDx + dy * segmentDy < 0.0)
             {
                 result = Math.Sqrt((px - a2x) * (px - a2x) + (py - a2y) * (py - a2y));
             }
@@ -359,32 +359,32 @@ internal partial class Module1
     {
         // Crossing segments are at distance zero; otherwise the minimum lies at one of the four
         // endpoint-to-segment distances.
-        bool flag = SegmentsIntersect(a1x, a1y, a2x, a2y, b1x, b1y, b2x, b2y, null, null);
+        bool intersects = SegmentsIntersect(a1x, a1y, a2x, a2y, b1x, b1y, b2x, b2y, null, null);
         double result;
-        if (flag)
+        if (intersects)
         {
             result = 0.0;
         }
         else
         {
-            double num = PointSegmentDistance(a1x, a1y, b1x, b1y, b2x, b2y);
-            double num2 = PointSegmentDistance(a2x, a2y, b1x, b1y, b2x, b2y);
-            double num3 = PointSegmentDistance(b1x, b1y, a1x, a1y, a2x, a2y);
-            double num4 = PointSegmentDistance(b2x, b2y, a1x, a1y, a2x, a2y);
-            double num5 = num;
-            if (num2 < num5)
+            double distanceA1 = PointSegmentDistance(a1x, a1y, b1x, b1y, b2x, b2y);
+            double distanceA2 = PointSegmentDistance(a2x, a2y, b1x, b1y, b2x, b2y);
+            double distanceB1 = PointSegmentDistance(b1x, b1y, a1x, a1y, a2x, a2y);
+            double distanceB2 = PointSegmentDistance(b2x, b2y, a1x, a1y, a2x, a2y);
+            double minDistance = distanceA1;
+            if (distanceA2 < minDistance)
             {
-                num5 = num2;
+                minDistance = distanceA2;
             }
-            if (num3 < num5)
+            if (distanceB1 < minDistance)
             {
-                num5 = num3;
+                minDistance = distanceB1;
             }
-            if (num4 < num5)
+            if (distanceB2 < minDistance)
             {
-                num5 = num4;
+                minDistance = distanceB2;
             }
-            result = num5;
+            result = minDistance;
         }
         return result;
     }
@@ -423,36 +423,36 @@ internal partial class Module1
                 return true;
             }
         }
-        double num = a2x - a1x;
-        double num2 = a2y - a1y;
-        double num3 = b1x - a1x;
-        double num4 = b1y - a1y;
-        double num5 = b1y - b2y;
-        double num6 = b2x - b1x;
+        double dxA = a2x - a1x;
+        double dyA = a2y - a1y;
+        double offsetX = b1x - a1x;
+        double offsetY = b1y - a1y;
+        double normalX = b1y - b2y;
+        double normalY = b2x - b1x;
         // Parameter along segment a where it meets the line through b, using b's normal (b1y-b2y,
         // b2x-b1x); parallel segments divide by zero and give infinity or NaN.
-        double num7 = Dot(num5, num6, num3, num4) / Dot(num5, num6, num, num2);
-        double num8 = a1x + num7 * num;
-        double num9 = a1y + num7 * num2;
+        double t = Dot(normalX, normalY, offsetX, offsetY) / Dot(normalX, normalY, dxA, dyA);
+        double crossX = a1x + t * dxA;
+        double crossY = a1y + t * dyA;
         // The intersection point of the lines is written even when the segments themselves do not
         // meet.
         if (pt_x != null)
         {
-            *pt_x = num8;
+            *pt_x = crossX;
         }
         if (pt_y != null)
         {
-            *pt_y = num9;
+            *pt_y = crossY;
         }
         // Outside 0..1 the crossing falls beyond segment a's ends.
-        if (num7 < 0.0 || num7 > 1.0)
+        if (t < 0.0 || t > 1.0)
         {
             result = false;
         }
-        double num10 = Distance(b1x, b1y, b2x, b2y);
+        double lengthB = Distance(b1x, b1y, b2x, b2y);
         // The crossing lies on segment b only if it is no farther from either endpoint of b than
         // b's own length.
-        if (Distance(num8, num9, b1x, b1y) > num10 || Distance(num8, num9, b2x, b2y) > num10)
+        if (Distance(crossX, crossY, b1x, b1y) > lengthB || Distance(crossX, crossY, b2x, b2y) > lengthB)
         {
             result = false;
         }
@@ -462,42 +462,42 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool InRect(double px, double py, double x1, double y1, double x2, double y2)
     {
-        double num = x1;
-        double num2 = x2;
-        double num3 = y1;
-        double num4 = y2;
+        double minX = x1;
+        double maxX = x2;
+        double minY = y1;
+        double maxY = y2;
         // Corners may be given in any order; edges are inclusive.
         if (x1 > x2)
         {
-            num = x2;
-            num2 = x1;
+            minX = x2;
+            maxX = x1;
         }
         if (y1 > y2)
         {
-            num3 = y2;
-            num4 = y1;
+            minY = y2;
+            maxY = y1;
         }
-        return px >= num && px <= num2 && py >= num3 && py <= num4;
+        return px >= minX && px <= maxX && py >= minY && py <= maxY;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool InRect(int px, int py, int x1, int y1, int x2, int y2)
     {
-        int num = x1;
-        int num2 = x2;
-        int num3 = y1;
-        int num4 = y2;
+        int minX = x1;
+        int maxX = x2;
+        int minY = y1;
+        int maxY = y2;
         if (x1 > x2)
         {
-            num = x2;
-            num2 = x1;
+            minX = x2;
+            maxX = x1;
         }
         if (y1 > y2)
         {
-            num3 = y2;
-            num4 = y1;
+            minY = y2;
+            maxY = y1;
         }
-        return px >= num && px <= num2 && py >= num3 && py <= num4;
+        return px >= minX && px <= maxX && py >= minY && py <= maxY;
     }
 
     internal static sbyte Sign(double num)
@@ -570,12 +570,12 @@ internal partial class Module1
 
     internal static double ToRadians(double num)
     {
-        return num * 3.1415926535897931 / 180.0;
+        return num * Math.PI / 180.0;
     }
 
     internal static double ToDegrees(double num)
     {
-        return num * 180.0 / 3.1415926535897931;
+        return num * 180.0 / Math.PI;
     }
 
     internal static int RoundUpToPower(int num, int @base)
@@ -587,14 +587,14 @@ internal partial class Module1
 
     internal static int RoundUpToPowerOfTwo(int input)
     {
-        int num = 1;
+        int power = 1;
         // Inputs of 1 or less return 1; inputs above 2^30 make the shift overflow to a negative
         // value and the loop never ends.
-        while (num < input)
+        while (power < input)
         {
-            num <<= 1;
+            power <<= 1;
         }
-        return num;
+        return power;
     }
 
     internal static sbyte ToSByte(double num)

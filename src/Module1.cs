@@ -439,9 +439,9 @@ partial class Module1
 		// increment below leaves it at 1.
 		if (!AtExitLockIsInitialized())
 		{
-			Object obj = new Object();
+			Object lockObject = new Object();
 			initToken = null;
-			AtExitLockSet(obj);
+			AtExitLockSet(lockObject);
 			initFlag = 0;
 		}
 		// initFlag counts users of the lock object; each __alloc_global_lock or AtExitLockAddRef

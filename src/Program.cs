@@ -180,7 +180,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static float ToRadians(float degrees)
 	{
-		return (float)(degrees * Math.PI / 180.0);
+		return (float)ToRadians((double)degrees);
 	}
 
 	/// <summary>

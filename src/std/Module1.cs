@@ -115,16 +115,16 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns a fixed cap on element count. The 0 &lt; num test always holds, so 1 is never
+    /// Returns a fixed cap on element count. The 0 &lt; limit test always holds, so 1 is never
     /// returned.
     /// </summary>
     internal unsafe static uint GetMaxCount(std.PairList* list)
     {
-        uint num = 153391689u;
+        uint limit = 153391689u;
         uint result;
-        if (0u < num)
+        if (0u < limit)
         {
-            result = num;
+            result = limit;
         }
         else
         {
@@ -370,21 +370,21 @@ internal partial class Module1
         {
             return false;
         }
-        // This is the fixed upper bound on element count. The 0 < num test always holds, so the
+        // This is the fixed upper bound on element count. The 0 < limit test always holds, so the
         // bound is always this value.
-        uint num = 1073741823u;
-        uint num2;
-        if (0u < num)
+        uint limit = 1073741823u;
+        uint maxSize;
+        if (0u < limit)
         {
-            num2 = num;
+            maxSize = limit;
         }
         else
         {
-            num2 = 1u;
+            maxSize = 1u;
         }
         // A request above the bound goes to ThrowX52ProPageVectorTooLong and allocates nothing, yet
         // the method still returns true.
-        if (num2 < _Capacity)
+        if (maxSize < _Capacity)
         {
             ThrowX52ProPageVectorTooLong();
         }
@@ -777,11 +777,11 @@ internal partial class Module1
     /// </summary>
     internal unsafe static uint GetTreeMaxSize(std.TreeMap* map)
     {
-        uint num = 119304647u;
+        uint limit = 119304647u;
         uint result;
-        if (0u < num)
+        if (0u < limit)
         {
-            result = num;
+            result = limit;
         }
         else
         {
@@ -802,11 +802,11 @@ internal partial class Module1
 
     internal unsafe static uint GetSetMaxSize(std.SetTree* map)
     {
-        uint num = 536870911u;
+        uint limit = 536870911u;
         uint result;
-        if (0u < num)
+        if (0u < limit)
         {
-            result = num;
+            result = limit;
         }
         else
         {
@@ -859,11 +859,11 @@ internal partial class Module1
 
     internal unsafe static uint GetValueMaxSize(std.MapEntryAllocator* allocator)
     {
-        uint num = 119304647u;
+        uint limit = 119304647u;
         uint result;
-        if (0u < num)
+        if (0u < limit)
         {
-            result = num;
+            result = limit;
         }
         else
         {
@@ -892,11 +892,11 @@ internal partial class Module1
 
     internal unsafe static uint GetSizeLimit(std.SetEntryAllocator* allocator)
     {
-        uint num = 536870911u;
+        uint limit = 536870911u;
         uint result;
-        if (0u < num)
+        if (0u < limit)
         {
-            result = num;
+            result = limit;
         }
         else
         {
@@ -1029,16 +1029,16 @@ internal partial class Module1
     internal unsafe static LEDCondition** MoveLedConditions(LEDCondition** _First, LEDCondition** _Last, LEDCondition** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag ptrTag, std._Range_checked_iterator_tag checkedTag)
     {
         // The count is the byte span divided by 4. Example: a 12-byte span moves 3 pointers.
-        int num = (int)(((byte*)_Last - (byte*)_First) >> 2);
+        int count = (int)(((byte*)_Last - (byte*)_First) >> 2);
         // The returned end is computed before the copy, so it is valid even when nothing is moved.
-        LEDCondition** result = (LEDCondition**)((byte*)_Dest + num * 4);
+        LEDCondition** result = (LEDCondition**)((byte*)_Dest + count * 4);
         // An empty or reversed range skips the copy but still returns _Dest plus the count.
-        if (num > 0)
+        if (count > 0)
         {
             // memmove_s tolerates overlapping source and destination, so a range can shift within
             // one buffer. The destination size passed equals the byte count, so the copy never
             // exceeds what was asked.
-            memmove_s(_Dest, (uint)(num * 4), _First, (uint)(num * 4));
+            memmove_s(_Dest, (uint)(count * 4), _First, (uint)(count * 4));
         }
         return result;
     }
@@ -1048,11 +1048,11 @@ internal partial class Module1
     /// </summary>
     internal unsafe static X52ProPage** MovePages(X52ProPage** _First, X52ProPage** _Last, X52ProPage** _Dest, std.random_access_iterator_tag categoryTag, std._Scalar_ptr_iterator_tag ptrTag, std._Range_checked_iterator_tag checkedTag)
     {
-        int num = (int)(((byte*)_Last - (byte*)_First) >> 2);
-        X52ProPage** result = (X52ProPage**)((byte*)_Dest + num * 4);
-        if (num > 0)
+        int count = (int)(((byte*)_Last - (byte*)_First) >> 2);
+        X52ProPage** result = (X52ProPage**)((byte*)_Dest + count * 4);
+        if (count > 0)
         {
-            memmove_s(_Dest, (uint)(num * 4), _First, (uint)(num * 4));
+            memmove_s(_Dest, (uint)(count * 4), _First, (uint)(count * 4));
         }
         return result;
     }
