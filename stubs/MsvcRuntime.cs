@@ -9,7 +9,7 @@ using System.Threading;
 
 internal unsafe partial class Module1
 {
-	// Start-up and unload state, read and set by the steps in Module1.cs.
+	// Start-up and unload state, read and set by the steps in Module1.Runtime.cs.
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
 	internal static __enative_startup_state __native_startup_state;
@@ -33,7 +33,7 @@ internal unsafe partial class Module1
 	// _app_exit_callback), each an array of function pointers (delegate*<void>) from begin to
 	// end, room for size. Typed void* and walked as void**: Mono 6.8 aborts ("should not be
 	// reached at metadata.c") on any field, local or parameter of type delegate*<void>*, and
-	// Module1.cs's (delegate*<void>*) values convert to void* as they are.
+	// Module1.Runtime.cs's (delegate*<void>*) values convert to void* as they are.
 	internal static void* __onexitbegin_m;
 	internal static void* __onexitend_m;
 	internal static void* __onexitbegin_app_domain;
